@@ -1,0 +1,576 @@
+#pragma warning disable IDE1006
+#pragma warning disable SYSLIB0004
+
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using System.Xml.Serialization;
+using System.Drawing;
+using System.Collections.Generic;
+using System.Data;
+using LJ.Controls;
+
+namespace DB
+{
+  /// <summary>
+  /// Dialog that edits the field values of one default row.
+  /// </summary>
+  public partial class EditGridDefaultDialog : Form
+  {
+    public static Panel p;
+    public int GlobalCount;
+    public static List<string> FieldNames { get; set; }
+    public static List<string> FieldTypes { get; set; }
+    public static List<string> FieldValues { get; set; }
+    public static List<string> FieldChoices { get; set; }
+    public static List<string> FSHiddenData { get; set; }
+    public static List<string> FieldUpdate { get; set; }
+    public static List<string> FieldUpdateFunction { get; set; }
+    public static List<object> DFields { get; set; }
+    public static bool save { get; set; }
+    public static int SelectedIndex { get; set; }
+    public static List<string> Result { get; set; }
+
+    public EditGridDefaultDialog()
+    {
+      //
+      // The InitializeComponent() call is required for Windows Forms designer support.
+      //
+      InitializeComponent();
+    }
+
+    private void MenuClick(object sender, System.EventArgs e)
+    {
+      var mnu = (ToolStripMenuItem)sender;
+      // Tag holds the field index, which indexes both DFields and the static field lists.
+      TextBox el = (TextBox)DFields[Convert.ToInt32(mnu.Tag)];
+      // The fixed item texts are matched by text, so a choice spelled "Add Category" or "Clear
+      // Field" runs that action instead of filling the box.
+      if (mnu.Text == "Add Category")
+      {
+        MenuChoiceForm form = new MenuChoiceForm();
+        int tag = Convert.ToInt32(mnu.Tag);
+        MenuChoiceForm.fchoices = FieldChoices[tag];
+        MainForm.CenterForm(form);
+        form.ShowDialog();
+        FieldChoices[tag] = MenuChoiceForm.fchoices;
+      }
+      else if (mnu.Text == "Clear Field")
+      {
+        el.Text = "";
+      }
+      else el.Text = mnu.Text;
+    }
+
+    public void FieldLabel_Click(object sender, EventArgs e)
+    {
+    }
+
+    private void CreateMenu(System.Windows.Forms.ToolStripDropDownMenu mnu, string[] choices, object tag, int level)
+    {
+      mnu.Items.Clear();
+      var mnu5 = (ToolStripDropDownItem)mnu.Items.Add("Add Category");
+      mnu5.Click += new System.EventHandler(MenuClick);
+      mnu5.Tag = tag;
+      var mnu6 = (ToolStripDropDownItem)mnu.Items.Add("Clear Field");
+      mnu6.Click += new System.EventHandler(MenuClick);
+      mnu6.Tag = tag;
+      // GlobalCount is a cursor shared across the recursion, so each line is read exactly once. A
+      // line with level+1 parts is added here, and a deeper line goes into the dropdown of the
+      // item just added. A shallower line ends this level and returns to the parent. For example,
+      // "A", "A\tB" and "C" give A with submenu B, then C.
+      while (GlobalCount < choices.Count())
+      {
+        var items = choices[GlobalCount].Split('\t');
+        if (level == items.Count() - 1)
+        {
+          var item = items[level].TrimEnd('\r', '\n');
+
+          var mnuNew = (ToolStripDropDownItem)mnu.Items.Add(item);
+          mnuNew.Click += new System.EventHandler(MenuClick);
+          mnuNew.Tag = tag;
+          GlobalCount++;
+        }
+        else if (items.Count() - 1 > level)
+        {
+          var mnuNew = (ToolStripDropDownItem)mnu.Items[mnu.Items.Count - 1];
+          CreateMenu((ToolStripDropDownMenu)mnuNew.DropDown, choices, tag, level + 1);
+        }
+        else break;
+      };
+    }
+
+    private void gridtextBox_Click(object sender, System.EventArgs e)
+    {
+      TextBox tb = (TextBox)sender;
+      int t = Convert.ToInt32(tb.Tag);
+      string ft = FieldTypes[t].ToLower();
+      if (ft == "menu")
+      {
+        tb.ReadOnly = true;
+        var mnu = new System.Windows.Forms.ToolStripDropDownMenu();
+        mnu.ShowImageMargin = false;
+        string menuitems = FieldChoices[t];
+
+        string[] choices = menuitems.Split('\n');
+        // Resets the shared cursor that CreateMenu advances. Without this reset, a second click
+        // would start past the end and show only the two fixed items.
+        GlobalCount = 0;
+
+        CreateMenu(mnu, choices, tb.Tag, 0);
+
+        mnu.Show(this, new Point(tb.Left, tb.Top));
+        tb.ReadOnly = false;
+      }
+      if (ft == "url" || ft == "email address")
+      {
+        URLDialog form = new URLDialog();
+        URLDialog.mode = ft;
+        URLDialog.title = tb.Text;
+        // FSHiddenData keeps the link target, and the box shows only its title. URLDialog's static
+        // fields carry both values in and out.
+        URLDialog.url = FSHiddenData[t];
+        MainForm.CenterForm(form);
+        form.ShowDialog();
+        tb.Text = URLDialog.title;
+        FSHiddenData[t] = URLDialog.url;
+      }
+    }
+
+    private void gridtextBox_Change(object sender, System.EventArgs e)
+    {
+      // Both pairs run on every change. If a tab has both pairs, Hours × Rate runs last and its
+      // product is the one left in Charge.
+      CheckMultiplyFields("Charge", "Quantity", "Price");
+      CheckMultiplyFields("Charge", "Hours", "Rate");
+    }
+
+    public void CheckMultiplyFields(string result, string first, string second)
+    {
+      int resi = FindField(result);
+      if (resi == -1) return;
+      int fi = FindField(first);
+      if (fi == -1) return;
+      int si = FindField(second);
+      if (si == -1) return;
+      // DFields can hold fewer controls than FieldNames, because the last five fields are skipped
+      // on load and unlisted types add no control.
+      if (DFields.Count <= fi) return;
+      if (DFields.Count <= si) return;
+      if (DFields.Count <= resi) return;
+      TextBox qTb = (TextBox)DFields[fi];
+      TextBox pTb = (TextBox)DFields[si];
+      TextBox cTb = (TextBox)DFields[resi];
+      decimal q = 0;
+      // If either input is blank or not a number, Charge is left as it was.
+      if (!decimal.TryParse(qTb.Text, out q)) return; 
+      decimal p = 0;
+      if (!decimal.TryParse(pTb.Text, out p)) return;
+      // For example, 3 × 2.345 = 7.035 rounds to 7.04, with halves rounded away from zero. Writing
+      // the charge box raises its own TextChanged, which runs both checks again.
+      cTb.Text = decimal.Round(q * p,2, MidpointRounding.AwayFromZero).ToString();
+    }
+
+    public int FindField(string name)
+    {
+      try
+      {
+        for (int n = 0; n < FieldNames.Count; n++)
+        {
+          // Names match case-insensitively. A null name or null list is caught and reported as not
+          // found.
+          if (name.ToLower().Equals(FieldNames[n].ToLower())) return n;
+        }
+      }
+      catch (Exception)
+      {
+        return -1;
+      }
+      return -1;
+    }
+
+    public void AddDataBox(string labelcaption, int top, int tag, int width, string dt, string value, Panel p)
+    {
+      try
+      {
+        int Top = 30;
+        int Left = 20;
+
+        Label fieldLabel = new Label();
+        fieldLabel.Text = labelcaption;
+        fieldLabel.Width = 140;
+        // Rows are spaced 30 pixels apart by field index. For example, index 3 is placed at 110.
+        fieldLabel.Top = 20 + tag * Top;
+        fieldLabel.Left = Left;
+        p.Controls.Add(fieldLabel);
+        fieldLabel.Tag = tag;
+        if (dt == "text" || dt == "menu" || dt == "file" || dt == "money" || dt == "number" || dt == "quantity")
+        {
+          TextBox textField = new TextBox();
+          textField.Top = 20 + tag * Top;
+          textField.Left = Left + 140;
+          textField.Tag = tag;
+          textField.Width = width;
+          textField.Click += new System.EventHandler(gridtextBox_Click);
+          textField.TextChanged += new System.EventHandler(gridtextBox_Change);
+          p.Controls.Add(textField);
+          // DFields must be kept in field order. OK_Click pairs DFields[index] with
+          // FieldTypes[index] and FieldValues[index].
+          DFields.Add(textField);
+          textField.Text = value;
+        }
+        else if (dt == "url" || dt == "email address")
+        {
+          TextBox textField = new TextBox();
+          textField.Top = 20 + tag * Top;
+          textField.Left = Left + 140;
+          textField.Tag = tag;
+          textField.Width = width;
+          textField.Font = new Font(textField.Font, FontStyle.Underline);
+          textField.ForeColor = Color.Blue;
+          // Link boxes have no TextChanged handler, so they never trigger the charge calculation.
+          textField.Click += new System.EventHandler(gridtextBox_Click);
+
+          p.Controls.Add(textField);
+          DFields.Add(textField);
+          textField.Text = value;
+        }
+        else if (dt == "date")
+        {
+          DateTimePicker dtp = new DateTimePicker();
+          dtp.Top = 20 + tag * Top;
+          dtp.Left = Left + 140;
+          dtp.Tag = tag;
+          dtp.Width = width;
+          dtp.Format = DateTimePickerFormat.Custom;
+          dtp.CustomFormat = MainForm.DateFormat;
+          p.Controls.Add(dtp);
+          DFields.Add(dtp);
+          DateTime result = new DateTime();
+          // The value is applied only if it parses as a date. Otherwise the picker keeps its own
+          // default.
+          if (DateTime.TryParse(value.Trim(), out result))
+          {
+            dtp.Text = value;
+          }
+        }
+      }
+      catch (Exception ex)
+      {
+        string t = ex.Message;
+        throw;
+      }
+    }
+
+    private void EditGridDialog_Load(object sender, System.EventArgs e)
+    {
+      Icon = Icon.ExtractAssociatedIcon(Application.ExecutablePath);
+      // The window is 30 pixels per field plus four rows for the margins and buttons. For example,
+      // 10 fields give 420.
+      Height = (FieldNames.Count + 4) * 30;
+      Width = 410;
+
+      // New lists for each showing, so controls from an earlier dialog are not reused.
+      DFields = new List<object>();
+      p = new Panel();
+      p.Left = 10;
+      p.Width = Size.Width - 35;
+      p.Top = 10;
+      p.Height = Size.Height - 90;
+      Result = new List<string>();
+
+      int i = 0;
+      // The last five fields get no box unless there are fewer than six fields. For example, 8
+      // fields show 3, and 5 fields show all 5.
+      int count = FieldNames.Count - 5;
+      if (FieldNames.Count < 6) count = FieldNames.Count();
+      for (i = 0; i < count; i++)
+      {
+        AddDataBox(FieldNames[i], 10, i, 200, FieldTypes[i], FieldValues[i], p);
+      }
+
+      MainForm.AddBevel(p,"");
+      Controls.Add(p);
+
+      var b1 = new Button();
+      b1.Top = p.Top + p.Height + 10;
+      b1.Left = p.Left + p.Width - 107;
+      b1.Width = 110;
+      b1.Height = 23;
+      b1.Image = Properties.Resources.check;
+      b1.ImageAlign = ContentAlignment.MiddleRight;
+      b1.TextImageRelation = TextImageRelation.ImageBeforeText;
+      b1.Text = "OK";
+      b1.Click += new System.EventHandler(OK_Click);
+      Controls.Add(b1);
+
+      var cancel = new Button();
+      cancel.Top = p.Top + p.Height + 10;
+      cancel.Left = b1.Left - 110;
+      cancel.Width = 110;
+      cancel.Height = 23;
+      cancel.Image = Properties.Resources.cancel;
+      cancel.ImageAlign = ContentAlignment.MiddleRight;
+      cancel.TextImageRelation = TextImageRelation.ImageBeforeText;
+      cancel.Click += new System.EventHandler(Cancel_Click);
+      cancel.Text = "Cancel";
+      Controls.Add(cancel);
+
+      // save stays true unless Cancel is pressed. Result is filled only by OK_Click.
+      save = true;
+    }
+
+    private void EditGridDialog_Deactivate(object sender, EventArgs e)
+    {
+    }
+
+    private void OK_Click(object sender, EventArgs e)
+    {
+
+      save = true;
+      for (int index = 0; index < DFields.Count; index++)
+      {
+        // Types are compared by exact case here, while gridtextBox_Click lowercases them.
+        if (FieldTypes[index] == "date")
+        {
+          var el = (DateTimePicker)DFields[index];
+          FieldValues[index] = el.Text;
+          Result.Add(el.Text);
+        }
+        else
+        {
+          var el = (TextBox)DFields[index];
+          FieldValues[index] = el.Text;
+          Result.Add(el.Text);
+        }
+      }
+      Close();
+    }
+
+    private void Cancel_Click(object sender, EventArgs e)
+    {
+      save = false;
+      Close();
+    }
+  }
+}
+namespace DB
+{
+  /// <summary>
+  /// Form that edits the default rows of a tab.
+  /// </summary>
+  public partial class EditTableForm : Form
+  {
+    private Panel DisplayPanel;
+    private Panel ControlPanel;
+    private Button CloseBtn;
+    private Button addFieldBtn;
+    private Button removeFieldBtn;
+    private Button MoveUpBtn;
+    private Label label1;
+    private Button MoveDownBtn;
+    public Grid data;
+
+    public EditTableForm()
+    {
+      InitializeComponent();
+    }
+
+    private void EditTable_Load(object sender, EventArgs e)
+    {
+      MainForm.AddBevel(DisplayPanel,"");
+      MainForm.AddBevel(ControlPanel,"");
+      // SelectedIndex is set before this form opens. It picks the tab and also names its file, for
+      // example "2data.dat".
+      TabDefinition td = MainForm.template.TabPages[EditGridDefaultDialog.SelectedIndex];
+      MainForm.LoadTable(EditGridDefaultDialog.SelectedIndex.ToString() + "data.dat", td.DefaultData);
+      // Clears the designer's placeholder column before the tab's own columns are added.
+      data.Columns.Clear();
+      for (int i = 0; i < td.FieldNames.Count; i++)
+      {
+        Column c = new Column();
+        c.Text = td.FieldNames[i];
+        data.Columns.Add(c);
+      }
+      for (int row = 0; row < td.DefaultData.Rows.Count; row++)
+      {
+        data.AppendRow();
+        for (int col = 0; col < td.DefaultData.Columns.Count; col++)
+        {
+          data.SetCell(row,col, td.DefaultData.Rows[row].Field<string>(col));
+        }
+      }
+    }
+
+    private void CloseBtn_Click(object sender, EventArgs e)
+    {
+      Close();
+    }
+
+    private List<string> SaveRow(int r)
+    {
+      var result = new List<string>();
+      for (int i = 0; i < data.Columns.Count; i++)
+      {
+        result.Add(data.GetCell(r,i));
+      }
+      return result;
+
+    }
+
+    private void SwapRows(int np, int r)
+    {
+      // Row np is copied first because the next loop overwrites it.
+      var saveRow = SaveRow(np); 
+      for (int i = 0; i < data.Columns.Count; i++)
+      {
+        data.SetCell(np, i, data.GetCell(r, i));
+      }
+      for (int i = 0; i < data.Columns.Count; i++)
+      {
+        data.SetCell(r, i, saveRow[i]);
+      }
+    }
+    private void MoveRowBtn_Click(object sender, EventArgs e)
+    {
+      var g = data;
+      if (g.Rows.Count == 0) return;
+      var b = (Button)sender;
+      var row = g.ActivateCell.row;
+      if (row < 0 || g.Rows.Count < 1 || row > g.Rows.Count - 1) return;
+      int newp;
+      // The direction is taken from the button text. At the top or bottom row, the row stays in
+      // place but is still marked.
+      if (b.Text == "Move Up")
+      {
+        if (row > 0)
+        {
+          newp = row - 1;
+          SwapRows(newp, row);
+        }
+        else newp = row;
+      }
+      else
+      {
+        if (row < g.Rows.Count - 1)
+        {
+          newp = row + 1;
+          SwapRows(newp, row);
+        }
+        else newp = row;
+      }
+      g.MarkRow(newp);
+      g.ActivateCell.row = newp;
+    }
+
+    private void addFieldBtn_Click(object sender, EventArgs e)
+    {
+      var td = MainForm.template.TabPages[EditGridDefaultDialog.SelectedIndex];
+      EditGridDefaultDialog form = new EditGridDefaultDialog();
+      // The dialog reads these static lists, so each opening rebuilds them from the tab
+      // definition.
+      EditGridDefaultDialog.FieldNames = new List<string>();
+      EditGridDefaultDialog.FieldTypes = new List<string>();
+      EditGridDefaultDialog.FieldValues = new List<string>();
+      EditGridDefaultDialog.FieldChoices = new List<string>();
+      EditGridDefaultDialog.FSHiddenData = new List<string>();
+      EditGridDefaultDialog.FieldUpdate = new List<string>();
+      EditGridDefaultDialog.FieldUpdateFunction = new List<string>();
+      for (int i = 0; i < td.FieldNames.Count; i++)
+      {
+        EditGridDefaultDialog.FieldNames.Add(td.FieldNames[i]);
+        EditGridDefaultDialog.FieldTypes.Add(td.FieldTypes[i]);
+        EditGridDefaultDialog.FieldChoices.Add(td.FieldChoices[i]);
+        // A new row starts with empty values.
+        EditGridDefaultDialog.FieldValues.Add(string.Empty);
+        EditGridDefaultDialog.FSHiddenData.Add(string.Empty);
+        EditGridDefaultDialog.FieldUpdate.Add(td.FieldUpdate[i]);
+        EditGridDefaultDialog.FieldUpdateFunction.Add(td.FieldUpdateFunction[i]);
+      }
+      MainForm.CenterForm(form);
+      form.Text = "Edit Default " + td.name;
+      form.ShowDialog();
+      if (EditGridDefaultDialog.save)
+      {
+        // Inserts at the active row. With no active row, it inserts at the last row, or at row 0
+        // when the grid is empty.
+        var r = data.ActivateCell.row;
+        if (r == -1)
+        {
+          r = data.Rows.Count - 1;
+          if (r < 0) r = 0;
+        }
+        data.InsertRow(r);
+        for (int i = 0; i < EditGridDefaultDialog.Result.Count; i++)
+        {
+          data.SetCell(r, i, EditGridDefaultDialog.Result[i]);
+        }
+      }
+    }
+
+    private void removeFieldBtn_Click(object sender, EventArgs e)
+    {
+      int r = data.ActivateCell.row;
+      if (r == -1)
+      {
+        MessageBox.Show("No row selected.", "Confirmation", MessageBoxButtons.OK);
+        return;
+      }
+      DialogResult res = MessageBox.Show("Are you sure you want to remove the selected row?", "Confirmation", MessageBoxButtons.YesNo);
+      if (res == DialogResult.No) return;
+      data.RemoveRow(r);
+    }
+
+    private void data_Click(object sender, EventArgs e)
+    {
+      var r = data.ActivateCell.row;
+      var td = MainForm.template.TabPages[EditGridDefaultDialog.SelectedIndex];
+      EditGridDefaultDialog form = new EditGridDefaultDialog();
+      EditGridDefaultDialog.FieldNames = new List<string>();
+      EditGridDefaultDialog.FieldTypes = new List<string>();
+      EditGridDefaultDialog.FieldValues = new List<string>();
+      EditGridDefaultDialog.FieldChoices = new List<string>();
+      EditGridDefaultDialog.FSHiddenData = new List<string>();
+      EditGridDefaultDialog.FieldUpdate = new List<string>();
+      EditGridDefaultDialog.FieldUpdateFunction = new List<string>();
+      for (int i = 0; i < td.FieldNames.Count; i++)
+      {
+        EditGridDefaultDialog.FieldNames.Add(td.FieldNames[i]);
+        EditGridDefaultDialog.FieldTypes.Add(td.FieldTypes[i]);
+        EditGridDefaultDialog.FieldChoices.Add(td.FieldChoices[i]);
+        // The dialog is pre-filled from the clicked row.
+        EditGridDefaultDialog.FieldValues.Add(data.GetCell(r,i));
+        EditGridDefaultDialog.FSHiddenData.Add(string.Empty);
+        EditGridDefaultDialog.FieldUpdate.Add(td.FieldUpdate[i]);
+        EditGridDefaultDialog.FieldUpdateFunction.Add(td.FieldUpdateFunction[i]);
+      }
+      MainForm.CenterForm(form);
+      form.Text = "Edit Default " + td.name;
+      form.ShowDialog();
+      if (EditGridDefaultDialog.save)
+      {
+        for (int i = 0; i < EditGridDefaultDialog.Result.Count; i++)
+        {
+          data.SetCell(r, i, EditGridDefaultDialog.Result[i]);
+        }
+      }
+    }
+
+    private void EditTableForm_FormClosing(object sender, FormClosingEventArgs e)
+    {
+      var td = MainForm.template.TabPages[EditGridDefaultDialog.SelectedIndex];
+      // Runs on every close, however the form is closed. The grid replaces the stored defaults and
+      // is written back to the tab's file.
+      td.DefaultData.Rows.Clear();
+      for (int row = 0; row < data.Rows.Count; row++)
+      {
+        var r = td.DefaultData.Rows.Add();
+        for (int col = 0; col < data.Columns.Count; col++)
+        {
+          r[col] = data.GetCell(row,col);
+        }
+      }
+      MainForm.SaveTable(EditGridDefaultDialog.SelectedIndex.ToString() + "data.dat", td.DefaultData);
+    }
+  }
+}
