@@ -3,8 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
 
-using DB.Reports;
-using DB.Model.InvoiceDataModel;
+using static DB.Model.InvoiceDataModel;
 using System.Data.OleDb;
 using System.Data;
 using System.Web;
@@ -352,6 +351,8 @@ namespace DB
                     t.notebox = reader.ReadString();
                     t.pbox = reader.ReadString();
                     t.checkbox = reader.ReadString();
+                    // TabDefinition is a struct, so the copy is stored back.
+                    MainForm.template.TabPages[i] = t;
                 }
                 int rc = reader.ReadInt16();
                 for (int i = 0; i < rc; i++)

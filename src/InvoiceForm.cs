@@ -362,7 +362,7 @@ namespace DB
                         {
                             // Only the first field of the first row is used, with its rich-text
                             // formatting stripped.
-                            billToBox.Text = RichTextStripper.StripRichTextFormat(record.tab[i].FSData[0].DisplayFieldData[0]);
+                            billToBox.Text = SearchForm.StripRTF(record.tab[i].FSData[0].DisplayFieldData[0]);
                         }
                     }
                 }

@@ -11,11 +11,8 @@ using System.IO.IsolatedStorage;
 using System.Security.Cryptography;
 using System.Windows.Forms;
 using DevExpress.Spreadsheet;
-using DevExpress.XtraBars.Localization;
 using DevExpress.XtraCharts;
 using DevExpress.XtraReports.UI;
-using DevExpress.XtraSpreadsheet.Localization;
-using DevExpress.XtraSpreadsheet.Menu;
 using SourceGrid;
 using GenericParsing;
 using Point = System.Drawing.Point;
@@ -367,6 +364,7 @@ namespace DB
             this.copyRecordToolStripMenuItem.Name = "copyRecordToolStripMenuItem";
             this.copyRecordToolStripMenuItem.Size = new System.Drawing.Size(189, 22);
             this.copyRecordToolStripMenuItem.Text = "Copy Record";
+            this.copyRecordToolStripMenuItem.Click += new System.EventHandler(this.CopyRecordButton_Click);
             // 
             // paseRecordToolStripMenuItem
             // 

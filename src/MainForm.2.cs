@@ -1,14 +1,8 @@
 using DevExpress.XtraPdfViewer;
-using DevExpress.XtraRichEdit;
-using DevExpress.XtraSpreadsheet.Commands;
 using DevExpress.XtraTreeList;
-using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList.Nodes;
 using GenericParsing;
-using LJ.Controls.Tab;
 using Newtonsoft.Json;
-using NGraphics;
-using ImageToText;
 using simpleline;
 using simpleline.assemblies;
 using System;
@@ -33,9 +27,6 @@ namespace DB
     public partial class MainForm : Form
     {
         public int WebSummaryTab = -1;
-        public static TemplateDefintion template;
-        public static int DataNumber = 0;
-        public static int GlobalCount;
         public static string templateFile = "";
         public DataFile dataFile;
         public static string ImagePath;
@@ -132,18 +123,15 @@ namespace DB
         private ToolStripMenuItem selectDateFormatToolStripMenuItem;
         private DevExpress.XtraSpreadsheet.SpreadsheetControl tempgrid;
         private SaveFileDialog exportFileDialog;
-        public DevExpress.XtraEditors.TextEdit nameBox;
         private CheckBox checkBox1;
         private ToolStripMenuItem ShowRecordIDHint;
         private TextBox textBox1;
         private ToolStripMenuItem numbersReportToolStripMenuItem;
         private ToolStripMenuItem datesReportToolStripMenuItem;
         public ToolStripMenuItem InvoiceOption;
-        public TabControl RecordBook;
         public ToolStripLabel SpecialFunctionBtn;
         public Button LinkedBtn;
         private Button button1;
-        private ToolStripMenuItem exportImagesToolStripMenuItem;
         private ToolStripMenuItem exportItemDescriptionsToolStripMenuItem;
         public ToolStripMenuItem DataListMenuItem;
         public ToolStripMenuItem openToolStripMenuItem;
@@ -155,7 +143,6 @@ namespace DB
         private ToolStripMenuItem calculatorToolStripMenuItem;
         private ToolStripButton calculatorStripButton;
 
-        public static Object RecordData { get; internal set; }
 
         public MainForm()
         {

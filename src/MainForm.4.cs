@@ -2,43 +2,26 @@ using System;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
-using ExcelEditor;
-using NeoGFX;
 using SourceGrid;
-using SourceGrid.Cells.Editors;
-using Styles = SourceGrid.Styles;
 using GenericParsing;
 using System.Security.Cryptography;
-using WELROREN.Controls;
+using LJ.Controls;
 using RichTextBoxExtended;
 using DevExpress.XtraReports.UI;
-using DevExpress.XtraReports.Parameters;
-using SourceGrid.Cells.Views;
 using DevExpress.XtraNavBar;
-using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList.Nodes;
-using DevExpress.XtraGrid.Views.BandedGrid;
 using DevExpress.Utils;
 using System.Web;
 using DevExpress.LookAndFeel;
-using DevExpress.Data.Helpers;
-using NGraphics.Charty;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraCharts;
-using NGraphics;
 using DevExpress.XtraEditors;
-using DevExpress.XtraEditors.Repository;
 using System.Linq;
 using DevExpress.XtraPrinting;
 using System.Net.NetworkInformation;
 using System.Xml.Serialization;
-using DevExpress.XtraBars;
-using DevExpress.XtraBars.Helpers;
-using DevExpress.XtraWaitForm;
-using DevExpress.XtraSplashScreen;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
-using DevExpress.XtraGrid.Views.Base;
 using Newtonsoft.Json;
 
 namespace DB
@@ -236,7 +219,7 @@ namespace DB
             if (!t.Controls.Contains(gridPanel))
                 t.Controls.Add(gridPanel);
 
-            WELROREN.Controls.Grid grid = GetGrid("grid" + TabIndex.ToString(), gridPanel);
+            LJ.Controls.Grid grid = GetGrid("grid" + TabIndex.ToString(), gridPanel);
             grid.Name = "grid" + TabIndex.ToString();
             grid.Width = gridPanel.Width - 40;
             grid.Left = 20;
@@ -252,7 +235,7 @@ namespace DB
                 // in order. A reused grid keeps the columns it already has.
                 for (int i = 0; i < g.FieldNames.Count; i++)
                 {
-                    WELROREN.Controls.Column c = new WELROREN.Controls.Column();
+                    LJ.Controls.Column c = new LJ.Controls.Column();
                     c.Text = g.FieldNames[i];
                     grid.Columns.Add(c);
                 }
@@ -453,7 +436,7 @@ namespace DB
             // Saves the current record before moving, so edits are not lost when another record is
             // displayed.
             SaveRecord(DataNumber);
-            WELROREN.Controls.Grid grid = sender as WELROREN.Controls.Grid;
+            LJ.Controls.Grid grid = sender as LJ.Controls.Grid;
             int ld = -1;
             // Finds the column captioned "Linked Item". If several match, the last one wins; if
             // none match, ld stays -1.
@@ -553,7 +536,7 @@ namespace DB
 
             AddBevel(picPanel, t.Name + ":PicturePanelBevel");
             
-            WELROREN.Controls.Grid grid = GetGrid("grid" + TabIndex.ToString(), t);
+            LJ.Controls.Grid grid = GetGrid("grid" + TabIndex.ToString(), t);
             grid.Name = "grid" + TabIndex.ToString();
             grid.Width = ctlPanel.Width-20;
             grid.Left = 10;
@@ -567,7 +550,7 @@ namespace DB
                 // needs at least three names. Entry 0 is not shown as a column.
                 for (int i = 1; i < 3; i++)
                 {
-                    WELROREN.Controls.Column l = new WELROREN.Controls.Column();
+                    LJ.Controls.Column l = new LJ.Controls.Column();
                     l.Text = g.FieldNames[i];
                     grid.Columns.Add(l);
                 }

@@ -16,15 +16,9 @@ namespace DB
     public partial class MainForm : Form
     {
         public static TemplateDefintion template = new TemplateDefintion();
-        public static List<RecordData> myDatabase;
-        public static int DataNumber = 0;
         public static int GlobalCount = 0;
-        public static ToolStripDropDownMenu FieldMenu;
         public static BorderStyle bs = BorderStyle.None;
 
-        public static ToolStripDropDownMenu ExportMenu;
-        public static ToolStripDropDownMenu THelpMenu;
-        public static ToolStripDropDownMenu TReportMenu;
         public static List<ListDisplayField> ListDisplay = new List<ListDisplayField>();
 
         public static string DateFormat = "dd-MMM-yyyy";
@@ -434,12 +428,13 @@ namespace DB
         public void AddTabPage(string s)
         {
             RecordBook.TabPages.Add(s);
+            // Mono sizes a page only once the tab control has a handle; the tabs are laid out
+            // from the page size before that, so the page takes the display area now.
+            RecordBook.TabPages[RecordBook.TabPages.Count - 1].Bounds = RecordBook.DisplayRectangle;
             // The page's Tag refers to the page itself.
             RecordBook.TabPages[RecordBook.TabPages.Count - 1].Tag = RecordBook.TabPages[RecordBook.TabPages.Count - 1];
         }
         
-        public Label RecordTitle;
-        public TabControl RecordBook;
 
         private void RecordLink_Enter(object sender, EventArgs e)
         {
@@ -1068,7 +1063,6 @@ namespace DB
             return null;
         }
 
-        private ToolStripMenuItem exportItemDescriptionsToolStripMenuItem;
     }
 
 

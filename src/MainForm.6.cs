@@ -7,16 +7,11 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using SourceGrid;
-using DevExpress.Data;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid;
 using LJ.Controls;
 using RichTextBoxExtended;
-using DevExpress.XtraEditors.Repository;
-using DevExpress.XtraRichEdit;
-using DevExpress.XtraPrinting.Native;
 using System.Web;
-using Microsoft.Msagl.GraphViewerGdi;
 using DB.Model;
 namespace DB
 {
@@ -180,7 +175,7 @@ namespace DB
                 {
                     // Records with an empty key are left out, and Distinct removes repeats, so the
                     // combo lists each non-empty key once.
-                    return !x.tab[t].FSData[0].DisplayFieldData[0].IsEmpty();
+                    return !string.IsNullOrEmpty(x.tab[t].FSData[0].DisplayFieldData[0]);
                 })
                 .Select((x) =>
                 {
@@ -294,7 +289,15 @@ namespace DB
                 this.nameBox.SuperTip = tt;
             }
 
-            this.readonlyBox.Checked = r.ReadOnly;
+            // Setting the box raises CheckedChanged, whose handler saves the screen, still showing
+            // the previous record, into this one; so it is set quietly and the screen redone.
+            if (this.readonlyBox.Checked != r.ReadOnly)
+            {
+                this.readonlyBox.CheckedChanged -= readonlyBox_CheckedChanged;
+                this.readonlyBox.Checked = r.ReadOnly;
+                this.readonlyBox.CheckedChanged += readonlyBox_CheckedChanged;
+                SetupScreen(false);
+            }
             for (i = 0; i < template.TabPages.Count; i++)
             {
                 TabDefinition def = template.TabPages[i];

@@ -532,7 +532,7 @@ namespace DB
 
 		private void paseRecordToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-
+			PasteButton_Click(sender, e);
 		}
 		private void ListViewBtn_Click(object sender, EventArgs e)
 		{

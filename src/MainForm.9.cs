@@ -8,8 +8,8 @@ using System.Collections.Generic;
 using System.Data;
 using SourceGrid;
 using DevExpress.XtraPrinting;
-using DevExpress.XtraReports.UI.Native;
 using System.Diagnostics;
+using DB.PointOfSale;
 using System.Web;
 using System.Drawing.Imaging;
 using System.Drawing.Printing;
@@ -273,6 +273,8 @@ namespace DB
             }
 
             dataFile.ClearDatabase();
+            // The new database has no file yet, so the next Save asks for one.
+            filename = "";
             InitializeTemplateArea();
 
             SetupScreen(true);
@@ -612,7 +614,7 @@ namespace DB
 
                 if (template.TabPages[RecordBook.SelectedIndex].datatype == "image")
                 {
-                    WELROREN.Controls.Grid g = (WELROREN.Controls.Grid)GetControlByName(RecordBook, "grid" + RecordBook.SelectedIndex.ToString());
+                    LJ.Controls.Grid g = (LJ.Controls.Grid)GetControlByName(RecordBook, "grid" + RecordBook.SelectedIndex.ToString());
 
                     // The image is shown only when the marked row lies within the tab's rows.
                     // Column 4 of the display data holds the value passed to DisplayImage.

@@ -6,17 +6,14 @@ using System.Windows.Forms;
 using DevExpress.XtraReports.UI;
 using DevExpress.XtraEditors;
 using DevExpress.XtraTreeList;
-using DevExpress.XtraPrintingLinks;
 using DevExpress.XtraPrinting;
 using DevExpress.XtraGrid;
 using DevExpress.XtraEditors.Controls;
-using DevExpress.XtraEditors.Repository;
 using SourceGrid;
 using SourceGrid.Cells.Views;
 using SourceGrid.Cells.Editors;
 using SourceGrid.Cells;
 using System.Drawing.Text;
-using SourceGrid.Cells.Controllers;
 
 namespace DB
 {

@@ -12,7 +12,6 @@ using DevExpress.XtraEditors.Controls;
 
 
 
-using Microsoft.Msagl;
 
 using Microsoft.Win32;
 
