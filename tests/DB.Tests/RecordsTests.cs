@@ -177,5 +177,44 @@ namespace DB.Tests
                 Assert.Single(MainForm.myDatabase);
             });
         }
-    }
+    
+        [Fact]
+        public void SetPasswordStoresBothPasswordsOnlyWhenConfirmed()
+        {
+            TestApp.Run(() =>
+            {
+                MainForm mf = TestApp.Start();
+                TestApp.Answering(f =>
+                {
+                    var sp = (SetPasswordForm)f;
+                    sp.fullBox.Text = "a"; sp.fullConfirmBox.Text = "b";
+                    TestApp.Press(f, "Ok");
+                    Assert.Equal("", MainForm.fullpassword);
+                    sp.fullConfirmBox.Text = "a"; sp.readBox.Text = sp.readConfirmBox.Text = "r";
+                    TestApp.Press(f, "Ok");
+                }, () => TestApp.Click(mf, "SetPasswordBtn_Click"));
+                Assert.Equal("a", MainForm.fullpassword);
+                Assert.Equal("r", MainForm.readonlypassword);
+            });
+        }
+
+        [Fact]
+        public void ExitAsksToSaveThenOffersTheOrderFormAndResetRestoresDefaults()
+        {
+            TestApp.Run(() =>
+            {
+                MainForm mf = TestApp.Start();
+                MainForm.GraphFormWidth = 5;
+                TestApp.Answering(OkAll, () => TestApp.Click(mf, "resetApplicationToolStripMenuItem_Click"));
+                Assert.Equal(800, MainForm.GraphFormWidth);
+
+                Field(0, "Item").Text = "Kept";
+                MainForm.filename = Path.Combine(TestApp.Home, "exit.trt");
+                var shown = new List<string>();
+                TestApp.Answering(f => { shown.Add(f.GetType().Name); if (f is OrderForm) f.Close(); else OkAll(f); }, () => mf.Close());
+                Assert.Contains("OrderForm", shown);
+                Assert.True(File.Exists(MainForm.filename));
+            });
+        }
+}
 }
