@@ -143,7 +143,7 @@ namespace DB
                         {
                             string p = row.DisplayFieldData[4];
                             if (!File.Exists(p) || !MainForm.IsImage(Path.GetExtension(p))) continue;
-                            paths.Add(p);
+                            paths.Add(p.Replace('\\', Path.DirectorySeparatorChar));
                             titles.Add(row.DisplayFieldData[1]);
                         }
                     }

@@ -541,7 +541,7 @@ namespace DB
         /// </summary>
         public static bool IsMedia(String ext)
         {
-            if (("MPG;*.AVI;*.WMA;*.MOV;*.WAV;*.MP2;*.MP3;*.MP4".ToLower()).Contains(ext.ToLower())) return true;
+            if (("*.MPG;*.AVI;*.WMA;*.MOV;*.WAV;*.MP2;*.MP3;*.MP4".ToLower()).Contains(ext.ToLower())) return true;
             return false;
         }
 

@@ -501,8 +501,8 @@ namespace DB
                     for (int k = 0; k < td.FSData.Count; k++)
                     {
                         g.AppendRow();
-                        // Grid columns 0 and 1 show data items 1 and 2. Item 6 holds the image
-                        // path passed to DisplayImage.
+                        // Grid columns 0 and 1 show data items 1 and 2. Item 4 holds the copied
+                        // image passed to DisplayImage.
                         for (int l = 1; l < 3; l++)
                         {
                             g.SetCell(k, l-1, r.tab[i].FSData[k].DisplayFieldData[l]);
@@ -516,7 +516,7 @@ namespace DB
                     // the viewer is cleared so an image from another record does not remain.
                     if (n > -1 && n < td.FSData.Count && this.RecordBook.SelectedIndex==i)
                     {
-                        DisplayImage(td.FSData[n].DisplayFieldData[6]);
+                        DisplayImage(td.FSData[n].DisplayFieldData[4]);
                     } else
                     {
                         ClearImage();

@@ -97,12 +97,10 @@ namespace DB
 					fr.DisplayFieldData = new List<string>();
 					fr.HiddenFieldData = new List<string>();
 					AddDraggedImage(fr.DisplayFieldData, fr.HiddenFieldData, filename, record.ID, imageid.ToString());
-					// Appends copies of the first FieldNames.Count slots after the eight from
-					// AddDraggedImage; this reads positions 0 to 7 only, so it throws when the tab
-					// defines more than eight fields.
-					for (int k = 0; k < tabdef.FieldNames.Count; k++)
+					// Pads the eight slots from AddDraggedImage to the tab's field count.
+					for (int k = fr.DisplayFieldData.Count; k < tabdef.FieldNames.Count; k++)
 					{
-						fr.DisplayFieldData.Add(fr.DisplayFieldData[k]);
+						fr.DisplayFieldData.Add("");
 						fr.HiddenFieldData.Add("");
 					}
 					td.FSData.Add(fr);
@@ -487,8 +485,7 @@ namespace DB
 			{
 				return;
 			}
-			// Shows slot 6, the source path, not slot 4, the copy kept under ImagePath.
-			string filename = dict.FSData[rownumber].DisplayFieldData[6];
+			string filename = dict.FSData[rownumber].DisplayFieldData[4];
 			DisplayImage(filename);
 		}
 		private void GridImageRemoveRowBtn_Click(object sender, EventArgs e)

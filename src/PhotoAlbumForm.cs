@@ -66,7 +66,7 @@ namespace DB
                         List<string> d = row.DisplayFieldData;
                         if (d.Count < 5 || !File.Exists(d[4]) || !MainForm.IsImage(Path.GetExtension(d[4]))) continue;
                         if (category != "All" && d[2].Trim() != category) continue;
-                        AddThumbnail(d[4], rec.Title, d[1]);
+                        AddThumbnail(d[4].Replace('\\', Path.DirectorySeparatorChar), rec.Title, d[1]);
                     }
                 }
             }

@@ -218,6 +218,8 @@ namespace DB
             if (startleft == false)
                 xOrigin = _canvas.Size.Width - availableWidth + RecordMargin;
             xc = xOrigin;
+            double top = 40 + AddTitle(xc, 40);
+            yc = top;
 
             // fields
             int count = 0;
@@ -228,7 +230,7 @@ namespace DB
             {
                 thresholds[i] = _fieldNames.Count / TextColumns;
             }
-            int thres = _fieldValues.Count % Convert.ToInt32(TextColumns);
+            int thres = _fieldNames.Count % Convert.ToInt32(TextColumns);
             for (var i = 0; i < thres; i++)
             {
                 thresholds[i]++;
@@ -246,7 +248,7 @@ namespace DB
                     if (count == thresholds[lastbreak - 1])
                     {
                         xc = (xOrigin) + (availableWidth / TextColumns * lastbreak);
-                        yc = 40;
+                        yc = top;
                         count = 0;
                         lastbreak++;
                     }
@@ -259,7 +261,7 @@ namespace DB
 
             // Values restart at the top and follow the same column breaks as the labels so each
             // lines up with its name.
-            yc = 40;
+            yc = top;
             count = 0;
             lastbreak = 1;
             for (var i = 0; i < _fieldValues.Count; i++)
@@ -273,7 +275,7 @@ namespace DB
                 {
                     xc = (availableWidth / TextColumns * lastbreak) + _longestName.Length + (_longestName.Length * (_textFont.Size / 1.3)) + 20;
                     xc = xc + xOrigin;
-                    yc = 40;
+                    yc = top;
                     count = 0;
                     lastbreak++;
                 }
@@ -383,7 +385,7 @@ namespace DB
             {
                 thresholds[i] = _fieldNames.Count / TextColumns;
             }
-            int thres = _fieldValues.Count % Convert.ToInt32(TextColumns);
+            int thres = _fieldNames.Count % Convert.ToInt32(TextColumns);
             for (var i = 0; i < thres; i++)
             {
                 thresholds[i]++;
