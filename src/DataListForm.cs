@@ -84,8 +84,9 @@ namespace DB
             edits = edits.Where(e => e.Visible == true).ToList();
 
             // Sort menu items carry a ListDisplayField in Tag, whose tag is the column index that
-            // SortList receives.
+            // SortList receives; the record title item (tag -1) is no list column and goes.
             MainForm.CreateCustomFieldMenu(SpecialFunctions.DataListFields, SortMenuClick);
+            MainForm.FieldMenu.Items.RemoveAt(0);
         }
 
         private void DataListForm_Load(object sender, EventArgs e)
@@ -99,6 +100,8 @@ namespace DB
 
         private void DataListForm_Resize(object sender, EventArgs e)
         {
+            // Mono scales the form in InitializeComponent, before Load has made the bevels.
+            if (ControlBevel == null) return;
             ControlPanel.Width = Width - 36;
             ControlPanel.Top = Height - 260;
 

@@ -299,14 +299,14 @@ namespace DB
             int count = 0;
 
             int i, j;
-            // Each row becomes a record, reading Cells[i, j] from row 0 and column 0 for RowCount
-            // rows and ColumnCount columns of the used range.
-            for (i = 0; i < Used.RowCount; i++)
+            // Each data row becomes a record: the file starts at row 2, below the blank row 0 and
+            // the header row 1, and runs to the end of the used range.
+            for (i = 2; i < Used.TopRowIndex + Used.RowCount; i++)
             {
                 RecordData rd = MainForm.AllocateRecord();
                 // Default title. A column mapped to -1 overwrites it; if several columns are
                 // mapped to the title, the last one wins.
-                rd.Title = "Import " + (i + 1);
+                rd.Title = "Import " + (i - 1);
                 for (j = 0; j < Used.ColumnCount; j++)
                 {
                     String temp = (string)ImportGrid.ActiveWorksheet.Cells[i, j].Value.ToString();

@@ -87,10 +87,10 @@ namespace DB
             // int.TryParse sets i to 0 on failure. When the stored quantity isn't an integer, the
             // record is left as it was, but the status still reports an update and the box shows
             // 0.
-            if ( int.TryParse(r.tab[barcodetab].FSData[0].DisplayFieldData[quantityfield], out i))
+            if ( int.TryParse(r.tab[quantitytab].FSData[0].DisplayFieldData[quantityfield], out i))
             {
                 i = i + q;
-                r.tab[barcodetab].FSData[0].DisplayFieldData[quantityfield] = i.ToString();
+                r.tab[quantitytab].FSData[0].DisplayFieldData[quantityfield] = i.ToString();
             }
             StatusLabel.ForeColor = Color.Green;
             StatusLabel.Text = r.ToString() + "Quanity Updated";
@@ -109,7 +109,7 @@ namespace DB
                 RecordData r = MainForm.myDatabase[rec];
                 StatusLabel.ForeColor = Color.Green;
                 StatusLabel.Text = "Found " + r.ToString();
-                QuantityBox.Text = r.tab[barcodetab].FSData[0].DisplayFieldData[quantityfield];
+                QuantityBox.Text = r.tab[quantitytab].FSData[0].DisplayFieldData[quantityfield];
             }
             if (AddBtn.Checked)
                 if (modeBox.Text == "Multiple Items")
@@ -131,7 +131,7 @@ namespace DB
                     StatusLabel.Text = r.ToString() + " Quanity Updated";
                     // The quantity is read back from the record instead of being computed here, so
                     // the box shows whatever the detail row left.
-                    QuantityBox.Text = r.tab[barcodetab].FSData[0].DisplayFieldData[quantityfield];
+                    QuantityBox.Text = r.tab[quantitytab].FSData[0].DisplayFieldData[quantityfield];
                 }
                 else
                     ModifyQuantity(rec, 1);
@@ -155,7 +155,7 @@ namespace DB
                     RecordData r = MainForm.myDatabase[rec];
                     StatusLabel.ForeColor = Color.Green;
                     StatusLabel.Text = r.ToString() + " Quanity Updated";
-                    QuantityBox.Text = r.tab[barcodetab].FSData[0].DisplayFieldData[quantityfield];
+                    QuantityBox.Text = r.tab[quantitytab].FSData[0].DisplayFieldData[quantityfield];
                 }
                 else
                     ModifyQuantity(rec, -1);
