@@ -197,7 +197,7 @@ namespace DB.Tests
             {
                 MainForm.Datalist = new TabData();
                 MainForm mf = TestApp.Start("library.ttt");
-                Assert.True(mf.DataListMenuItem.Available || mf.DataListMenuItem.Visible);
+                Assert.True(mf.DataListMenuItem.Available);
                 var said = new List<string>();
                 Action<Form> answer = null;
                 answer = Once(f =>
