@@ -75,6 +75,8 @@ namespace DB.Tests
             MainForm.fullpassword = MainForm.readonlypassword = "";
             MainForm.isRegistered = false;
             MainForm.starthelpurl = null;
+            // Each main form subscribes to DataChanged on Load; the earlier forms' subscriptions go.
+            typeof(DataEvents).GetField("DataChanged", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
             MainForm mf = new MainForm();
             mf.Show();
             Application.DoEvents();
