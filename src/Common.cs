@@ -515,7 +515,7 @@ namespace DB
 
             // The file name comes from ScreenPath and name, and an existing file with the same
             // name is replaced.
-            bmpScreenCapture.Save(ScreenPath + "\\" + name + ".png",
+            bmpScreenCapture.Save(Path.Combine(ScreenPath, name + ".png"),
                 System.Drawing.Imaging.ImageFormat.Png);
         }
     }

@@ -452,7 +452,13 @@ namespace DB
 
         private void HelpMenuClick(object sender, EventArgs e)
         {
-
+            ToolStripItem mi = (ToolStripItem)sender;
+            if (mi.Text.Equals("Getting Started"))
+                gettingStartedToolStripMenuItem_Click(sender, e);
+            if (mi.Text.Equals("Index"))
+                indexToolStripMenuItem_Click(sender, e);
+            if (mi.Text.Equals("Contact SolvaRo"))
+                contactSolvaRoToolStripMenuItem_Click(sender, e);
         }
 
 

@@ -596,7 +596,6 @@ namespace DB
 		}
 		private void ShortDescription_Click(object sender, EventArgs e)
 		{
-			LoadSettings();
 			SaveRecord(DataNumber);
 			ToggleSetting tg = new ToggleSetting();
 			tg.tLabel = "Short Description Values";

@@ -417,7 +417,7 @@ namespace DB
 
         /// <summary>
         /// Rewrites a date string from one format to another. Empty or whitespace input returns "".
-        /// Text that does not match oldFormat throws a FormatException from ParseExact.
+        /// Text that matches neither oldFormat nor a date of the current culture is returned unchanged.
         /// </summary>
         private string ConvertDateFormat(string source, string oldFormat, string newFormat)
         {
@@ -430,7 +430,8 @@ namespace DB
             // InvariantCulture keeps month names and separators the same whatever the machine
             // locale. For example, "03/14/2020" read with "MM/dd/yyyy" and written with
             // "yyyy-MM-dd" becomes "2020-03-14".
-            return DateTime.ParseExact(source, oldFormat, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None).ToString(newFormat);
+            DateTime d;
+            return DateTime.TryParseExact(source, oldFormat, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out d) || DateTime.TryParse(source, out d) ? d.ToString(newFormat) : source;
         }
 
         private void UpdateDateFormats(string oldFormat, string newFormat)
@@ -682,10 +683,6 @@ namespace DB
 
         private void ShowRecordIDHint_Click(object sender, EventArgs e)
         {
-            // Settings are reloaded first so that SaveSettings writes back current values along
-            // with the toggled flag.
-            LoadSettings();
-
             // save the currently viewed record
             SaveRecord(DataNumber);
 

@@ -76,7 +76,7 @@ namespace DB
             DataNumber = 1;
             DisplayRecord(DataNumber);
             int s= 1;
-            string save_folder = "C:\\SolvaRo\\Ebay\\ScreenShots\\" + template.ApplicationName + "";
+            string save_folder = Path.GetFullPath("\\SolvaRo\\Ebay\\ScreenShots\\" + template.ApplicationName + "");
             if (!Directory.Exists(save_folder))
             {
                 Directory.CreateDirectory(save_folder);
@@ -85,7 +85,7 @@ namespace DB
             DirectoryInfo directory = new DirectoryInfo(save_folder);
             foreach (FileInfo file in directory.GetFiles()) file.Delete();
           
-            string name= template.ApplicationName.Substring("Tracker Ten For ".Length);
+            string name= template.ApplicationName.Replace("Tracker Ten For ", "");
             int delay=3000;
             int formHeight=this.Height-100;
             int left=0,top=0;
@@ -147,7 +147,7 @@ namespace DB
                 s++;
                 vb.Close();
             }
-            resultimage.Save(save_folder + "\\" + RemoveWhitespace(s.ToString() + "-" + name + "screens.png"), System.Drawing.Imaging.ImageFormat.Png);
+            resultimage.Save(Path.Combine(save_folder, RemoveWhitespace(s.ToString() + "-" + name + "screens.png")), System.Drawing.Imaging.ImageFormat.Png);
         }
 
 
@@ -198,7 +198,7 @@ namespace DB
                                 if (menuText.Length > 1)
                                 {
                                     Random random = new Random();
-                                    RecordData rec= myDatabase[i];
+                                    RecordData rec= myDatabase[DataNumber - 1];
                                     int ti=random.Next(0, Math.Min(menuText.Length,5));
                                     rec.tab[k].FSData[0].DisplayFieldData[j] = menuText[ti].Trim();
                                     rec.tab[k].FSData[0].HiddenFieldData[j]    = menuText[ti].Trim();
@@ -212,7 +212,7 @@ namespace DB
                         }
                     }
                 }
-                SaveRecord(i+1);
+                SaveRecord(DataNumber);
             }
         }
 

@@ -66,6 +66,8 @@ namespace DevExpress.XtraTreeList
             node.View = new TreeNode(Columns.Any(c => c.VisibleIndex >= 0) ? text : node.GetDisplayText(0)) { Tag = node };
             (parentNode == null ? Nodes : parentNode.Nodes).Add(node);
             (parentNode == null ? View.Nodes : parentNode.View.Nodes).Add(node.View);
+            // As in the tree list, the first node appended gets the focus.
+            if (focusedNode == null) FocusedNode = node;
             return node;
         }
 
