@@ -489,6 +489,8 @@ namespace DB
                                               string ScreenPath)
         {
             Bitmap bmpScreenCapture;
+            // Mono paints the shown controls only from the message loop.
+            Application.DoEvents();
 
             // For example, Height 600 with ClientSize.Height 560 gives titleborder 40 and a
             // capture 600+12-20 = 592 pixels high.

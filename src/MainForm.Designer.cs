@@ -193,7 +193,7 @@ namespace DB
                             else if (tabpage.FieldTypes[j].ToLower() == "menu")
                             {
                                 TextBox tb = (TextBox)tabpage.Fields[j];
-                                string[] menuText = tabpage.FieldChoices[j].Split(new string[] { "\r\n" }, StringSplitOptions.None);
+                                string[] menuText = tabpage.FieldChoices[j].Split('\n');
                                 menuText = menuText.Where(x => !x.StartsWith("\t")).ToArray();
                                 if (menuText.Length > 1)
                                 {

@@ -237,6 +237,7 @@ namespace DB.Tests
                 Assert.Equal("Keep", Value(0, 0, 0));
                 Assert.Equal("", Value(0, 0, 2));
                 Assert.All(MainForm.myDatabase.Skip(1), r => Assert.NotEqual("", r.tab[0].FSData[0].DisplayFieldData[2]));
+                Assert.All(MainForm.myDatabase.Skip(1), r => Assert.Contains(r.tab[0].FSData[0].DisplayFieldData[1], new[] { "Tools", "Books", "Music" }));
             });
         }
     }
