@@ -489,6 +489,8 @@ namespace DB
                                               string ScreenPath)
         {
             Bitmap bmpScreenCapture;
+            // Mono paints the shown controls only from the message loop.
+            Application.DoEvents();
 
             // For example, Height 600 with ClientSize.Height 560 gives titleborder 40 and a
             // capture 600+12-20 = 592 pixels high.
@@ -515,7 +517,7 @@ namespace DB
 
             // The file name comes from ScreenPath and name, and an existing file with the same
             // name is replaced.
-            bmpScreenCapture.Save(ScreenPath + "\\" + name + ".png",
+            bmpScreenCapture.Save(Path.Combine(ScreenPath, name + ".png"),
                 System.Drawing.Imaging.ImageFormat.Png);
         }
     }
