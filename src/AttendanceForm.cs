@@ -1,19 +1,16 @@
 using System;
-using System.Collections.Generic;
 using System.Windows.Forms;
 
 namespace DB
 {
     /// <summary>
     /// Takes attendance for a class. The students are the first column of the "Class List" grid
-    /// in SourceGrid, each with a tick for present. OK appends one line per student to the
-    /// record's "Attendance" grid tab: date, student, then "Present" or "Absent".
+    /// in SourceGrid, each with a tick for present. OK adds one to the "Attended" column of the
+    /// record's "Class List" row of each student ticked present.
     /// </summary>
     public class AttendanceForm : Form
     {
         private System.ComponentModel.IContainer components = null;
-        private Label dateLabel;
-        public DateTimePicker DateBox;
         public CheckedListBox StudentList;
         private Button OkBtn;
         private Button CancelBtn;
@@ -33,7 +30,6 @@ namespace DB
         private void AttendanceForm_Load(object sender, EventArgs e)
         {
             this.Icon = System.Drawing.Icon.ExtractAssociatedIcon(Application.ExecutablePath);
-            DateBox.CustomFormat = MainForm.DateFormat;
             LoadStudents();
         }
 
@@ -54,30 +50,30 @@ namespace DB
         }
 
         /// <summary>
-        /// Appends the attendance for date to the record; false when the template has no
-        /// "Attendance" tab or the record is not in the database.
+        /// Counts the attendance in the record; false when the "Class List" tab has no "Attended"
+        /// column or the record is not in the database. The list holds the rows with a student,
+        /// in row order.
         /// </summary>
-        public bool SaveAttendance(string date)
+        public bool SaveAttendance()
         {
-            int tab;
-            int rec = MainForm.myDatabase.IndexOf(record);
-            if (!Common.FindTab("Attendance", out tab) || rec == -1)
+            int tab, field, i = 0, n;
+            if (!Common.FindField("Class List", "Attended", out tab, out field) || !MainForm.myDatabase.Contains(record))
                 return false;
-            for (int i = 0; i < StudentList.Items.Count; i++)
+            foreach (FieldRows row in record.tab[tab].FSData)
             {
-                List<string> values = new List<string>();
-                values.Add(date);
-                values.Add(StudentList.Items[i].ToString());
-                values.Add(StudentList.GetItemChecked(i) ? "Present" : "Absent");
-                Common.AddGridLine("Attendance", rec, values);
+                if (!string.IsNullOrEmpty(row.DisplayFieldData[0]) && StudentList.GetItemChecked(i++))
+                {
+                    int.TryParse(row.DisplayFieldData[field], out n);
+                    row.DisplayFieldData[field] = (n + 1).ToString();
+                }
             }
             return true;
         }
 
         private void OkBtn_Click(object sender, EventArgs e)
         {
-            if (!SaveAttendance(DateBox.Text))
-                MessageBox.Show("An Attendance tab is needed to record attendance.");
+            if (!SaveAttendance())
+                MessageBox.Show("An Attended column on the Class List tab is needed to record attendance.");
             Close();
         }
 
@@ -97,26 +93,10 @@ namespace DB
 
         private void InitializeComponent()
         {
-            this.dateLabel = new Label();
-            this.DateBox = new DateTimePicker();
             this.StudentList = new CheckedListBox();
             this.OkBtn = new Button();
             this.CancelBtn = new Button();
             this.SuspendLayout();
-            // 
-            // dateLabel
-            // 
-            this.dateLabel.Location = new System.Drawing.Point(12, 15);
-            this.dateLabel.Size = new System.Drawing.Size(60, 20);
-            this.dateLabel.Text = "Date";
-            // 
-            // DateBox
-            // 
-            this.DateBox.Format = DateTimePickerFormat.Custom;
-            this.DateBox.Location = new System.Drawing.Point(75, 12);
-            this.DateBox.Name = "DateBox";
-            this.DateBox.Size = new System.Drawing.Size(200, 20);
-            this.DateBox.TabIndex = 0;
             // 
             // StudentList
             // 
@@ -154,8 +134,6 @@ namespace DB
             // 
             this.AutoScaleMode = AutoScaleMode.None;
             this.ClientSize = new System.Drawing.Size(324, 389);
-            this.Controls.Add(this.dateLabel);
-            this.Controls.Add(this.DateBox);
             this.Controls.Add(this.StudentList);
             this.Controls.Add(this.OkBtn);
             this.Controls.Add(this.CancelBtn);

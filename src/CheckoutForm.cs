@@ -105,6 +105,8 @@ namespace DB
             string title = MainForm.myDatabase[rec].Title;
             if (IsCheckedOut(rec))
                 return title + " is already checked out.";
+            if (!MainForm.isRegistered && MainForm.myDatabase[rec].tab[tab].FSData.Count > 4)
+                return "The trial edition is limited to a maximum of 5 lines.";
             TabDefinition def = MainForm.template.TabPages[tab];
             List<string> values = new List<string>();
             for (int p = 0; p < def.FieldNames.Count; p++)

@@ -199,6 +199,9 @@ namespace DB
             billToBox.Text = record.Invoice.BillToAddress;
             shipToBox.Text = record.Invoice.ShipToAddress;
             SameAsBillBtn.Checked = record.Invoice.SameAsBill;
+            // A record never invoiced holds DateTime.MinValue, which the picker refuses; it keeps today.
+            if (record.Invoice.InvoiceDate > DateTimePicker.MinimumDateTime)
+                dateTimePicker1.Value = record.Invoice.InvoiceDate;
         }
     
         //
@@ -397,6 +400,7 @@ namespace DB
                     File.Delete(path);
                 }
                 File.Copy(this.openFileDialog.FileName, path);
+                LogoPath = path;
             }
         }
 
@@ -409,6 +413,7 @@ namespace DB
             {
                 File.Delete(LogoPath);
             }
+            LogoPath = "";
             previewImage.Image = null;
         }
 
@@ -435,7 +440,7 @@ namespace DB
             record.Invoice.BillToAddress = billToBox.Text;
             record.Invoice.ShipToAddress = shipToBox.Text;
             record.Invoice.InvoiceNumber = invoiceNumber.Text;            
-            // The path stored is the one found when the form loaded.
+            record.Invoice.InvoiceDate = dateTimePicker1.Value;
             record.Invoice.LogoFile = LogoPath;
             record.Invoice.SameAsBill = SameAsBillBtn.Checked;
             // DataNumber is one-based. The whole record is stored back on every close, including
@@ -489,11 +494,6 @@ namespace DB
         }
 
         private void ChargesPanel_Paint(object sender, PaintEventArgs e)
-        {
-
-        }
-
-        private void MaterialTotal_TextChanged(object sender, EventArgs e)
         {
 
         }
@@ -563,11 +563,6 @@ namespace DB
             // CheckedChanged on Tax1ApplyLabor, so only that box also recalculates when set from
             // code.
             FillInvoiceTotal();
-        }
-
-        private void PaymentsReceived_TextChanged(object sender, EventArgs e)
-        {
-
         }
 
         private void SameAsBillBtn_Click(object sender, EventArgs e)
@@ -1029,7 +1024,7 @@ namespace DB
             this.PaymentsReceived.Name = "PaymentsReceived";
             this.PaymentsReceived.Size = new Size(100, 20);
             this.PaymentsReceived.TabIndex = 12;
-            this.PaymentsReceived.TextChanged += new EventHandler(this.PaymentsReceived_TextChanged);
+            this.PaymentsReceived.TextChanged += new EventHandler(this.Recalculate);
             // 
             // Total
             // 
@@ -1365,6 +1360,7 @@ namespace DB
             this.OtherTotal.Name = "OtherTotal";
             this.OtherTotal.Size = new Size(100, 20);
             this.OtherTotal.TabIndex = 6;
+            this.OtherTotal.TextChanged += new EventHandler(this.Recalculate);
             // 
             // LaborTotal
             // 
@@ -1372,6 +1368,7 @@ namespace DB
             this.LaborTotal.Name = "LaborTotal";
             this.LaborTotal.Size = new Size(100, 20);
             this.LaborTotal.TabIndex = 5;
+            this.LaborTotal.TextChanged += new EventHandler(this.Recalculate);
             // 
             // MaterialTotal
             // 
@@ -1379,7 +1376,7 @@ namespace DB
             this.MaterialTotal.Name = "MaterialTotal";
             this.MaterialTotal.Size = new Size(100, 20);
             this.MaterialTotal.TabIndex = 4;
-            this.MaterialTotal.TextChanged += new EventHandler(this.MaterialTotal_TextChanged);
+            this.MaterialTotal.TextChanged += new EventHandler(this.Recalculate);
             // 
             // OtherLabel
             // 

@@ -242,7 +242,7 @@ namespace DB
                     {
                         List<string> rowdata = Setup.record.tab[i].FSData[r].DisplayFieldData;
                         XRTableRow row = new XRTableRow();
-                        row.Cells.Add(DataCell(GetFieldValue(tab, rowdata, new List<string>() { "Item" }), 350));
+                        row.Cells.Add(DataCell(GetFieldValue(tab, rowdata, new List<string>() { "Item", "Description" }), 350));
                         row.Cells.Add(DataCell(GetFieldValue(tab, rowdata, new List<string>() { "Quantity" }), 150));
                         row.Cells.Add(DataCell(GetFieldValue(tab, rowdata, new List<string>() { "Unit Price", "Price" }), 150));
                         row.Cells.Add(DataCell(GetFieldValue(tab, rowdata, new List<string>() { "Total", "Charge" }), 150));
@@ -285,8 +285,8 @@ namespace DB
                     {
                         List<string> rowdata = Setup.record.tab[i].FSData[r].DisplayFieldData;
                         XRTableRow row = new XRTableRow();
-                        row.Cells.Add(DataCell(GetFieldValue(tab, rowdata, new List<string>() { "Item" }), 350));
-                        row.Cells.Add(DataCell(GetFieldValue(tab, rowdata, new List<string>() { "Time" }), 150));
+                        row.Cells.Add(DataCell(GetFieldValue(tab, rowdata, new List<string>() { "Item", "Description" }), 350));
+                        row.Cells.Add(DataCell(GetFieldValue(tab, rowdata, new List<string>() { "Time", "Hours" }), 150));
                         row.Cells.Add(DataCell(GetFieldValue(tab, rowdata, new List<string>() { "Rate" }), 150));
                         row.Cells.Add(DataCell(GetFieldValue(tab, rowdata, new List<string>() { "Total", "Charge" }), 150));
                         xrTable1.Rows.Add(row);
@@ -325,8 +325,8 @@ namespace DB
                     {
                         List<string> rowdata = Setup.record.tab[i].FSData[r].DisplayFieldData;
                         XRTableRow row = new XRTableRow();
-                        row.Cells.Add(DataCell(GetFieldValue(tab, rowdata, new List<string>() { "Item" }), 150));
-                        row.Cells.Add(DataCell(GetFieldValue(tab, rowdata, new List<string>() { "Total", "Charge" }), 150));
+                        row.Cells.Add(DataCell(GetFieldValue(tab, rowdata, new List<string>() { "Item", "Description" }), 150));
+                        row.Cells.Add(DataCell(GetFieldValue(tab, rowdata, new List<string>() { "Total", "Charge", "Amount" }), 150));
                         xrTable1.Rows.Add(row);
                     }
                 }
@@ -377,9 +377,10 @@ namespace DB
             totalsRow2.Cells.Add(HeaderCell("TOTAL", 150));
             totalsRow2.Cells.Add(HeaderCell(Setup.Total.Text, 150));
             xrTable1.Rows.Add(totalsRow2);
-            // The row is hidden only when the text is exactly "0". Any other spelling of zero,
-            // such as "0.00", or an empty box still shows it.
-            if (!"0".Equals(Setup.PaymentsReceived.Text))
+            // The row is hidden when nothing was received ("", "0" or "0.00").
+            double paid;
+            double.TryParse(Setup.PaymentsReceived.Text, out paid);
+            if (paid != 0)
             {
                 XRTableRow totalsRow = new XRTableRow();
                 totalsRow.Cells.Add(HeaderCell("PAYMENT RECEIVED", 150));

@@ -950,6 +950,8 @@ namespace DB
 
             PointOfSaleForm pos = new PointOfSaleForm();
             pos.ShowDialog();
+            // A sale or refund changes the records' quantities, so the record is redrawn.
+            DisplayRecord(DataNumber);
 
         }
 

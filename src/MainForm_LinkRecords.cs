@@ -86,12 +86,14 @@ namespace DB
             int tabnumber = 0;
             if (Common.FindTab("Class List", out tabnumber))
             {
+                SaveRecord(DataNumber);
                 TabPage pagecur = RecordBook.TabPages[tabnumber];
                 AttendanceForm.SourceGrid = GetGrid("grid" + tabnumber.ToString(), pagecur);
                 AttendanceForm newForm = new AttendanceForm();
                 // DataNumber is 1-based, so the current record sits at DataNumber - 1.
                 newForm.record = myDatabase[DataNumber - 1];
                 newForm.ShowDialog();
+                DisplayRecord(DataNumber);
             }
         }
         /// <summary>

@@ -163,11 +163,11 @@ namespace DB.PointOfSale
                 row = new XRTableRow();
                 string discount = "Discount";
                 // For a percent discount the entered figure shows in the label, e.g. "Discount
-                // (10%)", and the same text is also formatted as money in the value cell.
+                // (10%)"; the value cell shows the money taken off.
                 if ("%".Equals(Setup.DiscountType.Text))
                     discount += " (" + Setup.DiscountAmount.Text + "%)";
                 row.Cells.Add(this.HeaderCell(discount, 150));
-                row.Cells.Add(this.HeaderCell(StringMath.ToMoney(Setup.DiscountAmount.Text), 150));
+                row.Cells.Add(this.HeaderCell(StringMath.ToMoney(StringMath.SubtractMoneyStrings(Setup.PreTaxTotal.Text, Setup.AfterDiscount.Text)), 150));
                 table.Rows.Add(row);
                 count += 15;
                 row = new XRTableRow();

@@ -182,7 +182,7 @@ namespace DB.PointOfSale
                 if ("%".Equals(Setup.RefundAdjustmentType.Text))
                     disc_text = disc_text + " (" + Setup.RefundAdjustment.Text + "%)";
                 adjustmentRow.Cells.Add(HeaderCell(disc_text, 150));
-                adjustmentRow.Cells.Add(HeaderCell(StringMath.ToMoney(Setup.RefundAdjustment.Text), 150));
+                adjustmentRow.Cells.Add(HeaderCell(StringMath.ToMoney(StringMath.SubtractMoneyStrings(Setup.RefundPreTaxTotal.Text, Setup.RefundAfterAdjustment.Text)), 150));
                 table.Rows.Add(adjustmentRow);
                 extra += 15;
 
