@@ -101,9 +101,9 @@ namespace DB
             // StudentList
             // 
             this.StudentList.CheckOnClick = true;
-            this.StudentList.Location = new System.Drawing.Point(12, 42);
+            this.StudentList.Location = new System.Drawing.Point(12, 12);
             this.StudentList.Name = "StudentList";
-            this.StudentList.Size = new System.Drawing.Size(300, 300);
+            this.StudentList.Size = new System.Drawing.Size(300, 330);
             this.StudentList.TabIndex = 1;
             // 
             // OkBtn
