@@ -190,14 +190,13 @@ namespace DB
 
 		public void CreateDistributionChart(TreeListNode n)
 		{
-			chart.Series.Clear();
-			chart.Series.Add("Distribution", ViewType.Bar);
-
 			// The spin range follows the number of child choices. Changing Points.Value raises
-			// EditValueChanged, which calls CreateChart again.
+			// EditValueChanged, which calls CreateChart again, so the series is made after it.
 			Points.Properties.MaxValue = n.Nodes.Count;
 			Points.Properties.MinValue = 1;
 			Points.Value = n.Nodes.Count;
+			chart.Series.Clear();
+			chart.Series.Add("Distribution", ViewType.Bar);
 
 		   Series series = this.chart.Series[0];
 
@@ -272,69 +271,66 @@ namespace DB
 
 		private void CreateYearChart()
 		{
-			chart.Series.Clear();
-			chart.Series.Add("Years", ViewType.Bar);
-
 			Points.Properties.MaxValue = DataPoints.Count;
 			Points.Properties.MinValue = 1;
 			Points.Enabled = false;
 			Points.Value = DataPoints.Count;
+			chart.Series.Clear();
+			chart.Series.Add("Years", ViewType.Bar);
 
+			Series series = this.chart.Series[0];
+			foreach (IGrouping<int, DateTime> y in Dates().GroupBy(d => d.Year).OrderBy(y => y.Key))
+				series.Points.Add(new SeriesPoint(y.Key.ToString(), new double[] { y.Count() }));
+		}
+
+		/// <summary>
+		/// The gathered values that are dates in MainForm.DateFormat.
+		/// </summary>
+		private List<DateTime> Dates()
+		{
+			List<DateTime> dates = new List<DateTime>();
+			DateTime d;
+			foreach (string s in DataPoints)
+				if (DateTime.TryParseExact(s, MainForm.DateFormat, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out d))
+					dates.Add(d);
+			return dates;
 		}
 
 		private void CreateDayChart()
 		{
 
-			chart.Series.Clear();
-			chart.Series.Add("Days", ViewType.Bar);
-
-			// The day and month charts fix Points at 7 or 12 and disable it. Their bars are added
-			// with zero values.
+			// The day and month charts fix Points at 7 or 12 and disable it. Each bar counts the
+			// dates on that weekday or in that month.
 			Points.Properties.MaxValue = DataPoints.Count;
 			Points.Properties.MinValue = 7;
 			Points.Enabled = false;
 			Points.Value = 7;
+			chart.Series.Clear();
+			chart.Series.Add("Days", ViewType.Bar);
 
 			Series series = this.chart.Series[0];
 
-			// Add several series points to the series.
-			series.Points.Add(new SeriesPoint("Monday", new double[] { 0 }));
-			series.Points.Add(new SeriesPoint("Tuesday", new double[] { 0 }));
-			series.Points.Add(new SeriesPoint("Wednesday", new double[] { 0 }));
-			series.Points.Add(new SeriesPoint("Thursday", new double[] { 0 }));
-			series.Points.Add(new SeriesPoint("Friday", new double[] { 0 }));
-			series.Points.Add(new SeriesPoint("Saturday", new double[] { 0 }));
-			series.Points.Add(new SeriesPoint("Sunday", new double[] { 0 }));
-
+			List<DateTime> dates = Dates();
+			for (int i = 1; i < 8; i++)
+				series.Points.Add(new SeriesPoint(((DayOfWeek)(i % 7)).ToString(), new double[] { dates.Count(d => (int)d.DayOfWeek == i % 7) }));
 		}
 
 		private void CreateMonthChart()
 		{
 
-			chart.Series.Clear();
-			chart.Series.Add("Months", ViewType.Bar);
-
 			Points.Properties.MaxValue = DataPoints.Count;
 			Points.Properties.MinValue = 12;
 			Points.Enabled = false;
 			Points.Value = 12;
+			chart.Series.Clear();
+			chart.Series.Add("Months", ViewType.Bar);
 
 			Series series = this.chart.Series[0];
 
 			// Add several series points to the series.
-			series.Points.Add(new SeriesPoint("Jan", new double[] { 0 }));
-			series.Points.Add(new SeriesPoint("Feb", new double[] { 0 }));
-			series.Points.Add(new SeriesPoint("Mar", new double[] { 0 }));
-			series.Points.Add(new SeriesPoint("Apr", new double[] { 0 }));
-			series.Points.Add(new SeriesPoint("May", new double[] { 0 }));
-			series.Points.Add(new SeriesPoint("Jun", new double[] { 0 }));
-			series.Points.Add(new SeriesPoint("Jul", new double[] { 0 }));
-			series.Points.Add(new SeriesPoint("Aug", new double[] { 0 }));
-			series.Points.Add(new SeriesPoint("Sep", new double[] { 0 }));
-			series.Points.Add(new SeriesPoint("Oct", new double[] { 0 }));
-			series.Points.Add(new SeriesPoint("Nov", new double[] { 0 }));
-			series.Points.Add(new SeriesPoint("Dec", new double[] { 0 }));
-
+			List<DateTime> dates = Dates();
+			for (int i = 1; i < 13; i++)
+				series.Points.Add(new SeriesPoint(new DateTime(2000, i, 1).ToString("MMM", System.Globalization.CultureInfo.InvariantCulture), new double[] { dates.Count(d => d.Month == i) }));
 		}
 
 		private void CreateChart()

@@ -977,6 +977,7 @@ namespace DB
             this.QuickSearch.Name = "QuickSearch";
             this.QuickSearch.Size = new System.Drawing.Size(110, 20);
             this.QuickSearch.TabIndex = 4;
+            this.QuickSearch.Enter += new System.EventHandler(this.QuickSearch_Enter);
             // 
             // QuickSearchGoBtn
             // 

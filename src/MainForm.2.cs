@@ -479,18 +479,15 @@ namespace DB
                     {
                         if (i == tg)
                         {
-                            // In a gridlist, row 0 holds "True" flags that mark which columns are
-                            // shown. Each row contributes its values in the flagged columns, and
-                            // row 0 is included in that loop.
+                            // A gridlist is stored by column: FSData[column].DisplayFieldData[row].
+                            // Column 0 holds "True" on ticked rows, and each ticked row
+                            // contributes its value in column i.
                             if (m.datatype.Equals("gridlist"))
                             {
-                                for (int j = 0; j < r.tab[n].FSData.Count; j++)
+                                for (int k = 0; k < r.tab[n].FSData[0].DisplayFieldData.Count; k++)
                                 {
-                                    for (int k = 0; k < r.tab[n].FSData[0].DisplayFieldData.Count; k++)
-                                    {
-                                        if ("True".Equals(r.tab[n].FSData[0].DisplayFieldData[k]))
-                                            x.Add(r.tab[n].FSData[j].DisplayFieldData[k]);
-                                    }
+                                    if ("True".Equals(r.tab[n].FSData[0].DisplayFieldData[k]))
+                                        x.Add(r.tab[n].FSData[i].DisplayFieldData[k]);
                                 }
                                 // With no flagged column the search goes on to later tabs of the
                                 // same name and may end with the single empty string.

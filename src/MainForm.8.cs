@@ -688,6 +688,7 @@ namespace DB
 		}
 		private void GraphButton_Click(object sender, EventArgs e)
 		{
+			SaveRecord(DataNumber);
 			GraphForm gfrm = new GraphForm();
 			gfrm.Width = GraphFormWidth;
 			gfrm.Height = GraphFormHeight;

@@ -225,10 +225,10 @@ namespace DB
         private void AddSearchTermBtn_Click(object sender, EventArgs e)
         {
             this.searchGrid.AppendRow();
-            // SearchType -1 shows as an empty type cell. FieldType is left unset until a field is
+            // SearchType -1 shows as an empty type cell. FieldType stays "" until a field is
             // picked, so a click in the value column opens the single-value dialog.
             SearchTerm s = new SearchTerm();
-            s.FieldName = "";
+            s.FieldName = s.FieldType = s.STLow = s.STHigh = "";
             s.DisplaySearchTerm = "";
             s.SearchType = -1;
             s.cases = false;
@@ -608,7 +608,7 @@ namespace DB
                         t.FieldType == "number" ||
                         t.FieldType == "auto number")
                     {
-                        Regex r3 = new Regex("[^a-zA-Z0-9 -]");
+                        Regex r3 = new Regex("[^a-zA-Z0-9 .-]");
                         List<string> str = new List<string>();
                         str = MainForm.ReturnBaseFieldValue(MainForm.template.TabPages[t.SearchTab].name, t.SearchField, r);
                         foreach (string s in str)
