@@ -441,6 +441,9 @@ namespace DB
         {
             if (MessageBox.Show("Are you sure you want to clear the search list?", "Confirmation", MessageBoxButtons.YesNo) == DialogResult.No)
                 return;
+            // As in a search, the record on screen is saved first and shown again after.
+            MainForm mf = Application.OpenForms.OfType<MainForm>().First();
+            mf.SaveRecord(MainForm.DataNumber);
             for (int i = 0; i < MainForm.myDatabase.Count; i++)
             {
                 // Same read, change and write-back pattern for each record.
@@ -449,6 +452,7 @@ namespace DB
                 MainForm.myDatabase[i] = r;
 
             }
+            mf.DisplayRecord(MainForm.DataNumber);
             MessageBox.Show("Search List Cleared");
         }
 
@@ -506,6 +510,10 @@ namespace DB
 		private void SearchBtn_Click(object sender, System.EventArgs e)
 		{
             int i;
+            // The record on screen is saved first and shown again after the search, so its On
+            // Search List box, which SaveRecord reads back, follows the new marks.
+            MainForm mf = Application.OpenForms.OfType<MainForm>().First();
+            mf.SaveRecord(MainForm.DataNumber);
 
             for (i = 0; i < MainForm.myDatabase.Count(); i++)
             {
@@ -719,6 +727,7 @@ namespace DB
 
                 MainForm.myDatabase[i] = r;
             }
+            mf.DisplayRecord(MainForm.DataNumber);
 
             // if the list form is not open - create it
 

@@ -134,6 +134,8 @@ namespace DB.Tests
             TestApp.Run(() =>
             {
                 MainForm mf = Five();
+                TestApp.Click(mf, "tbPreviousRecord_Click");
+                TestApp.Click(mf, "tbPreviousRecord_Click");
                 SearchForm sf = OpenSearch(mf);
                 Assert.True(sf.Visible);
                 Term(sf, "Description", "Sale Price", "Includes", Type("fromTerm", "10", "toTerm", "100"));
@@ -147,8 +149,10 @@ namespace DB.Tests
                 Assert.True(lv.Visible);
                 Assert.Equal(new[] { "Claw Hammer", "Atlas" }, lv.RecordList.Items.Cast<ListViewItem>().Select(i => i.Text));
                 Assert.Equal("20.00", lv.RecordList.Items[1].SubItems[5].Text);
-                lv.JumpTo(1);
-                Assert.Equal("Atlas", mf.nameBox.Text);
+                // The record on screen (Atlas) stays on the list when the list moves to another.
+                lv.JumpTo(0);
+                Assert.Equal("Claw Hammer", mf.nameBox.Text);
+                Assert.Equal(1, MainForm.myDatabase[2].SearchStatus);
 
                 // A search term on a grid list tab reads the asked column of the ticked rows only.
                 RecordData r = MainForm.myDatabase[0];
@@ -192,7 +196,9 @@ namespace DB.Tests
 
                 TestApp.Click(sf, "SearchBtn_Click");
                 Assert.Equal(new[] { 1, 0, 0, 0, 0 }, MainForm.myDatabase.Select(r => r.SearchStatus));
+                MainForm.lvForm.JumpTo(0);
                 TestApp.Answering(Ok, () => TestApp.Click(sf, "ClearSearchListBtn_Click"));
+                TestApp.Click(mf, "tbNextRecord_Click");
                 Assert.All(MainForm.myDatabase, r => Assert.Equal(0, r.SearchStatus));
             });
         }
