@@ -489,7 +489,7 @@ namespace DB
                                     if ("True".Equals(r.tab[n].FSData[0].DisplayFieldData[k]))
                                         x.Add(r.tab[n].FSData[i].DisplayFieldData[k]);
                                 }
-                                // With no flagged column the search goes on to later tabs of the
+                                // With no ticked row the search goes on to later tabs of the
                                 // same name and may end with the single empty string.
                                 if (x.Count > 0) return x;
 
