@@ -225,10 +225,10 @@ namespace DB
         private void AddSearchTermBtn_Click(object sender, EventArgs e)
         {
             this.searchGrid.AppendRow();
-            // SearchType -1 shows as an empty type cell. FieldType is left unset until a field is
+            // SearchType -1 shows as an empty type cell. FieldType stays "" until a field is
             // picked, so a click in the value column opens the single-value dialog.
             SearchTerm s = new SearchTerm();
-            s.FieldName = "";
+            s.FieldName = s.FieldType = s.STLow = s.STHigh = "";
             s.DisplaySearchTerm = "";
             s.SearchType = -1;
             s.cases = false;
@@ -441,6 +441,9 @@ namespace DB
         {
             if (MessageBox.Show("Are you sure you want to clear the search list?", "Confirmation", MessageBoxButtons.YesNo) == DialogResult.No)
                 return;
+            // As in a search, the record on screen is saved first and shown again after.
+            MainForm mf = Application.OpenForms.OfType<MainForm>().First();
+            mf.SaveRecord(MainForm.DataNumber);
             for (int i = 0; i < MainForm.myDatabase.Count; i++)
             {
                 // Same read, change and write-back pattern for each record.
@@ -449,6 +452,7 @@ namespace DB
                 MainForm.myDatabase[i] = r;
 
             }
+            mf.DisplayRecord(MainForm.DataNumber);
             MessageBox.Show("Search List Cleared");
         }
 
@@ -506,6 +510,10 @@ namespace DB
 		private void SearchBtn_Click(object sender, System.EventArgs e)
 		{
             int i;
+            // The record on screen is saved first and shown again after the search, so its On
+            // Search List box, which SaveRecord reads back, follows the new marks.
+            MainForm mf = Application.OpenForms.OfType<MainForm>().First();
+            mf.SaveRecord(MainForm.DataNumber);
 
             for (i = 0; i < MainForm.myDatabase.Count(); i++)
             {
@@ -608,7 +616,7 @@ namespace DB
                         t.FieldType == "number" ||
                         t.FieldType == "auto number")
                     {
-                        Regex r3 = new Regex("[^a-zA-Z0-9 -]");
+                        Regex r3 = new Regex("[^a-zA-Z0-9 .-]");
                         List<string> str = new List<string>();
                         str = MainForm.ReturnBaseFieldValue(MainForm.template.TabPages[t.SearchTab].name, t.SearchField, r);
                         foreach (string s in str)
@@ -719,6 +727,7 @@ namespace DB
 
                 MainForm.myDatabase[i] = r;
             }
+            mf.DisplayRecord(MainForm.DataNumber);
 
             // if the list form is not open - create it
 
