@@ -292,7 +292,8 @@ namespace DB
                 label.Tag = tag;
 
                 // Each branch adds exactly one control to DFields. DFields[i] must stay field i's
-                // control because every lookup by tag relies on that.
+                // control because every lookup by tag relies on that, so other types get a text box.
+                if (!new[] { "record link", "guid", "url", "email address", "date", "time" }.Contains(dt)) dt = "text";
                 if (dt == "text" || dt == "menu" || dt == "file" || dt == "money" || dt == "number" || dt == "quantity")
                 {
 
@@ -488,7 +489,7 @@ namespace DB
             int i;
             for (i = 0; i < FieldNames.Count; i++)
             {
-                AddDataBox(FieldNames[i], 10, i, 200, FieldTypes[i], FieldValues[i], p);
+                AddDataBox(FieldNames[i], 10, i, 200, FieldTypes[i].ToLower(), FieldValues[i], p);
             }
             MainForm.AddBevel(p, "");
             this.Controls.Add(p);
@@ -537,9 +538,8 @@ namespace DB
             AutoFill.Click += new EventHandler(AutoFillTable_Click);
             AutoFill.Text = "Auto Fill";
             this.Controls.Add(AutoFill);
-            // save starts true and only Cancel clears it, so closing by the title bar counts as
-            // saving.
-            save = true;
+            // save starts false and only OK sets it, so closing by the title bar counts as Cancel.
+            save = false;
         }
 
         /// <summary>
@@ -550,7 +550,7 @@ namespace DB
         {
             for(int i = 0; i < DFields.Count; i++)
             {
-                if (FieldTypes[i] == "date" || FieldTypes[i] == "time")
+                if (FieldTypes[i].ToLower() == "date" || FieldTypes[i].ToLower() == "time")
                 {
                     DateTimePicker tb = (DateTimePicker)DFields[i];
                     FieldValues[i] = tb.Text;
@@ -566,6 +566,8 @@ namespace DB
         private void OK_Click(object sender, EventArgs e)
         {
             save = true;
+            // Mono raises no Deactivate when a modal dialog closes, so the boxes are read here.
+            EditGridDialog_Deactivate(sender, e);
             Close();
         }
 
@@ -604,7 +606,7 @@ namespace DB
             {
                 for (int i = 0; i < AutoFillTableForm.result.Count(); i++)
                 {
-                    if (FieldTypes[i] == "date" || FieldTypes[i] == "time")
+                    if (FieldTypes[i].ToLower() == "date" || FieldTypes[i].ToLower() == "time")
                     {
                         ((DateTimePicker)DFields[i]).Text = AutoFillTableForm.result[i];
                     }
