@@ -280,11 +280,7 @@ namespace DB
       Result = new List<string>();
 
       int i = 0;
-      // The last five fields get no box unless there are fewer than six fields. For example, 8
-      // fields show 3, and 5 fields show all 5.
-      int count = FieldNames.Count - 5;
-      if (FieldNames.Count < 6) count = FieldNames.Count();
-      for (i = 0; i < count; i++)
+      for (i = 0; i < FieldNames.Count; i++)
       {
         AddDataBox(FieldNames[i], 10, i, 200, FieldTypes[i], FieldValues[i], p);
       }

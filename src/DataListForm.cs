@@ -298,7 +298,7 @@ namespace DB
             find.previousclick = new EventHandler(NextFindBtn_Click);
             // A -1 cursor means the search starts fresh from outside the grid.
             MainForm.NextFindCol = -1;
-            MainForm.NextFindRow = -1;
+            MainForm.NextFindRow = 0;
             main.TempGrid = DataGrid;
             MainForm.DisplayColumns = DataGrid.Columns.Count;
             MainForm.DisplayFullRows = DataGrid.Rows.Count;
@@ -307,12 +307,12 @@ namespace DB
 
         private void navigatefind(int sendfunction)
         {
-            // Forward, the column runs up to DisplayColumns and then wraps. Example with 3
-            // columns: forward from col 3 goes to row + 1, col 0. Backward from col 0 goes to row
-            // - 1, col 3.
+            // Forward, the column runs up to DisplayColumns - 1 and then wraps. Example with 3
+            // columns: forward from col 2 goes to row + 1, col 0. Backward from col 0 goes to row
+            // - 1, col 2.
             if (sendfunction == 1)
             {
-                if (MainForm.NextFindCol >= MainForm.DisplayColumns)
+                if (MainForm.NextFindCol >= MainForm.DisplayColumns - 1)
                 {
                     MainForm.NextFindRow++;
                     MainForm.NextFindCol = 0;
@@ -325,7 +325,7 @@ namespace DB
                 if (MainForm.NextFindCol <= 0)
                 {
                     MainForm.NextFindRow--;
-                    MainForm.NextFindCol = MainForm.DisplayColumns;
+                    MainForm.NextFindCol = MainForm.DisplayColumns - 1;
                 }
                 else
                     MainForm.NextFindCol -= 1;
@@ -336,13 +336,12 @@ namespace DB
         {
             if (sendfunction == 1) //end
             {
-                // Forward ends only when both the row and the column are past their counts.
-                // Backward ends once the row drops below 1 or the column below 0.
-                if (MainForm.NextFindRow >= MainForm.DisplayFullRows && MainForm.NextFindCol == MainForm.DisplayColumns)
+                // Forward ends once the row is past the last. Backward ends below row 0.
+                if (MainForm.NextFindRow >= MainForm.DisplayFullRows)
                     return true;
                 return false;
             }
-            else if (MainForm.NextFindRow < 1 || MainForm.NextFindCol < 0) //up
+            else if (MainForm.NextFindRow < 0) //up
                 return true;
             return false;
         }

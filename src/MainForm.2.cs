@@ -372,8 +372,9 @@ namespace DB
         public static void SheetToTable(DevExpress.Spreadsheet.Worksheet w, DataTable d, int cols, int rows)
         {
             d.Clear();
+            d.Columns.Clear();
             for (int i = 0; i < cols; ++i)
-                d.Columns.Add();
+                d.Columns.Add("C" + i);
 
             for (int i = 0; i < rows; ++i)
             {

@@ -261,7 +261,7 @@ namespace DB
                 // bevel.
                 linkWarning.BringToFront();
 
-                grid.Click += new EventHandler(Grid_Click);
+                grid.DoubleClick += new EventHandler(Grid_Click);
             }
 
             Panel ctlPanel = GetPanel(t.Name + ":ControlPanel", t);
@@ -437,12 +437,8 @@ namespace DB
             // displayed.
             SaveRecord(DataNumber);
             LJ.Controls.Grid grid = sender as LJ.Controls.Grid;
-            int ld = -1;
-            // Finds the column captioned "Linked Item". If several match, the last one wins; if
-            // none match, ld stays -1.
-            for (int j = 0; j < grid.Columns.Count; j++)
-                if ("Linked Item".Equals(grid.Columns[j].Text))
-                    ld = j;
+            // The column is the tab's "record link" field, the type the handler is added for.
+            int ld = template.TabPages[RecordBook.SelectedIndex].FieldTypes.IndexOf("record link");
             int r = grid.GetMarkRow();
             string s = grid.GetCell(r, ld);
             // Matches by substring, so a cell holding an ID anywhere in its text selects that

@@ -484,12 +484,11 @@ namespace DB
                 }
                 grid.RemoveRow(selectedRow);
                 // Column functions are re-run after the removal so totals reflect the remaining
-                // rows. They ignore the cell value passed in, so it does not matter which row now
-                // sits at selectedRow.
+                // rows. They ignore the cell value, so none is passed.
                 for (int j = 0; j < grid.Columns.Count; j++)
                 { string s = OppsiteFunction(tabDef.FieldUpdateFunction[j]);
 					if ( s  == tabDef.FieldUpdateFunction[j] ) // UPDATE NET BALANCE FOR THE NON RESULTS LINES	
-						ProcessGridUpdates(tabDef.FieldUpdate[j],s,grid.GetCell(selectedRow,j),rec,grid.GetColumnData(j));
+						ProcessGridUpdates(tabDef.FieldUpdate[j],s,"",rec,grid.GetColumnData(j));
                 }
                 // FSData row entries are removed in step with the grid row.
                 if (tabData.FSData.Count == 1) {
@@ -637,7 +636,7 @@ namespace DB
             find.previousclick = NextFindBtn_Click;
             // Start before the first cell, so the first forward step lands on the grid's start.
             NextFindCol = -1;
-            NextFindRow = -1;
+            NextFindRow = 0;
             Grid.FoundCell.row = -1;
             Grid.FoundCell.col = -1;
             TabDefinition tabDef = template.TabPages[RecordBook.SelectedIndex];
@@ -654,20 +653,19 @@ namespace DB
             if ( sendfunction == 1 ) {
                 // Forward moves along the row and wraps to column 0 of the next row. Backward
                 // wraps to the end of the previous row.
-                if (MainForm.NextFindCol >= DisplayColumns)  { MainForm.NextFindRow++; MainForm.NextFindCol = 0 ; } else { MainForm.NextFindCol++; }
+                if (MainForm.NextFindCol >= DisplayColumns - 1)  { MainForm.NextFindRow++; MainForm.NextFindCol = 0 ; } else { MainForm.NextFindCol++; }
             } else {
-                if (MainForm.NextFindCol <= 0)  { MainForm.NextFindRow--; MainForm.NextFindCol = DisplayColumns; } else { MainForm.NextFindCol--; }
+                if (MainForm.NextFindCol <= 0)  { MainForm.NextFindRow--; MainForm.NextFindCol = DisplayColumns - 1; } else { MainForm.NextFindCol--; }
             }
         }
 
         private bool checkfinished(int sendfunction)
         {
             if ( sendfunction == 1 ) {
-                // Forward stops once past the last row at the wrap column. Backward stops before
-                // row 1 or column 0.
-                if (MainForm.NextFindRow >= DisplayFullRows && MainForm.NextFindCol == DisplayColumns)  return(true);
+                // Forward stops once past the last row. Backward stops before row 0.
+                if (MainForm.NextFindRow >= DisplayFullRows)  return(true);
             } else {
-                if (MainForm.NextFindRow < 1 || MainForm.NextFindCol < 0) return(true);
+                if (MainForm.NextFindRow < 0) return(true);
             }
             return(false);
         }

@@ -78,6 +78,212 @@ namespace DB.Tests
                 Assert.Equal(1, Grid(mf).Rows.Count);
                 Assert.Equal("12", Field("Current Stock").Text);
                 Assert.Equal("10.00", Field("Cost Price").Text);
+
+                for (int i = 0; i < 5; i++)
+                    TestApp.Answering(Row(null, "1"), () => TestApp.Click(mf, "GridAddRowBtn_Click"));
+                Assert.Equal(5, Grid(mf).Rows.Count);
+            });
+        }
+
+        /// <summary>Answers the default-rows table: inserts one row of the given values, then closes.</summary>
+        static bool Defaults(Form f, params string[] values)
+        {
+            if (f is EditTableForm) f.BeginInvoke((Action)(() => { TestApp.Press(f, "Insert"); TestApp.Press(f, "Close"); }));
+            else if (f is EditGridDefaultDialog)
+            {
+                for (int i = 0; i < values.Length; i++)
+                    ((Control)EditGridDefaultDialog.DFields[i]).Text = values[i];
+                TestApp.Press(f, "OK");
+            }
+            else return false;
+            return true;
+        }
+
+        [Fact]
+        public void RowDialogSetsUpAColumnAndFillsFromTheDefaultRows()
+        {
+            TestApp.Run(() =>
+            {
+                MainForm mf = StartOnHistory();
+                File.Delete("4data.dat");
+                string filled = null;
+                TestApp.Answering(f =>
+                {
+                    if (Defaults(f, "", "2", "9.50", "19.00")) return;
+                    if (f is GridFieldSetupForm s)
+                    {
+                        s.nameBox.Text = "Unit Price";
+                        s.updateBox.Text = "Description - Sale Price";
+                        s.functionBox.Text = "Copy";
+                        TestApp.Press(f, "Ok");
+                    }
+                    else if (f is AutoFillTableForm a) a.PickRow(0);
+                    else if (f is EditGridDialog d)
+                        f.BeginInvoke((Action)(() =>
+                        {
+                            TestApp.Press(f, "Edit Default");
+                            TestApp.Press(f, "Auto Fill");
+                            d.FieldLabel_Click(TestApp.All(f).First(c => c is Label && c.Text == "Price"), EventArgs.Empty);
+                            filled = ((Control)EditGridDialog.DFields[1]).Text;
+                            TestApp.Press(f, "OK");
+                        }));
+                    else Ok(f);
+                }, () => TestApp.Click(mf, "GridAddRowBtn_Click"));
+                File.Delete("4data.dat");
+                Assert.Equal("2", filled);
+                Assert.Equal("Unit Price", Grid(mf).Columns[2].Text);
+                Assert.Equal("Copy", MainForm.template.TabPages[4].FieldUpdateFunction[2]);
+                Assert.Equal("9.50", Field("Sale Price").Text);
+                Assert.Equal("19.00", Grid(mf).GetCell(0, 3));
+            });
+        }
+
+        static void Link(MainForm mf, string text)
+        {
+            TestApp.Answering(Row(null, null, null, null, text), () => TestApp.Click(mf, "GridAddRowBtn_Click"));
+        }
+
+        [Fact]
+        public void DoubleClickOnAGridRowJumpsToTheLinkedRecord()
+        {
+            TestApp.Run(() =>
+            {
+                MainForm mf = StartOnHistory();
+                TestApp.Click(mf, "tbCreateRecord_Click");
+                string id = MainForm.myDatabase[1].ID;
+                TestApp.Click(mf, "tbPreviousRecord_Click");
+                mf.RecordBook.SelectedIndex = 4;
+                Link(mf, "Untitled 2 (" + id + ")");
+                Grid(mf).Columns[4].Text = "Link";
+                Select(mf, 0);
+                typeof(Control).GetMethod("OnDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(Grid(mf), new object[] { EventArgs.Empty });
+                Assert.Equal("2 of 2", TestApp.Get<Label>(mf, "recounter").Text);
+            });
+        }
+
+        [Fact]
+        public void FindMovesThroughTheMatchesBothWays()
+        {
+            TestApp.Run(() =>
+            {
+                MainForm mf = StartOnHistory();
+                Link(mf, "Bolt A");
+                Link(mf, "bolt B");
+                TestApp.Click(mf, "FindGridBtn_Click");
+                FindDialog find = MainForm.find;
+                find.findBox.Text = "bolt";
+                find.NextBtn.PerformClick();
+                Assert.Equal(new[] { 0, 4 }, new[] { LJ.Controls.Grid.FoundCell.row, LJ.Controls.Grid.FoundCell.col });
+                find.NextBtn.PerformClick();
+                Assert.Equal(1, LJ.Controls.Grid.FoundCell.row);
+                find.PreviousBtn.PerformClick();
+                Assert.Equal(new[] { 0, 4 }, new[] { LJ.Controls.Grid.FoundCell.row, LJ.Controls.Grid.FoundCell.col });
+                bool said = false;
+                find.NextBtn.PerformClick();
+                TestApp.Answering(f => { said = true; Ok(f); }, () => find.NextBtn.PerformClick());
+                Assert.True(said);
+                Assert.Equal(1, LJ.Controls.Grid.FoundCell.row);
+                find.Dispose();
+            });
+        }
+
+        [Fact]
+        public void PrintPutsTheGridOnTheSheetThatIsPrinted()
+        {
+            TestApp.Run(() =>
+            {
+                MainForm mf = StartOnHistory();
+                Link(mf, "Bolt A");
+                Link(mf, "bolt B");
+                TestApp.Answering(f => f.Close(), () => TestApp.Click(mf, "PrintGridBtn_Click"));
+                var sheet = TestApp.Get<DevExpress.XtraSpreadsheet.SpreadsheetControl>(mf, "tempgrid").ActiveWorksheet;
+                Assert.Equal("bolt B", Convert.ToString(((DevExpress.Spreadsheet.Range)sheet.Cells[1, 4]).Value));
+            });
+        }
+
+        [Fact]
+        public void ExportWritesTheGridToCsvExcelHtmlAndPdf()
+        {
+            TestApp.Run(() =>
+            {
+                MainForm mf = StartOnHistory();
+                Link(mf, "Bolt A");
+                Link(mf, "bolt B");
+                string dir = Path.Combine(TestApp.Home, "export");
+                Directory.CreateDirectory(dir);
+                foreach (string kind in new[] { "CSV", "Excel", "HTML", "PDF", "CSV" })
+                {
+                    TestApp.Click(mf, "ExportGridBtn_Click");
+                    ToolStripItem item = MainForm.ExportMenu.Items.Cast<ToolStripItem>().First(i => i.Text == "Export to " + kind);
+                    MainForm.ExportMenu.Close();
+                    TestApp.Answering(f =>
+                    {
+                        if (f.Text.StartsWith("Export Data"))
+                        {
+                            TestApp.All(f).OfType<ComboBox>().First(c => c.Visible && c.DropDownStyle == ComboBoxStyle.DropDown).Text = Path.Combine(dir, "out." + kind);
+                            TestApp.Press(f, "Save");
+                        }
+                        else Ok(f);
+                    }, () => item.PerformClick());
+                }
+                Assert.Equal(5, MainForm.temptable.Columns.Count);
+                string[] csv = File.ReadAllLines(Path.Combine(dir, "out.CSV"));
+                Assert.Equal("Date,Quantity,Price,Charge,Linked Item", csv[0]);
+                Assert.EndsWith(",bolt B", csv[2]);
+                using (FileStream x = File.OpenRead(Path.Combine(dir, "out.Excel")))
+                    Assert.Equal("Bolt A", new NPOI.HSSF.UserModel.HSSFWorkbook(x).GetSheetAt(0).GetRow(1).GetCell(4).StringCellValue);
+                Assert.Contains("<td>bolt B</td>", File.ReadAllText(Path.Combine(dir, "out.HTML")));
+                Assert.Equal(1, PdfSharp.Pdf.IO.PdfReader.Open(Path.Combine(dir, "out.PDF"), PdfSharp.Pdf.IO.PdfDocumentOpenMode.Import).PageCount);
+            });
+        }
+
+        [Fact]
+        public void EditDefaultRowsOfAGridListGivesThemToNewRecords()
+        {
+            TestApp.Run(() =>
+            {
+                MainForm mf = StartOnHistory();
+                mf.RecordBook.SelectedIndex = 5;
+                Application.DoEvents();
+                try
+                {
+                    TestApp.Answering(f => Defaults(f, "", "Blade", "Acme"), () => ((Button)TestApp.All(mf).First(c => c.Name == "PartsEditGrid")).PerformClick());
+                    Assert.True(File.Exists("5data.dat"));
+                    TestApp.Click(mf, "tbCreateRecord_Click");
+                    Assert.Equal("Blade", MainForm.myDatabase[1].tab[5].FSData[1].DisplayFieldData[0]);
+
+                    // A table of more than five fields gets a box for each.
+                    EditGridDefaultDialog.SelectedIndex = 6;
+                    int boxes = 0;
+                    TestApp.Answering(f => { if (f is EditGridDefaultDialog) boxes = EditGridDefaultDialog.DFields.Count; Defaults(f, "", "Saw"); }, () => new EditTableForm().ShowDialog());
+                    Assert.Equal(8, boxes);
+                }
+                finally { File.Delete("5data.dat"); File.Delete("6data.dat"); }
+            });
+        }
+
+        [Fact]
+        public void GridListTicksAndCellsAreKept()
+        {
+            TestApp.Run(() =>
+            {
+                MainForm mf = StartOnHistory();
+                var t = new System.Data.DataTable();
+                for (int i = 0; i < 3; i++) t.Columns.Add();
+                t.Rows.Add("", "Blade", "Acme");
+                MainForm.SaveTable("5data.dat", t);
+                try { TestApp.Click(mf, "tbCreateRecord_Click"); }
+                finally { File.Delete("5data.dat"); }
+                mf.RecordBook.SelectedIndex = 5;
+                Application.DoEvents();
+                SourceGrid.Grid g = TestApp.All(mf).OfType<SourceGrid.Grid>().First(c => c.Name == "grid5");
+                g[1, 0].Value = true;
+                g[1, 2].Value = "Bolt Co";
+                TestApp.Click(mf, "tbPreviousRecord_Click");
+                TestApp.Click(mf, "tbNextRecord_Click");
+                Assert.Equal("True", MainForm.myDatabase[1].tab[5].FSData[0].DisplayFieldData[0]);
+                Assert.Equal("Bolt Co", MainForm.myDatabase[1].tab[5].FSData[2].DisplayFieldData[0]);
+                Assert.Equal(true, ((SourceGrid.Cells.CheckBox)g[1, 0]).Checked);
             });
         }
     }
