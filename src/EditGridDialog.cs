@@ -72,8 +72,9 @@ namespace DB
             GridFieldSetupForm.fupdate = FieldUpdate[tag];
             GridFieldSetupForm.fupdatefunction = FieldUpdateFunction[tag];
             MainForm.CenterForm(GDialog);
-            // Showing the setup dialog deactivates this form. EditGridDialog_Deactivate then
-            // copies the current control text into FieldValues before the rebuild below uses it.
+            // The current control text is copied into FieldValues before the rebuild below uses
+            // it (Mono raises no Deactivate for the setup dialog).
+            EditGridDialog_Deactivate(sender, e);
             GDialog.ShowDialog();
             if (GridFieldSetupForm.save)
             {
@@ -608,7 +609,9 @@ namespace DB
                 {
                     if (FieldTypes[i].ToLower() == "date" || FieldTypes[i].ToLower() == "time")
                     {
-                        ((DateTimePicker)DFields[i]).Text = AutoFillTableForm.result[i];
+                        // Set by Value: Mono parses Text with the picker's format, " " for a blank date.
+                        DateTime d;
+                        if (DateTime.TryParse(AutoFillTableForm.result[i], out d)) ((DateTimePicker)DFields[i]).Value = d;
                     }
                     else
                     {

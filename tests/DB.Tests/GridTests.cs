@@ -91,7 +91,7 @@ namespace DB.Tests
             if (f is EditTableForm) f.BeginInvoke((Action)(() => { TestApp.Press(f, "Insert"); TestApp.Press(f, "Close"); }));
             else if (f is EditGridDefaultDialog)
             {
-                for (int i = 0; i < values.Length; i++)
+                for (int i = 1; i < values.Length; i++)
                     ((Control)EditGridDefaultDialog.DFields[i]).Text = values[i];
                 TestApp.Press(f, "OK");
             }
