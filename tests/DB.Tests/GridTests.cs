@@ -213,6 +213,7 @@ namespace DB.Tests
                 Directory.CreateDirectory(dir);
                 foreach (string kind in new[] { "CSV", "Excel", "HTML", "PDF", "CSV" })
                 {
+                    string file = Path.Combine(dir, File.Exists(Path.Combine(dir, "out." + kind)) ? "again.csv" : "out." + kind);
                     TestApp.Click(mf, "ExportGridBtn_Click");
                     ToolStripItem item = MainForm.ExportMenu.Items.Cast<ToolStripItem>().First(i => i.Text == "Export to " + kind);
                     MainForm.ExportMenu.Close();
@@ -220,14 +221,14 @@ namespace DB.Tests
                     {
                         if (f.Text.StartsWith("Export Data"))
                         {
-                            TestApp.All(f).OfType<ComboBox>().First(c => c.Visible && c.DropDownStyle == ComboBoxStyle.DropDown).Text = Path.Combine(dir, "out." + kind);
+                            TestApp.All(f).OfType<ComboBox>().First(c => c.Visible && c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
                             TestApp.Press(f, "Save");
                         }
                         else Ok(f);
                     }, () => item.PerformClick());
                 }
                 Assert.Equal(5, MainForm.temptable.Columns.Count);
-                string[] csv = File.ReadAllLines(Path.Combine(dir, "out.CSV"));
+                string[] csv = File.ReadAllLines(Path.Combine(dir, "again.csv"));
                 Assert.Equal("Date,Quantity,Price,Charge,Linked Item", csv[0]);
                 Assert.EndsWith(",bolt B", csv[2]);
                 using (FileStream x = File.OpenRead(Path.Combine(dir, "out.Excel")))
