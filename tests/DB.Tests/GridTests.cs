@@ -85,6 +85,22 @@ namespace DB.Tests
             });
         }
 
+        [Fact]
+        public void RowDialogReadsEachFieldsOwnBoxAndClosingIsCancel()
+        {
+            TestApp.Run(() =>
+            {
+                MainForm mf = StartOnHistory();
+                MainForm.template.TabPages[4].FieldTypes[0] = "Date";
+                MainForm.template.TabPages[4].FieldTypes[2] = "auto number";
+                TestApp.Answering(f => f.Close(), () => TestApp.Click(mf, "GridAddRowBtn_Click"));
+                Assert.Equal(0, Grid(mf).Rows.Count);
+                TestApp.Answering(Row(null, "3", "2.00"), () => TestApp.Click(mf, "GridAddRowBtn_Click"));
+                Assert.Equal("2.00", Grid(mf).GetCell(0, 2));
+                Assert.Equal("6.00", Grid(mf).GetCell(0, 3));
+            });
+        }
+
         /// <summary>Answers the default-rows table: inserts one row of the given values, then closes.</summary>
         static bool Defaults(Form f, params string[] values)
         {
