@@ -212,8 +212,17 @@ namespace DB.Tests
                 Link(mf, "Bolt A");
                 Link(mf, "bolt B");
                 TestApp.Answering(f => f.Close(), () => TestApp.Click(mf, "PrintGridBtn_Click"));
-                var sheet = TestApp.Get<DevExpress.XtraSpreadsheet.SpreadsheetControl>(mf, "tempgrid").ActiveWorksheet;
-                Assert.Equal("bolt B", Convert.ToString(((DevExpress.Spreadsheet.Range)sheet.Cells[1, 4]).Value));
+                var sheet = TestApp.Get<DevExpress.XtraSpreadsheet.SpreadsheetControl>(mf, "tempgrid");
+                Assert.Equal("bolt B", Convert.ToString(((DevExpress.Spreadsheet.Range)sheet.ActiveWorksheet.Cells[1, 4]).Value));
+                // The sheet's one page, drawn as the preview would without a printer.
+                using (var b = new System.Drawing.Bitmap(850, 1100))
+                using (var g = System.Drawing.Graphics.FromImage(b))
+                {
+                    var page = new System.Drawing.Printing.PrintPageEventArgs(g, new System.Drawing.Rectangle(100, 100, 650, 900), new System.Drawing.Rectangle(0, 0, 850, 1100), null);
+                    sheet.GetType().GetMethod("PrintPage", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(sheet, new object[] { null, page });
+                    Assert.False(page.HasMorePages);
+                    Assert.Contains(Enumerable.Range(100, 300), x => b.GetPixel(x, 101).A != 0);
+                }
             });
         }
 
