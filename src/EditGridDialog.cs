@@ -72,8 +72,9 @@ namespace DB
             GridFieldSetupForm.fupdate = FieldUpdate[tag];
             GridFieldSetupForm.fupdatefunction = FieldUpdateFunction[tag];
             MainForm.CenterForm(GDialog);
-            // Showing the setup dialog deactivates this form. EditGridDialog_Deactivate then
-            // copies the current control text into FieldValues before the rebuild below uses it.
+            // The current control text is copied into FieldValues before the rebuild below uses
+            // it (Mono raises no Deactivate for the setup dialog).
+            EditGridDialog_Deactivate(sender, e);
             GDialog.ShowDialog();
             if (GridFieldSetupForm.save)
             {
@@ -292,7 +293,8 @@ namespace DB
                 label.Tag = tag;
 
                 // Each branch adds exactly one control to DFields. DFields[i] must stay field i's
-                // control because every lookup by tag relies on that.
+                // control because every lookup by tag relies on that, so other types get a text box.
+                if (!new[] { "record link", "guid", "url", "email address", "date", "time" }.Contains(dt)) dt = "text";
                 if (dt == "text" || dt == "menu" || dt == "file" || dt == "money" || dt == "number" || dt == "quantity")
                 {
 
@@ -488,7 +490,7 @@ namespace DB
             int i;
             for (i = 0; i < FieldNames.Count; i++)
             {
-                AddDataBox(FieldNames[i], 10, i, 200, FieldTypes[i], FieldValues[i], p);
+                AddDataBox(FieldNames[i], 10, i, 200, FieldTypes[i].ToLower(), FieldValues[i], p);
             }
             MainForm.AddBevel(p, "");
             this.Controls.Add(p);
@@ -537,9 +539,8 @@ namespace DB
             AutoFill.Click += new EventHandler(AutoFillTable_Click);
             AutoFill.Text = "Auto Fill";
             this.Controls.Add(AutoFill);
-            // save starts true and only Cancel clears it, so closing by the title bar counts as
-            // saving.
-            save = true;
+            // save starts false and only OK sets it, so closing by the title bar counts as Cancel.
+            save = false;
         }
 
         /// <summary>
@@ -550,7 +551,7 @@ namespace DB
         {
             for(int i = 0; i < DFields.Count; i++)
             {
-                if (FieldTypes[i] == "date" || FieldTypes[i] == "time")
+                if (FieldTypes[i].ToLower() == "date" || FieldTypes[i].ToLower() == "time")
                 {
                     DateTimePicker tb = (DateTimePicker)DFields[i];
                     FieldValues[i] = tb.Text;
@@ -566,6 +567,8 @@ namespace DB
         private void OK_Click(object sender, EventArgs e)
         {
             save = true;
+            // Mono raises no Deactivate when a modal dialog closes, so the boxes are read here.
+            EditGridDialog_Deactivate(sender, e);
             Close();
         }
 
@@ -604,9 +607,11 @@ namespace DB
             {
                 for (int i = 0; i < AutoFillTableForm.result.Count(); i++)
                 {
-                    if (FieldTypes[i] == "date" || FieldTypes[i] == "time")
+                    if (FieldTypes[i].ToLower() == "date" || FieldTypes[i].ToLower() == "time")
                     {
-                        ((DateTimePicker)DFields[i]).Text = AutoFillTableForm.result[i];
+                        // Set by Value: Mono parses Text with the picker's format, " " for a blank date.
+                        DateTime d;
+                        if (DateTime.TryParse(AutoFillTableForm.result[i], out d)) ((DateTimePicker)DFields[i]).Value = d;
                     }
                     else
                     {
