@@ -113,6 +113,7 @@ namespace DB
             lutDrop.Width = panel.Width - 120;
             lutDrop.Height = 25;
             lutDrop.Name = "cb" + TabIndex.ToString();
+            lutDrop.TextChanged -= new EventHandler(DropNoteChange);
             lutDrop.TextChanged += new EventHandler(DropNoteChange);
             if (!panel.Controls.Contains(lutDrop))
                 panel.Controls.Add(lutDrop);
@@ -737,8 +738,7 @@ namespace DB
             l.Width = 120;
             l.Top = 20 + top * hspace;
             l.Left = left;
-            // Click handlers use remove-then-add so repeated layout keeps one subscription.
-            // TextChanged below is added without a matching removal.
+            // Handlers use remove-then-add so repeated layout keeps one subscription.
             l.Click -= new EventHandler(FieldLabel_Click);
             l.Click += new EventHandler(FieldLabel_Click);
             if (!p.Controls.Contains(l))
@@ -758,6 +758,7 @@ namespace DB
             text.Height = 80;
             text.Click -= new EventHandler(textBox_Click);
             text.Click += new EventHandler(textBox_Click);
+            text.TextChanged -= new EventHandler(textBox_Changed);
             text.TextChanged += new EventHandler(textBox_Changed);
 
             if (!p.Controls.Contains(text))
@@ -803,7 +804,7 @@ namespace DB
             text.Width = width - 30;
             text.Text = labelcaption;
             text.Height = 25;
-            // Added on every call. A reused button gets another subscription each time this runs.
+            text.Click -= new EventHandler(Description_Function_Click);
             text.Click += new EventHandler(Description_Function_Click);
             
             if (!p.Controls.Contains(text))

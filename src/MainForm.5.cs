@@ -61,6 +61,7 @@ namespace DB
                 
                 tb.Click -= textBox_Click;
                 tb.Click += textBox_Click;
+                tb.TextChanged -= textBox_Changed;
                 tb.TextChanged += textBox_Changed;
 
 
@@ -80,7 +81,9 @@ namespace DB
                 tb.Tag = tag;
                 tb.Width = width - 30;
 
+                tb.Click -= textBox_Click;
                 tb.Click += textBox_Click;
+                tb.TextChanged -= textBox_Changed;
                 tb.TextChanged += textBox_Changed;
 
 
@@ -104,6 +107,7 @@ namespace DB
                 tb.Font = new Font(tb.Font, FontStyle.Underline);
                 tb.ForeColor = Color.Blue;
 
+                tb.Click -= textBox_Click;
                 tb.Click += textBox_Click;
 
                 if (!p.Controls.Contains(tb))
@@ -452,7 +456,7 @@ namespace DB
             {
                 // A record matches when its ID appears anywhere in the link text, which uses the
                 // "Title (ID)" form built by LoadAutoComplete.
-                if (i != DataNumber && (!string.IsNullOrEmpty(tb.Text) )&& tb.Text.Contains(myDatabase[i].ID))
+                if (i != DataNumber - 1 && (!string.IsNullOrEmpty(tb.Text) )&& tb.Text.Contains(myDatabase[i].ID))
                 {
                     DataNumber = (i + 1);
                     DisplayRecord(DataNumber);
@@ -653,6 +657,7 @@ namespace DB
                     if (f.tab == RecordBook.TabPages[RecordBook.SelectedIndex].Name && f.tag == tag)
                     {
                         f.field = FieldSetupForm.fname;
+                        ListDisplay[i] = f;
                     }
 
                 }

@@ -186,6 +186,8 @@ namespace DB
         private void DropDownNotes_Change(object sender, EventArgs e)
         {
             ComboBox cb = (ComboBox)sender;
+            // Mono does not always raise TextChanged for a picked key, so the lock is set here too.
+            DropNoteChange(sender, e);
             int n = (int)cb.Tag;
             // Records are filtered by the selected key text, and the note of the first match is
             // shown. All matching records hold the same note because UpdateDropDowns keeps them in
@@ -451,8 +453,7 @@ namespace DB
                     ComboBox cb = (ComboBox)GetControlByName(RecordBook, "cb" + i.ToString());
                     cb.Text = r.tab[i].FSData[0].DisplayFieldData[0];
                     cb.Tag = i;
-                    // This handler is added again each time a record is displayed, so after
-                    // several displays one selection change runs it several times.
+                    cb.SelectedIndexChanged -= DropDownNotes_Change;
                     cb.SelectedIndexChanged += DropDownNotes_Change;
                     cb.Items.Clear();
                     List<string> kkk = GetAllNotesDropDowns(i);

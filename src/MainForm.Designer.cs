@@ -38,7 +38,10 @@ namespace DB
             string fieldName = tabDef.FieldNames[cbox.SelectedIndex];
             ShowInputDialog("Enter name", ref fieldName);
             tabDef.FieldNames[cbox.SelectedIndex]=fieldName;
+            // Mono keeps an item's tick with the item object, so the new name is ticked again.
+            bool ticked = cbox.GetItemChecked(cbox.SelectedIndex);
             cbox.Items[cbox.SelectedIndex] = fieldName;
+            cbox.SetItemChecked(cbox.SelectedIndex, ticked);
         }
 
 
