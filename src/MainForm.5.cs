@@ -460,6 +460,8 @@ namespace DB
                 {
                     DataNumber = (i + 1);
                     DisplayRecord(DataNumber);
+                    // The box now shows the new record's link, which must not be followed on.
+                    break;
                 }
             }
         }

@@ -52,7 +52,11 @@ namespace DB
             writer.Options = new EncodingOptions { Width = width, Height = height, Margin = 10 };
             try
             {
-                return writer.Write(text);
+                // Mono shows the writer's own bitmap blank on screen; a copy of it shows.
+                using (Bitmap b = writer.Write(text))
+                {
+                    return new Bitmap(b);
+                }
             }
             catch (ArgumentException)
             {

@@ -152,7 +152,11 @@ namespace DB.Tests
                 TestApp.Answering(f =>
                 {
                     var v = (ViewBarcodeForm)f;
-                    drawn = v.barcodePicture.Image != null;
+                    using (var shown = new System.Drawing.Bitmap(v.barcodePicture.Width, v.barcodePicture.Height))
+                    {
+                        v.barcodePicture.DrawToBitmap(shown, new System.Drawing.Rectangle(0, 0, shown.Width, shown.Height));
+                        drawn = Enumerable.Range(0, shown.Width).Any(x => shown.GetPixel(x, shown.Height / 2).R < 128);
+                    }
                     title = TestApp.All(f).OfType<Label>().First().Text;
                     v.barcodeBox.Text = "XYZ789";
                     TestApp.Press(f, "Ok");
@@ -187,13 +191,20 @@ namespace DB.Tests
                 {
                     TestApp.Get<TextBox>(f, "findEdit").Text = "bo";
                     ListBox l = TestApp.Get<ListBox>(f, "listBox");
-                    Assert.Equal(1, l.Items.Count);
+                    Assert.Single(l.Items);
                     l.SelectedIndex = 0;
                     TestApp.Click(f, "listBox_DoubleClick");
                 }, () => Raise(link));
                 Assert.Equal("Bolt (" + Rec(1).ID + ")", Rec(0).tab[0].FSData[0].DisplayFieldData[14]);
 
-                Named<Button>(mf, "Description:dcb14:RecordLinkBtn").PerformClick();
+                // From Clamp to Anvil, which links on to Bolt; then Anvil's link to the next record.
+                TestApp.Click(mf, "tbNextRecord_Click");
+                TestApp.Click(mf, "tbNextRecord_Click");
+                link.Text = "Anvil (" + Rec(0).ID + ")";
+                Button go = Named<Button>(mf, "Description:dcb14:RecordLinkBtn");
+                go.PerformClick();
+                Assert.Equal("Anvil", mf.nameBox.Text);
+                go.PerformClick();
                 Assert.Equal("Bolt", mf.nameBox.Text);
                 Assert.Equal("2 of 3", TestApp.Get<Label>(mf, "recounter").Text);
             });
