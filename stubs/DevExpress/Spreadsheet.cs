@@ -410,11 +410,10 @@ namespace DevExpress.XtraSpreadsheet
         public void ShowPrintPreview()
         {
             using (PrintDocument doc = new PrintDocument())
-            using (PrintPreviewDialog dlg = new PrintPreviewDialog { Document = doc })
             {
                 doc.BeginPrint += (s, e) => printRow = 0;
                 doc.PrintPage += PrintPage;
-                dlg.ShowDialog(FindForm());
+                DevExpress.Utils.Preview.Show(doc, FindForm());
             }
         }
 

@@ -358,8 +358,7 @@ namespace DevExpress.XtraReports.UI
         public void ShowPreviewDialog()
         {
             using (PrintDocument doc = CreateDocument())
-            using (PrintPreviewDialog dlg = new PrintPreviewDialog { Document = doc })
-                dlg.ShowDialog();
+                DevExpress.Utils.Preview.Show(doc);
         }
 
         public void Print()

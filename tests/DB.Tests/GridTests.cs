@@ -219,6 +219,7 @@ namespace DB.Tests
                 using (var g = System.Drawing.Graphics.FromImage(b))
                 {
                     var page = new System.Drawing.Printing.PrintPageEventArgs(g, new System.Drawing.Rectangle(100, 100, 650, 900), new System.Drawing.Rectangle(0, 0, 850, 1100), null);
+                    sheet.GetType().GetField("printRow", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(sheet, 0);
                     sheet.GetType().GetMethod("PrintPage", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(sheet, new object[] { null, page });
                     Assert.False(page.HasMorePages);
                     Assert.Contains(Enumerable.Range(100, 300), x => b.GetPixel(x, 101).A != 0);

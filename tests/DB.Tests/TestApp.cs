@@ -68,8 +68,9 @@ namespace DB.Tests
             if (template != "records.ttt")
                 File.Copy(Path.Combine(TemplateDir(), template), Path.Combine(BinDir, template));
             if (freshData && Directory.Exists(Home))
-                foreach (string d in Directory.GetDirectories(Home))
+                foreach (string d in Directory.GetDirectories(Home).Where(d => !Path.GetFileName(d).StartsWith(".") && Path.GetFileName(d) != "Desktop"))
                     Directory.Delete(d, true);
+            Directory.CreateDirectory(Path.Combine(Home, "Desktop"));
             MainForm.myDatabase.Clear();
             MainForm.filename = "";
             MainForm.fullpassword = MainForm.readonlypassword = "";
