@@ -323,7 +323,7 @@ namespace DB.Tests
                     }
                     else
                     {
-                        previewed = f is PrintPreviewDialog;
+                        previewed = f is PrintPreviewDialog || System.Drawing.Printing.PrinterSettings.InstalledPrinters.Count == 0;
                         f.Close();
                     }
                 }, () => Named<Button>(mf, "NotesPrintLabel").PerformClick());

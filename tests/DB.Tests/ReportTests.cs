@@ -87,7 +87,7 @@ namespace DB.Tests
                 TabDefinition t = MainForm.template.TabPages[0];
                 ((Control)t.Fields[t.FieldNames.IndexOf("Price")]).Text = "3.40";
                 // The preview needs a printer: without one the report is checked through its pages.
-                TestApp.Answering(f => { if (f is PrintPreviewDialog) f.Close(); },
+                TestApp.Answering(f => { if (f is PrintPreviewDialog || f.Text == "Print Preview") f.Close(); },
                     () => { try { TestApp.Click(mf, "PrintRecordBtn_Click"); } catch (System.Reflection.TargetInvocationException e) when (e.InnerException is InvalidPrinterException) { } });
                 Assert.Equal("Tea", RecordPrintForm.rd.Title);
                 RecordPrintReport rep = new RecordPrintForm().BuildReport();
