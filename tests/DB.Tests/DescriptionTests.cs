@@ -329,7 +329,8 @@ namespace DB.Tests
                 }, () => Named<Button>(mf, "NotesPrintLabel").PerformClick());
                 Assert.Equal("Oil weekly", label);
                 Assert.True(previewed);
-                Assert.Equal("4", File.ReadAllLines(Path.Combine(TestApp.Home, "Records", "labelprint.tmp"))[0]);
+                if (System.Drawing.Printing.PrinterSettings.InstalledPrinters.Count > 0)
+                    Assert.Equal("4", File.ReadAllLines(Path.Combine(TestApp.Home, "Records", "labelprint.tmp"))[0]);
             });
         }
 
