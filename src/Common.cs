@@ -48,6 +48,22 @@ namespace DB
         
 
         /// <summary>
+        /// Opens a web page or mailto: address as the shell does; where that fails (Mono on Linux),
+        /// hands it to xdg-open.
+        /// </summary>
+        public static void OpenUrl(string url)
+        {
+            try
+            {
+                System.Diagnostics.Process.Start(url);
+            }
+            catch (System.ComponentModel.Win32Exception)
+            {
+                System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("xdg-open", url) { UseShellExecute = false });
+            }
+        }
+
+        /// <summary>
         /// The name is wrapped in backslashes so it can be appended straight onto a folder path. An
         /// empty or null AppName falls back to the template's application name.
         /// </summary>

@@ -249,7 +249,7 @@ namespace DB
 
             }
 
-            Process.Start(url);
+            Common.OpenUrl(url);
         }
 
         /// <summary>

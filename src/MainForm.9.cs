@@ -546,7 +546,7 @@ namespace DB
                 // A start help URL that does not contain "help" is replaced with the default help
                 // page before it is opened.
                 if (!MainForm.starthelpurl.ToLower().Contains("help")) MainForm.starthelpurl = "http://www.producthelp.example/help.htm";
-                Process.Start(MainForm.starthelpurl);
+                Common.OpenUrl(MainForm.starthelpurl);
             }
             else
             {
@@ -559,7 +559,7 @@ namespace DB
 
                     if (Common.RemoteFileExists("http://www.producthelp.example/showhelp.html"))
                     {
-                        Process.Start(MainForm.starthelpurl);
+                        Common.OpenUrl(MainForm.starthelpurl);
                     }
 
                     debugToolStripMenuItem.Visible = false;
@@ -633,17 +633,17 @@ namespace DB
         private void indexToolStripMenuItem_Click(object sender, EventArgs e)
         {
 
-            Process.Start(template.HelpContents);
+            Common.OpenUrl(template.HelpContents);
         }
 
         private void gettingStartedToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            Process.Start(template.HelpIntroduction);
+            Common.OpenUrl(template.HelpIntroduction);
         }
 
         private void contactSolvaRoToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            Process.Start("http://www.vendor.example/Help/Contact.html");
+            Common.OpenUrl("http://www.vendor.example/Help/Contact.html");
         }
 
         private void purchaseSoftwareToolStripMenuItem_Click(object sender, EventArgs e)

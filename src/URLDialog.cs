@@ -81,17 +81,17 @@ namespace DB
         {
             if (mode == "email address")
             {
-                System.Diagnostics.Process.Start("mailto:" + urlbox.Text);
+                Common.OpenUrl("mailto:" + urlbox.Text);
                 return;
             }
 
             if (urlbox.Text.ToLower().IndexOf("http://") != 0 && urlbox.Text.ToLower().IndexOf("https://") != 0)
             {
-                System.Diagnostics.Process.Start("http://" + urlbox.Text);
+                Common.OpenUrl("http://" + urlbox.Text);
             }
             else
             {
-                System.Diagnostics.Process.Start(urlbox.Text);
+                Common.OpenUrl(urlbox.Text);
             }//check if the url has the http and add it in if necessary
         }//VisitBtn_Click
 

@@ -139,6 +139,27 @@ namespace DB.Tests
         }
 
         [Fact]
+        public void VisitSiteAndSendEmailHandTheTypedAddressesToXdgOpen()
+        {
+            TestApp.Run(() =>
+            {
+                TestApp.Start();
+                Action<Form> visit = f =>
+                {
+                    TestApp.All(f).First(c => c.Name == "urlbox").Text = "maker.example";
+                    TestApp.Press(f, f.Text == "Enter URL" ? "Visit Site" : "Send Email");
+                    TestApp.Press(f, "Ok");
+                };
+                string[] opened = TestApp.Opened(2, () =>
+                {
+                    TestApp.Answering(visit, () => Raise(Field(0, "Web Site")));
+                    TestApp.Answering(visit, () => Raise(Field(0, "Supplier Email")));
+                });
+                Assert.Equal(new[] { "http://maker.example", "mailto:maker.example" }, opened.OrderBy(u => u));
+            });
+        }
+
+        [Fact]
         public void BarcodeFieldShowsTheBarcodeAndTakesBackItsEditedText()
         {
             TestApp.Run(() =>

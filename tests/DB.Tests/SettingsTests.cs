@@ -24,13 +24,6 @@ namespace DB.Tests
             TestApp.Press(f, "OK");
         }
 
-        /// <summary>Runs a job that ends in Process.Start and returns what it threw.</summary>
-        static Type Opens(Action job)
-        {
-            try { job(); } catch (Exception e) { return (e.InnerException ?? e).GetType(); }
-            return null;
-        }
-
         [Fact]
         public void DateFormatConvertsEveryStoredDateAndIsSavedInTheFile()
         {
@@ -131,17 +124,21 @@ namespace DB.Tests
             {
                 MainForm mf = TestApp.Start();
                 MainForm.template.HelpContents = "http://help.example/index.htm";
-                MainForm.template.HelpIntroduction = "";
-                // No browser here: a URL fails to open (Win32Exception), an empty one is refused.
-                Assert.Equal(typeof(System.ComponentModel.Win32Exception), Opens(() => TestApp.Get<ToolStripMenuItem>(mf, "indexToolStripMenuItem").PerformClick()));
-                Assert.Equal(typeof(InvalidOperationException), Opens(() => TestApp.Get<ToolStripMenuItem>(mf, "gettingStartedToolStripMenuItem").PerformClick()));
-                Assert.Equal(typeof(System.ComponentModel.Win32Exception), Opens(() => TestApp.Get<ToolStripMenuItem>(mf, "contactSolvaRoToolStripMenuItem").PerformClick()));
-
-                TestApp.Click(mf, "HelpButton_Click");
-                ToolStripDropDownMenu popup = TestApp.Get<ToolStripDropDownMenu>(typeof(MainForm), "THelpMenu");
-                Assert.Equal(new[] { typeof(InvalidOperationException), typeof(System.ComponentModel.Win32Exception), typeof(System.ComponentModel.Win32Exception) },
-                    popup.Items.Cast<ToolStripItem>().Select(i => Opens(i.PerformClick)));
-                popup.Close();
+                MainForm.template.HelpIntroduction = "http://help.example/start.htm";
+                string[] opened = TestApp.Opened(6, () =>
+                {
+                    foreach (string item in new[] { "indexToolStripMenuItem", "gettingStartedToolStripMenuItem", "contactSolvaRoToolStripMenuItem" })
+                        TestApp.Get<ToolStripMenuItem>(mf, item).PerformClick();
+                    TestApp.Click(mf, "HelpButton_Click");
+                    ToolStripDropDownMenu popup = TestApp.Get<ToolStripDropDownMenu>(typeof(MainForm), "THelpMenu");
+                    foreach (ToolStripItem i in popup.Items.Cast<ToolStripItem>().ToList())
+                        i.PerformClick();
+                    popup.Close();
+                });
+                string contact = "http://www.vendor.example/Help/Contact.html";
+                // Each address goes to its own xdg-open, so the log's order is not the clicks' order.
+                Assert.Equal(new[] { MainForm.template.HelpContents, MainForm.template.HelpContents, MainForm.template.HelpIntroduction,
+                    MainForm.template.HelpIntroduction, contact, contact }, opened.OrderBy(u => u));
             });
         }
 
@@ -163,16 +160,16 @@ namespace DB.Tests
                 Assert.False(MainForm.isRegistered);
                 Assert.Equal("", new IniFile().Read("code"));
 
-                Type buy = null;
                 string price = null;
-                TestApp.Answering(f =>
+                string[] buy = TestApp.Opened(1, () => TestApp.Answering(f =>
                 {
                     price = ((OrderForm)f).priceLabel.Text;
-                    buy = Opens(() => TestApp.Press(f, "Buy Now"));
+                    TestApp.Press(f, "Buy Now");
                     f.Close();
-                }, () => TestApp.Get<ToolStripMenuItem>(mf, "purchaseSoftwareToolStripMenuItem").PerformClick());
+                }, () => TestApp.Get<ToolStripMenuItem>(mf, "purchaseSoftwareToolStripMenuItem").PerformClick()));
                 Assert.Equal("Price: " + StringMath.ToMoney("99"), price);
-                Assert.Equal(typeof(System.ComponentModel.Win32Exception), buy);
+                Assert.Contains("&item_name=Records&", buy.Single());
+                Assert.EndsWith("&amount=99", buy.Single());
                 Assert.False(MainForm.isRegistered);
             });
         }

@@ -127,6 +127,26 @@ namespace DB.Tests
             finally { timer.Stop(); timer.Dispose(); }
         }
 
+        /// <summary>
+        /// Runs a job with a logging xdg-open first in PATH and returns the addresses it was handed
+        /// (waiting for count of them).
+        /// </summary>
+        public static string[] Opened(int count, Action job)
+        {
+            string bin = Path.Combine(Home, ".xdg-bin"), log = Path.Combine(bin, "log");
+            Directory.CreateDirectory(bin);
+            File.WriteAllText(Path.Combine(bin, "xdg-open"), "#!/bin/sh\necho \"$@\" >> " + log + "\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + Path.Combine(bin, "xdg-open")).WaitForExit();
+            File.Delete(log);
+            string path = Environment.GetEnvironmentVariable("PATH");
+            Environment.SetEnvironmentVariable("PATH", bin + ":" + path);
+            try { job(); }
+            finally { Environment.SetEnvironmentVariable("PATH", path); }
+            for (int i = 0; i < 50 && (!File.Exists(log) || File.ReadAllLines(log).Length < count); i++)
+                System.Threading.Thread.Sleep(100);
+            return File.Exists(log) ? File.ReadAllLines(log) : new string[0];
+        }
+
         public static void Press(Control parent, string text)
         {
             Control b = All(parent).First(c => c is Button && c.Text.Replace("&", "") == text);
