@@ -10,7 +10,7 @@ namespace DB
     public partial class MainForm : Form
     {
         /// <summary>
-        /// Fills the current record's fields from the first Google Books match for an entered ISBN,
+        /// Fills the current record's fields from the first book lookup match for an entered ISBN,
         /// then saves it again.
         /// </summary>
         public void FindBook_Click(Object sender, EventArgs e)
@@ -26,7 +26,11 @@ namespace DB
                 {
                     using (var wc = new System.Net.WebClient())
                     {
-                        string myurl = "https://www.googleapis.com/books/v1/volumes?q=isbn:";
+                        // The lookup address comes from the BookLookup setting, Google Books when unset.
+                        string myurl = new IniFile().Read("BookLookup");
+                        if (myurl == "")
+                            myurl = "https://www.googleapis.com/books/v1/";
+                        myurl += "volumes?q=isbn:";
                         // The ISBN goes into the query unencoded, exactly as typed.
                         myurl += isbn;
 

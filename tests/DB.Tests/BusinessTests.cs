@@ -191,7 +191,7 @@ namespace DB.Tests
             TestApp.Run(() =>
             {
                 MainForm mf = TestApp.Start("library.ttt");
-                NewItem(mf, "Dune", "Barcode", "B1", "Copies", "2");
+                NewItem(mf, "Dune", "Barcode", "B1", "Quantity", "2");
                 string status = null;
                 Special<CheckoutForm>(mf, f =>
                 {
@@ -201,8 +201,8 @@ namespace DB.Tests
                     status = f.StatusLabel.Text;
                 });
                 Assert.Equal("Dune checked out.", status);
-                Assert.Equal("1", Field("Copies").Text);
-                List<string> loan = MainForm.myDatabase[0].tab[1].FSData[0].DisplayFieldData;
+                Assert.Equal("1", Field("Quantity").Text);
+                List<string> loan = MainForm.myDatabase[0].tab[2].FSData[0].DisplayFieldData;
                 Assert.Equal("Ann", loan[1]);
                 Assert.Equal("", loan[3]);
                 Assert.Equal("Dune is already checked out.", new CheckoutForm().CheckOut("B1", "Bob", "01-Jan-2026"));
@@ -215,7 +215,7 @@ namespace DB.Tests
                 }
                 c.CheckIn("B1", "04-Jan-2026");
                 Assert.Equal("The trial edition is limited to a maximum of 5 lines.", c.CheckOut("B1", "Bob", "05-Jan-2026"));
-                Assert.Equal("04-Jan-2026", MainForm.myDatabase[0].tab[1].FSData[4].DisplayFieldData[3]);
+                Assert.Equal("04-Jan-2026", MainForm.myDatabase[0].tab[2].FSData[4].DisplayFieldData[3]);
             });
         }
 

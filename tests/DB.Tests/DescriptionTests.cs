@@ -391,9 +391,53 @@ namespace DB.Tests
                     if (Message(f) == null)
                         TestApp.All(f).OfType<TextBox>().First().Text = "9780000000002";
                     TestApp.Press(f, "OK");
-                }, () => Named<Button>(mf, "Book:tb:5").PerformClick());
+                }, () => Named<Button>(mf, "Book:tb:9").PerformClick());
                 Assert.Equal(new[] { "Enter ISBN", "Find book function is not currently available." }, seen);
             });
+        }
+
+        [Fact]
+        public void FindBookFillsTheRecordFromTheLookupStandInAndLeavesItForAnUnlistedIsbn()
+        {
+            var free = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            free.Start();
+            int port = ((System.Net.IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
+            string script = Path.Combine(TestApp.TemplateDir(), "..", "..", "stubs", "BookLookup", "booklookup.py");
+            var lookup = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("python3", "\"" + script + "\" " + port) { UseShellExecute = false });
+            try
+            {
+                for (int i = 0; i < 100; i++)
+                    try { new System.Net.Sockets.TcpClient("127.0.0.1", port).Close(); break; }
+                    catch (System.Net.Sockets.SocketException) { System.Threading.Thread.Sleep(100); }
+                TestApp.Run(() =>
+                {
+                    MainForm mf = TestApp.Start("library.ttt");
+                    new IniFile().Write("BookLookup", "http://127.0.0.1:" + port + "/books/v1/");
+                    var seen = new List<string>();
+                    Action<string> find = isbn => TestApp.Answering(f =>
+                    {
+                        seen.Add(Message(f) ?? f.Text);
+                        if (Message(f) == null)
+                            TestApp.All(f).OfType<TextBox>().First().Text = isbn;
+                        TestApp.Press(f, "OK");
+                    }, () => Named<Button>(mf, "Book:tb:9").PerformClick());
+                    Func<string> record = () => mf.nameBox.Text + "|" + string.Join("|", Rec(0).tab[0].FSData[0].HiddenFieldData) + "|" + Rec(0).tab[1].FSData[0].HiddenFieldData[0].Trim();
+                    find("9780262033848");
+                    TestApp.Answering(f => TestApp.Press(f, "OK"), () => TestApp.Click(mf, "SaveDatabaseBtn_Click"));
+                    mf = TestApp.Start("library.ttt", false);
+                    string filled = "Introduction to Algorithms|Thomas H. Cormen, Charles E. Leiserson, Ronald L. Rivest, Clifford Stein|MIT Press|Computers|2009|1292|9780262033848||1|" + DateTime.Now.ToShortDateString() + "||A broad introduction to the design and analysis of algorithms.";
+                    Assert.Equal(filled, record());
+                    find("9780000000002");
+                    Assert.Equal(filled, record());
+                    Assert.Equal(new[] { "Enter ISBN", "Enter ISBN", "Find book function is not currently available." }, seen);
+                });
+            }
+            finally
+            {
+                lookup.Kill();
+                lookup.WaitForExit();
+            }
         }
     }
 }
