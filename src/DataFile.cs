@@ -213,6 +213,7 @@ namespace DB
                 infile.Close();
                 if (password == "")
                 {
+                    mainForm.SaveDatabaseBtn.Enabled = mainForm.saveToolStripMenuItem.Enabled = mainForm.saveAsToolStripMenuItem.Enabled = true;
                     return true;
                 }
             }
@@ -230,12 +231,10 @@ namespace DB
 
             if (gp.Mode != "")
             {
-                if (gp.Mode == "read")
-                {
-                    mainForm.SaveDatabaseBtn.Enabled = false;
-                    mainForm.saveToolStripMenuItem.Enabled = false;
-                    mainForm.saveAsToolStripMenuItem.Enabled = false;
-                }
+                // Saving is open again to a full-access open, also after a read-only one.
+                mainForm.SaveDatabaseBtn.Enabled = gp.Mode != "read";
+                mainForm.saveToolStripMenuItem.Enabled = gp.Mode != "read";
+                mainForm.saveAsToolStripMenuItem.Enabled = gp.Mode != "read";
                 return true;
             }
             else { return false; }

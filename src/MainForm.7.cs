@@ -288,9 +288,7 @@ namespace DB
                 return;
             }
             dataFile.SaveDatabase(filename);
-            // Unlike the toolbar save, this confirmation depends on whether the Save As menu item
-            // is visible.
-            if ( saveAsToolStripMenuItem.Visible ) {
+            if ( !SpecialFunctions.IsSingle() ) {
                 MessageBox.Show("File has been saved to " + filename);
             }
         }

@@ -524,7 +524,7 @@ namespace DB
 
 		private void ExitButton_Click(object sender, EventArgs e)
 		{
-			System.Windows.Forms.Application.Exit();
+			Close();
 		}
 
 		private void paseRecordToolStripMenuItem_Click(object sender, EventArgs e)

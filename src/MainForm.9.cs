@@ -273,8 +273,9 @@ namespace DB
             }
 
             dataFile.ClearDatabase();
-            // The new database has no file yet, so the next Save asks for one.
+            // The new database has no file and no passwords yet, so the next Save asks for a file.
             filename = "";
+            fullpassword = readonlypassword = "";
             InitializeTemplateArea();
 
             SetupScreen(true);

@@ -36,7 +36,7 @@ namespace DB
 
             TabDefinition tabDef = template.TabPages[RecordBook.SelectedIndex];
             string fieldName = tabDef.FieldNames[cbox.SelectedIndex];
-            ShowInputDialog("Enter name", ref fieldName);
+            if (ShowInputDialog("Enter name", ref fieldName) != DialogResult.OK) return;
             tabDef.FieldNames[cbox.SelectedIndex]=fieldName;
             // Mono keeps an item's tick with the item object, so the new name is ticked again.
             bool ticked = cbox.GetItemChecked(cbox.SelectedIndex);

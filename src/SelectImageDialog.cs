@@ -98,7 +98,7 @@ namespace DB
                 }
             }
             catch (Exception) { }
-            if (titleBox.Text == "") titleBox.Text = Path.GetFileNameWithoutExtension(pathBox.Text);
+            if (titleBox.Text == "" && File.Exists(pathBox.Text)) titleBox.Text = Path.GetFileNameWithoutExtension(pathBox.Text);
         }
 
         /// <summary>

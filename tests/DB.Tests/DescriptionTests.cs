@@ -284,6 +284,8 @@ namespace DB.Tests
                 box.SelectedIndex = 1;
                 TestApp.Answering(f => { TestApp.All(f).OfType<TextBox>().First().Text = "Guarantee"; TestApp.Press(f, "OK"); },
                     () => Raise(box, "OnDoubleClick"));
+                TestApp.Answering(f => { TestApp.All(f).OfType<TextBox>().First().Text = "Other"; TestApp.Press(f, "Cancel"); },
+                    () => Raise(box, "OnDoubleClick"));
                 TestApp.Click(mf, "tbCreateRecord_Click");
                 Assert.False(box.GetItemChecked(1));
                 TestApp.Click(mf, "tbPreviousRecord_Click");

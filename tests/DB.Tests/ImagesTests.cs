@@ -95,7 +95,7 @@ namespace DB.Tests
             {
                 MainForm mf = Open();
                 string red = Png("red.png", Color.Red), blue = Png("blue.png", Color.Blue);
-                Add(mf, red);
+                TestApp.Answering(f => { foreach (char c in red) ((SelectImageDialog)f).pathBox.Text += c; TestApp.Press(f, "Ok"); }, () => Press(mf, "Add"));
                 Add(mf, blue, "Sky");
                 Add(mf, Other("doc.pdf"));
                 Assert.Equal(new[] { "red", "Sky", "doc" }, Rows().Select(r => r.DisplayFieldData[1]));

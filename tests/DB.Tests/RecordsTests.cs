@@ -102,6 +102,22 @@ namespace DB.Tests
                 TestApp.Answering(f => { if (f is GetPassword) { TestApp.All(f).OfType<TextBox>().First().Text = "look"; TestApp.Press(f, "Ok"); } else OkAll(f); },
                     () => Assert.True(df.LoadDatabase(file)));
                 Assert.False(mf.saveToolStripMenuItem.Enabled);
+                TestApp.Answering(f => { if (f is GetPassword) { TestApp.All(f).OfType<TextBox>().First().Text = "full"; TestApp.Press(f, "Ok"); } else OkAll(f); },
+                    () => Assert.True(df.LoadDatabase(file)));
+                Assert.True(mf.saveToolStripMenuItem.Enabled && mf.saveAsToolStripMenuItem.Enabled && mf.SaveDatabaseBtn.Enabled);
+            });
+        }
+
+        [Fact]
+        public void FileSaveSaysWhereTheFileWasSaved()
+        {
+            TestApp.Run(() =>
+            {
+                MainForm mf = TestApp.Start();
+                MainForm.filename = Path.Combine(TestApp.Home, "menu.trt");
+                var said = new List<string>();
+                TestApp.Answering(f => { said.Add(TestApp.Get<string>(f, "msgbox_text")); OkAll(f); }, () => TestApp.Click(mf, "saveToolStripMenuItem_Click"));
+                Assert.Equal(new[] { "File has been saved to " + MainForm.filename }, said);
             });
         }
 
@@ -165,15 +181,18 @@ namespace DB.Tests
         }
 
         [Fact]
-        public void NewDatabaseForgetsTheOldFileName()
+        public void NewDatabaseForgetsTheOldFileNameAndPasswords()
         {
             TestApp.Run(() =>
             {
                 MainForm mf = TestApp.Start();
                 MainForm.filename = Path.Combine(TestApp.Home, "old.trt");
+                MainForm.fullpassword = "full";
+                MainForm.readonlypassword = "look";
                 TestApp.Answering(f => TestApp.Press(f, TestApp.All(f).Any(c => c.Text.Contains("save the existing")) ? "No" : (TestApp.All(f).Any(c => c.Text == "&Yes" || c.Text == "Yes") ? "Yes" : "OK")),
                     () => TestApp.Click(mf, "newDatabaseToolStripMenuItem_Click"));
                 Assert.Equal("", MainForm.filename);
+                Assert.Equal("", MainForm.fullpassword + MainForm.readonlypassword);
                 Assert.Single(MainForm.myDatabase);
             });
         }
@@ -211,8 +230,8 @@ namespace DB.Tests
                 Field(0, "Item").Text = "Kept";
                 MainForm.filename = Path.Combine(TestApp.Home, "exit.trt");
                 var shown = new List<string>();
-                TestApp.Answering(f => { shown.Add(f.GetType().Name); if (f is OrderForm) f.Close(); else OkAll(f); }, () => mf.Close());
-                Assert.Contains("OrderForm", shown);
+                TestApp.Answering(f => { shown.Add(f.GetType().Name); if (f is OrderForm) f.Close(); else OkAll(f); }, () => TestApp.Click(mf, "ExitButton_Click"));
+                Assert.Equal(new[] { "MessageBoxForm", "MessageBoxForm", "OrderForm" }, shown);
                 Assert.True(File.Exists(MainForm.filename));
             });
         }
