@@ -507,9 +507,11 @@ namespace DB
         {
             try
             {
-                // The passed-in flag is ignored. Pages are cleared and recreated only when there
-                // are fewer pages than the template defines; otherwise existing pages are resized
-                // and re-rendered in place.
+                // Pages are cleared and recreated only when there are fewer pages than the template
+                // defines; otherwise existing pages are resized and re-rendered in place. A first
+                // setup (start, open, new database) clears each description page, whose fields may
+                // have moved between its panels.
+                bool clear = first;
                 if (RecordBook.TabPages.Count < template.TabPages.Count)
                 {
                     first = true;
@@ -555,6 +557,7 @@ namespace DB
 
                     if (tab.datatype == "description")
                     {
+                        if (clear) RecordBook.TabPages[i].Controls.Clear();
                         RenderDescriptionTab(RecordBook.TabPages[i], template.TabPages[i]);
                     }
                     else if (tab.datatype == "notes")
@@ -1009,6 +1012,7 @@ namespace DB
             // A single-space custom format makes the picker show nothing.
             dtp.CustomFormat = " ";
             dtp.Text = "";
+            dtp.Invalidate();
             // The handler is added back once, so the next real pick shows the date again.
             dtp.ValueChanged += DateChange;
         }

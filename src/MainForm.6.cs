@@ -311,6 +311,7 @@ namespace DB
                         {
                             TextBox t = (TextBox)def.Fields[j];
                             t.Text=r.tab[i].FSData[0].DisplayFieldData[j];
+                            t.ReadOnly = r.ReadOnly;
                         }
                         else if (def.FieldTypes[j].ToLower()=="menu")
                         {
@@ -337,6 +338,8 @@ namespace DB
                                 t.CustomFormat =  MainForm.DateFormat;
                                 t.Text = r.tab[i].FSData[0].DisplayFieldData[j];
                             }
+                            // Mono's picker does not repaint when only its format changes.
+                            t.Invalidate();
 
                         }
                         else if (def.FieldTypes[j].ToLower()=="button")
@@ -347,6 +350,7 @@ namespace DB
                         {
                             TextBox t = (TextBox)def.Fields[j];
                             t.Text = r.tab[i].FSData[0].DisplayFieldData[j];
+                            t.ReadOnly = r.ReadOnly;
                         }
                         // Derived and total fields fall into the final else branch as text boxes.
                         // They are then locked so users cannot type into a computed value.

@@ -70,7 +70,14 @@ namespace RichTextBoxExtended
             get { return box.Rtf; }
             set
             {
-                if (value != null && value.StartsWith("{\\rtf")) box.Rtf = value;
+                if (value != null && value.StartsWith("{\\rtf"))
+                {
+                    // Mono keeps the formatting only on a box that has its window, and makes an
+                    // empty line of the \par that ends the last line.
+                    IntPtr handle = box.Handle;
+                    int end = value.LastIndexOf("\\par");
+                    box.Rtf = end >= 0 && value.Substring(end + 4).Trim('}', ' ', '\r', '\n') == "" ? value.Remove(end, 4) : value;
+                }
                 else box.Text = value ?? "";
             }
         }

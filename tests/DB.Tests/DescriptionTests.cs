@@ -87,6 +87,36 @@ namespace DB.Tests
             });
         }
 
+        /// <summary>The dark pixels the screen shows in a picker's text area, once its paints are done.</summary>
+        static int Ink(Control c)
+        {
+            Application.DoEvents();
+            using (var b = new System.Drawing.Bitmap(c.Width, c.Height))
+            {
+                using (var g = System.Drawing.Graphics.FromImage(b))
+                    g.CopyFromScreen(c.PointToScreen(System.Drawing.Point.Empty), System.Drawing.Point.Empty, c.Size);
+                return Enumerable.Range(4, c.Width - 28).Sum(x => Enumerable.Range(4, c.Height - 8).Count(y => b.GetPixel(x, y).GetBrightness() < 0.5));
+            }
+        }
+
+        [Fact]
+        public void DatePickerShowsTheShownRecordsDateOrNothing()
+        {
+            TestApp.Run(() =>
+            {
+                MainForm mf = TestApp.Start();
+                DateTimePicker bought = (DateTimePicker)MainForm.template.TabPages[0].Fields[10];
+                bought.Value = new DateTime(2026, 3, 4);
+                Assert.NotEqual(0, Ink(bought));
+                TestApp.Click(mf, "tbCreateRecord_Click");
+                Assert.Equal(0, Ink(bought));
+                TestApp.Click(mf, "tbPreviousRecord_Click");
+                Assert.NotEqual(0, Ink(bought));
+                Named<Button>(mf, "Description:dcb10:DateClearBtn").PerformClick();
+                Assert.Equal(0, Ink(bought));
+            });
+        }
+
         [Fact]
         public void MenuFieldTakesAChoiceWithItsPathAddsACategoryAndClears()
         {
@@ -273,6 +303,24 @@ namespace DB.Tests
         }
 
         [Fact]
+        public void RetypedFieldsStillShowEveryFieldAfterSaveAndOpen()
+        {
+            TestApp.Run(() =>
+            {
+                MainForm mf = TestApp.Start();
+                TestApp.Answering(f => { ((FieldSetupForm)f).typeBox.SelectedItem = "Multiline"; TestApp.Press(f, "Ok"); },
+                    () => Raise(Named<Label>(mf, "Description:lb:0")));
+                MainForm.filename = Path.Combine(TestApp.Home, "fields.trt");
+                TestApp.Answering(f => TestApp.Press(f, "OK"), () => TestApp.Click(mf, "SaveDatabaseBtn_Click"));
+                // A new start of the program begins without the edited definition.
+                MainForm.template = new TemplateDefintion();
+                TestApp.Answering(f => TestApp.Press(f, "Yes"), () => mf = TestApp.Start(freshData: false));
+                foreach (TextBox box in new[] { Field(0, "Desired Stock"), Field(0, "Required (automatic)") })
+                    Assert.Same(box, box.Parent.GetChildAtPoint(box.Location + new System.Drawing.Size(5, 5)));
+            });
+        }
+
+        [Fact]
         public void ChecklistKeepsTicksAndRenamesAnItem()
         {
             TestApp.Run(() =>
@@ -331,6 +379,23 @@ namespace DB.Tests
                 Assert.True(previewed);
                 if (System.Drawing.Printing.PrinterSettings.InstalledPrinters.Count > 0)
                     Assert.Equal("4", File.ReadAllLines(Path.Combine(TestApp.Home, "Records", "labelprint.tmp"))[0]);
+            });
+        }
+
+        [Fact]
+        public void BoldNoteComesBackAsSavedAfterOpen()
+        {
+            TestApp.Run(() =>
+            {
+                MainForm mf = TestApp.Start();
+                Named<RichTextBoxExtended.RichTextBoxExtended>(mf, "richnote1").RichText = @"{\rtf1\ansi {\b Oil} weekly\par}";
+                MainForm.filename = Path.Combine(TestApp.Home, "notes.trt");
+                TestApp.Answering(f => TestApp.Press(f, "OK"), () => TestApp.Click(mf, "SaveDatabaseBtn_Click"));
+                TestApp.Answering(f => TestApp.Press(f, "Yes"), () => mf = TestApp.Start(freshData: false));
+                mf.RecordBook.SelectedIndex = 1;
+                var note = Named<RichTextBoxExtended.RichTextBoxExtended>(mf, "richnote1");
+                Assert.Contains(@"\b Oil", note.RichText);
+                Assert.Equal("Oil weekly", note.Text);
             });
         }
 

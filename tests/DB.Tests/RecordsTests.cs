@@ -165,6 +165,23 @@ namespace DB.Tests
         }
 
         [Fact]
+        public void ReadOnlyLocksTheRecordsFieldsAndNoOtherRecords()
+        {
+            TestApp.Run(() =>
+            {
+                MainForm mf = TestApp.Start();
+                TestApp.Click(mf, "tbCreateRecord_Click");
+                TestApp.Get<CheckBox>(mf, "readonlyBox").Checked = true;
+                Application.DoEvents();
+                TestApp.Click(mf, "textBox_Click", Field(0, "Item"));
+                TestApp.Click(mf, "tbPreviousRecord_Click");
+                Assert.False(Field(0, "Item").ReadOnly);
+                TestApp.Click(mf, "tbNextRecord_Click");
+                Assert.True(Field(0, "Sale Price").ReadOnly);
+            });
+        }
+
+        [Fact]
         public void NewDatabaseForgetsTheOldFileName()
         {
             TestApp.Run(() =>
