@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
 using System.Drawing.Imaging;
+using System.Drawing.Printing;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -384,6 +385,27 @@ namespace DB
                 }
             }
         }
+        /// <summary>
+        /// Prints the document's pages as its print preview draws them. Mono's printer graphics place
+        /// text as if the page unit were points, so text drawn straight to the printer lands misplaced
+        /// or, in a small rectangle, not at all; the pages are printed as images instead.
+        /// </summary>
+        public static void Print(PrintDocument doc)
+        {
+            PreviewPrintController preview = new PreviewPrintController();
+            doc.PrintController = preview;
+            doc.Print();
+            PreviewPageInfo[] pages = preview.GetPreviewPageInfo();
+            PrintDocument pd = new PrintDocument();
+            int i = 0;
+            pd.PrintPage += (s, e) =>
+            {
+                e.Graphics.DrawImage(pages[i].Image, 0, 0, pages[i].PhysicalSize.Width, pages[i].PhysicalSize.Height);
+                e.HasMorePages = ++i < pages.Length;
+            };
+            pd.Print();
+        }
+
         public static string DataTabletoHTML(DataTable dt)
         {
             // An empty table gives "" rather than a table with only a header row.

@@ -174,7 +174,7 @@ namespace DB
         /// </summary>
         private void CaptureScreen()
         {
-
+            Application.DoEvents();
 
             Graphics myGraphics = this.CreateGraphics();
             Size s = this.Size;
@@ -182,8 +182,8 @@ namespace DB
             memoryImage = new Bitmap(s.Width, s.Height, myGraphics);
             Graphics memoryGraphics = Graphics.FromImage(memoryImage);
 
-            // CopyFromScreen reads the actual screen pixels, so anything covering the window ends
-            // up in the image.
+            // CopyFromScreen reads the actual screen pixels, so the window has repainted first where
+            // the closed confirmation box lay.
             memoryGraphics.CopyFromScreen(this.Location.X, this.Location.Y, 0, 0, s);
 
         }
@@ -839,8 +839,8 @@ namespace DB
 
             InvoiceForm iForm = new InvoiceForm();
 
-            iForm.Width = MainForm.InvoiceFormWidth;
-            iForm.Height = MainForm.InvoiceFormHeight;
+            iForm.Width = Math.Max(iForm.Width, MainForm.InvoiceFormWidth);
+            iForm.Height = Math.Max(iForm.Height, MainForm.InvoiceFormHeight);
 
             if (MainForm.InvoiceFormLeft != -1)
             {

@@ -109,11 +109,7 @@ namespace DB
             catch (Exception)
             {
             }
-            using (PrintPreviewDialog ppd = new PrintPreviewDialog())
-            {
-                ppd.Document = MakeDocument();
-                ppd.ShowDialog();
-            }
+            Common.Print(MakeDocument());
         }
 
         private void CloseBtn_Click(object sender, EventArgs e)

@@ -10,8 +10,8 @@ namespace DB
 {
     /// <summary>
     /// A table of all records with the checked fields (the title and the description-tab fields).
-    /// The table is written as HTML to temp.html and shown in a web browser, or as the HTML text
-    /// under Mono, which has no working browser. The checked field names are kept in qkrpt.tmp
+    /// The table is written as HTML to temp.html and shown in a web browser, or in a grid under
+    /// Mono, which has no working browser. The checked field names are kept in qkrpt.tmp
     /// until the temp files are deleted. Print prints the table itself.
     /// </summary>
     public class QuickReportForm : Form
@@ -19,7 +19,7 @@ namespace DB
         private System.ComponentModel.IContainer components = null;
         public CheckedListBox FieldList;
         public WebBrowser browser;
-        public TextBox htmlBox;
+        public DataGridView tableGrid;
         private Button ReportBtn;
         private Button PrintBtn;
         private Button CloseBtn;
@@ -116,7 +116,7 @@ namespace DB
             }
             else
             {
-                htmlBox.Text = html;
+                tableGrid.DataSource = table;
             }
         }
 
@@ -171,9 +171,7 @@ namespace DB
         private void PrintBtn_Click(object sender, EventArgs e)
         {
             MakeReport();
-            PrintPreviewDialog ppd = new PrintPreviewDialog();
-            ppd.Document = CreatePrintDocument();
-            ppd.ShowDialog();
+            Common.Print(CreatePrintDocument());
         }
 
         private void CloseBtn_Click(object sender, EventArgs e)
@@ -210,8 +208,8 @@ namespace DB
             this.FieldList.Width = 170;
             this.FieldList.CheckOnClick = true;
             Control view;
-            // Mono's WebBrowser needs a browser engine that is usually missing, so the HTML is
-            // shown as text there.
+            // Mono's WebBrowser needs a browser engine that is usually missing, so the table is
+            // shown in a grid there.
             if (Type.GetType("Mono.Runtime") == null)
             {
                 this.browser = new WebBrowser();
@@ -219,12 +217,11 @@ namespace DB
             }
             else
             {
-                this.htmlBox = new TextBox();
-                this.htmlBox.Multiline = true;
-                this.htmlBox.ReadOnly = true;
-                this.htmlBox.ScrollBars = ScrollBars.Both;
-                this.htmlBox.WordWrap = false;
-                view = this.htmlBox;
+                this.tableGrid = new DataGridView();
+                this.tableGrid.ReadOnly = true;
+                this.tableGrid.AllowUserToAddRows = false;
+                this.tableGrid.RowHeadersVisible = false;
+                view = this.tableGrid;
             }
             view.Dock = DockStyle.Fill;
             bottom.Dock = DockStyle.Bottom;

@@ -100,11 +100,7 @@ namespace DB
             }
             PrintDocument pd = new PrintDocument();
             pd.PrintPage += (s, pe) => DrawPage(pe.Graphics, pe.MarginBounds);
-            using (PrintPreviewDialog ppd = new PrintPreviewDialog())
-            {
-                ppd.Document = pd;
-                ppd.ShowDialog();
-            }
+            pd.Print();
         }
 
         public void SaveBarcode()

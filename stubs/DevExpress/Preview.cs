@@ -1,6 +1,7 @@
 // Part of the DevExpress stand-ins: the print preview their ShowPrintPreview/ShowPreviewDialog open.
-// Mono's preview cannot start without an installed printer, so then the pages are drawn on bitmaps
-// (letter size, 1/100 inch units) and shown in a plain window.
+// Mono's preview cannot start without an installed printer and its Print button prints nothing, so the
+// pages are drawn on bitmaps (letter size, 1/100 inch units) and shown in a plain window whose Print
+// button prints these bitmaps (Mono's printer graphics misplace text drawn straight to them).
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Printing;
@@ -13,18 +14,22 @@ namespace DevExpress.Utils
     {
         public static void Show(PrintDocument doc, IWin32Window owner = null)
         {
-            if (PrinterSettings.InstalledPrinters.Count > 0)
-            {
-                using (PrintPreviewDialog dlg = new PrintPreviewDialog { Document = doc })
-                    dlg.ShowDialog(owner);
-                return;
-            }
             using (Form f = new Form { Text = "Print Preview", Width = 900, Height = 700 })
             {
                 FlowLayoutPanel panel = new FlowLayoutPanel { Dock = DockStyle.Fill, AutoScroll = true };
-                foreach (Bitmap page in Pages(doc))
+                List<Bitmap> pages = Pages(doc);
+                foreach (Bitmap page in pages)
                     panel.Controls.Add(new PictureBox { Image = page, Size = page.Size, BorderStyle = BorderStyle.FixedSingle });
+                Button print = new Button { Text = "Print", Dock = DockStyle.Top, Enabled = PrinterSettings.InstalledPrinters.Count > 0 };
+                print.Click += (s, e) =>
+                {
+                    PrintDocument pd = new PrintDocument();
+                    int i = 0;
+                    pd.PrintPage += (o, pe) => { pe.Graphics.DrawImage(pages[i], 0, 0, 850, 1100); pe.HasMorePages = ++i < pages.Count; };
+                    pd.Print();
+                };
                 f.Controls.Add(panel);
+                f.Controls.Add(print);
                 f.ShowDialog(owner);
             }
         }

@@ -80,8 +80,11 @@ namespace DB.Tests
                 Common.AddGridLine("Labor", 0, new List<string> { "Fitting", "2", "20.00", "40.00" });
                 Common.AddGridLine("Other Charge", 0, new List<string> { "Delivery", "5.00" });
                 List<string> before = null, after = null;
+                bool okShown = false;
                 Invoice(mf, f =>
                 {
+                    Button ok = TestApp.Get<Button>(f, "OkBtn");
+                    okShown = f.ClientRectangle.Contains(f.RectangleToClient(ok.RectangleToScreen(ok.ClientRectangle)));
                     TestApp.Get<CheckBox>(f, "Tax1ApplyMaterials").Checked = TestApp.Get<CheckBox>(f, "Tax1ApplyLabor").Checked = true;
                     f.Tax1Name.Text = "VAT";
                     f.Tax1Rate.Text = "10";
@@ -90,6 +93,7 @@ namespace DB.Tests
                     f.PaymentsReceived.Text = "20";
                     after = Lines(new InvoicePreviewForm().BuildReport());
                 });
+                Assert.True(okShown);
                 Assert.Contains("Nails|10|0.50|5.00", before);
                 Assert.Contains("Fitting|2|20.00|40.00", before);
                 Assert.Contains("Delivery|5.00", before);

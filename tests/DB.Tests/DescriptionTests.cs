@@ -147,11 +147,15 @@ namespace DB.Tests
                 mf.nameBox.Text = "Hammer";
                 TextBox code = Field(0, "Barcode");
                 code.Text = "ABC123";
-                bool drawn = false;
+                bool drawn = false, printed = false;
                 string title = null;
                 TestApp.Answering(f =>
                 {
-                    var v = (ViewBarcodeForm)f;
+                    if (!(f is ViewBarcodeForm v))
+                    {
+                        f.Close();
+                        return;
+                    }
                     using (var shown = new System.Drawing.Bitmap(v.barcodePicture.Width, v.barcodePicture.Height))
                     {
                         v.barcodePicture.DrawToBitmap(shown, new System.Drawing.Rectangle(0, 0, shown.Width, shown.Height));
@@ -159,9 +163,10 @@ namespace DB.Tests
                     }
                     title = TestApp.All(f).OfType<Label>().First().Text;
                     v.barcodeBox.Text = "XYZ789";
-                    TestApp.Press(f, "Ok");
+                    v.BeginInvoke((Action)(() => { printed = TestApp.Printed(() => TestApp.Press(f, "Print")); TestApp.Press(f, "Ok"); }));
                 }, () => Raise(code));
                 Assert.True(drawn);
+                Assert.True(printed);
                 Assert.Equal("Hammer", title);
                 Assert.Equal("XYZ789", code.Text);
             });
@@ -312,23 +317,20 @@ namespace DB.Tests
                 Assert.Equal("Oil weekly", Rec(0).tab[1].FSData[0].HiddenFieldData[0].Trim());
 
                 string label = null;
-                bool previewed = false;
+                bool printed = false;
                 TestApp.Answering(f =>
                 {
                     if (f is PrintNoteLabelForm p)
                     {
                         label = p.noteBox.Text.Trim();
                         p.sizeBox.SelectedIndex = 4;
-                        p.BeginInvoke((Action)(() => { TestApp.Press(f, "Print"); TestApp.Press(f, "Close"); }));
+                        p.BeginInvoke((Action)(() => { printed = TestApp.Printed(() => TestApp.Press(f, "Print")); TestApp.Press(f, "Close"); }));
                     }
                     else
-                    {
-                        previewed = f is PrintPreviewDialog || System.Drawing.Printing.PrinterSettings.InstalledPrinters.Count == 0;
                         f.Close();
-                    }
                 }, () => Named<Button>(mf, "NotesPrintLabel").PerformClick());
                 Assert.Equal("Oil weekly", label);
-                Assert.True(previewed);
+                Assert.True(printed);
                 if (System.Drawing.Printing.PrinterSettings.InstalledPrinters.Count > 0)
                     Assert.Equal("4", File.ReadAllLines(Path.Combine(TestApp.Home, "Records", "labelprint.tmp"))[0]);
             });

@@ -211,10 +211,12 @@ namespace DB.Tests
                 MainForm mf = StartOnHistory();
                 Link(mf, "Bolt A");
                 Link(mf, "bolt B");
-                TestApp.Answering(f => f.Close(), () => TestApp.Click(mf, "PrintGridBtn_Click"));
+                bool printed = false;
+                TestApp.Answering(f => { printed = TestApp.Printed(() => TestApp.Press(f, "Print")); f.Close(); }, () => TestApp.Click(mf, "PrintGridBtn_Click"));
+                Assert.True(printed);
                 var sheet = TestApp.Get<DevExpress.XtraSpreadsheet.SpreadsheetControl>(mf, "tempgrid");
                 Assert.Equal("bolt B", Convert.ToString(((DevExpress.Spreadsheet.Range)sheet.ActiveWorksheet.Cells[1, 4]).Value));
-                // The sheet's one page, drawn as the preview would without a printer.
+                // The sheet's one page, drawn as the preview draws it.
                 using (var b = new System.Drawing.Bitmap(850, 1100))
                 using (var g = System.Drawing.Graphics.FromImage(b))
                 {

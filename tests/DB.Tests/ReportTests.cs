@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using System.Drawing.Printing;
 using System.Linq;
@@ -15,24 +16,35 @@ namespace DB.Tests
             TestApp.Run(() =>
             {
                 MainForm mf = SearchTests.Five();
-                string html = null, fewer = null;
+                string[] all = null, fewer = null;
+                bool printed = false;
                 TestApp.Answering(f =>
                 {
-                    QuickReportForm q = (QuickReportForm)f;
-                    html = q.htmlBox.Text;
+                    if (!(f is QuickReportForm q))
+                    {
+                        f.Close();
+                        return;
+                    }
+                    all = Shown(q.tableGrid);
                     for (int i = 2; i < q.FieldList.Items.Count; i++)
                         q.FieldList.SetItemChecked(i, false);
                     TestApp.Press(q, "Create Report");
-                    fewer = q.htmlBox.Text;
-                    f.Close();
+                    fewer = Shown(q.tableGrid);
+                    q.BeginInvoke((Action)(() => { printed = TestApp.Printed(() => TestApp.Press(q, "Print")); f.Close(); }));
                 }, () => TestApp.Get<ToolStripMenuItem>(mf, "quickReportToolStripMenuItem").PerformClick());
-                Assert.Contains("<b>Sale Price</b>", html);
-                Assert.Contains("<td align='left' valign='top'>Rubber hammer</td><td align='left' valign='top'>Hand Tools</td>", html);
-                Assert.Contains("<td align='left' valign='top'>150.00</td>", html);
-                Assert.Equal(5, fewer.Split(new[] { "<tr" }, 0).Length - 2);
-                Assert.DoesNotContain("150.00", fewer);
-                Assert.Contains("<td align='left' valign='top'>Guitar</td><td align='left' valign='top'>Strings</td></tr>", fewer);
+                Assert.Contains("Sale Price", all[0].Split('|'));
+                Assert.Contains(all, r => r.StartsWith("Mallet|Rubber hammer|Hand Tools|"));
+                Assert.Contains(all, r => r.StartsWith("Guitar|") && r.Contains("|150.00|"));
+                Assert.Equal(new[] { "Name|Item", "Claw Hammer|Hammer", "Drill|Power drill", "Atlas|Road atlas", "Mallet|Rubber hammer", "Guitar|Strings" }, fewer);
+                Assert.True(printed);
             });
+        }
+
+        /// <summary>The grid's header row and rows, cells joined by "|".</summary>
+        static string[] Shown(DataGridView g)
+        {
+            return new[] { string.Join("|", g.Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText)) }
+                .Concat(g.Rows.Cast<DataGridViewRow>().Select(r => string.Join("|", r.Cells.Cast<DataGridViewCell>().Select(c => c.FormattedValue)))).ToArray();
         }
 
         static string[][] Report(MainForm mf, string menu, int pick)
@@ -86,8 +98,8 @@ namespace DB.Tests
                 MainForm mf = SearchTests.Make("shop.ttt", "Apples|Apples", "Tea|Green tea");
                 TabDefinition t = MainForm.template.TabPages[0];
                 ((Control)t.Fields[t.FieldNames.IndexOf("Price")]).Text = "3.40";
-                // The preview needs a printer: without one the report is checked through its pages.
-                TestApp.Answering(f => { if (f is PrintPreviewDialog || f.Text == "Print Preview") f.Close(); },
+                // The preview is closed; the report is checked through its pages.
+                TestApp.Answering(f => { if (f.Text == "Print Preview") f.Close(); },
                     () => { try { TestApp.Click(mf, "PrintRecordBtn_Click"); } catch (System.Reflection.TargetInvocationException e) when (e.InnerException is InvalidPrinterException) { } });
                 Assert.Equal("Tea", RecordPrintForm.rd.Title);
                 RecordPrintReport rep = new RecordPrintForm().BuildReport();
@@ -100,8 +112,16 @@ namespace DB.Tests
                 MainForm.memoryImage = null;
                 TestApp.Answering(f => TestApp.Press(f, "No"), () => TestApp.Click(mf, "PrintRecordBtn_Click"));
                 Assert.Null(MainForm.memoryImage);
-                TestApp.Answering(f => TestApp.Press(f, "Yes"), () => { try { TestApp.Click(mf, "PrintRecordBtn_Click"); } catch (System.Reflection.TargetInvocationException e) when (e.InnerException is InvalidPrinterException) { } });
-                Assert.Equal(mf.Size, MainForm.memoryImage.Size);
+                Rectangle box = Rectangle.Empty;
+                TestApp.Answering(f => { box = f.Bounds; TestApp.Press(f, "Yes"); }, () => { try { TestApp.Click(mf, "PrintRecordBtn_Click"); } catch (System.Reflection.TargetInvocationException e) when (e.InnerException is InvalidPrinterException) { } });
+                Bitmap shot = MainForm.memoryImage;
+                Assert.Equal(mf.Size, shot.Size);
+                // Where the confirmation box lay, the window is printed as it shows once repainted.
+                typeof(MainForm).GetMethod("CaptureScreen", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(mf, null);
+                box.Offset(-mf.Left, -mf.Top);
+                box.Intersect(new Rectangle(Point.Empty, shot.Size));
+                Assert.False(box.IsEmpty);
+                Assert.All(Enumerable.Range(box.Left, box.Width), x => Assert.All(Enumerable.Range(box.Top, box.Height), y => Assert.Equal(MainForm.memoryImage.GetPixel(x, y), shot.GetPixel(x, y))));
             });
         }
     }

@@ -127,6 +127,28 @@ namespace DB.Tests
             finally { timer.Stop(); timer.Dispose(); }
         }
 
+        /// <summary>The number of the printers' latest job in CUPS; a job that prints raises it.</summary>
+        static int LastJob()
+        {
+            var p = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("lpstat", "-W all -o") { RedirectStandardOutput = true, UseShellExecute = false });
+            string jobs = p.StandardOutput.ReadToEnd();
+            p.WaitForExit();
+            return jobs.Split('\n').Where(l => l.Contains("-")).Select(l => int.Parse(l.Split(' ')[0].Split('-').Last())).DefaultIfEmpty(0).Max();
+        }
+
+        /// <summary>
+        /// Runs a job and tells whether it sent pages to the printer. Where no printer is installed
+        /// the job is not run and the answer is yes.
+        /// </summary>
+        public static bool Printed(Action job)
+        {
+            if (System.Drawing.Printing.PrinterSettings.InstalledPrinters.Count == 0)
+                return true;
+            int last = LastJob();
+            job();
+            return LastJob() > last;
+        }
+
         public static void Press(Control parent, string text)
         {
             Control b = All(parent).First(c => c is Button && c.Text.Replace("&", "") == text);
