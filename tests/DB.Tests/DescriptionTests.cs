@@ -338,8 +338,6 @@ namespace DB.Tests
                     () => Raise(Named<Label>(mf, "Description:lb:0")));
                 MainForm.filename = Path.Combine(TestApp.Home, "fields.trt");
                 TestApp.Answering(f => TestApp.Press(f, "OK"), () => TestApp.Click(mf, "SaveDatabaseBtn_Click"));
-                // A new start of the program begins without the edited definition.
-                MainForm.template = new TemplateDefintion();
                 TestApp.Answering(f => TestApp.Press(f, "Yes"), () => mf = TestApp.Start(freshData: false));
                 foreach (TextBox box in new[] { Field(0, "Desired Stock"), Field(0, "Required (automatic)") })
                     Assert.Same(box, box.Parent.GetChildAtPoint(box.Location + new System.Drawing.Size(5, 5)));

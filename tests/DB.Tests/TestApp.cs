@@ -76,6 +76,8 @@ namespace DB.Tests
             MainForm.fullpassword = MainForm.readonlypassword = "";
             MainForm.isRegistered = false;
             MainForm.starthelpurl = null;
+            // A new start of the program begins with an empty template, not the last test's one.
+            MainForm.template = new TemplateDefintion();
             // Each main form subscribes to DataChanged on Load; the earlier forms' subscriptions go.
             typeof(DataEvents).GetField("DataChanged", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
             MainForm mf = new MainForm();
