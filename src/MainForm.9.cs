@@ -276,6 +276,7 @@ namespace DB
             // The new database has no file and no passwords yet, so the next Save asks for a file.
             filename = "";
             fullpassword = readonlypassword = "";
+            SaveDatabaseBtn.Enabled = saveToolStripMenuItem.Enabled = saveAsToolStripMenuItem.Enabled = true;
             InitializeTemplateArea();
 
             SetupScreen(true);

@@ -168,6 +168,7 @@ namespace DB
 
         private void exportImagesToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            SaveRecord(DataNumber);
             ExportImagesForm Search = new ExportImagesForm();
             Search.Text = exportImagesToolStripMenuItem.Text;
             CenterForm(Search);
@@ -176,6 +177,7 @@ namespace DB
 
         private void exportItemDescriptionsToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            SaveRecord(DataNumber);
             ExportItemDescriptionsForm Search = new ExportItemDescriptionsForm();
             CenterForm(Search);
             Search.ShowDialog();

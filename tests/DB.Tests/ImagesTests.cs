@@ -215,8 +215,8 @@ namespace DB.Tests
                 MainForm mf = Open();
                 mf.RecordBook.SelectedIndex = 0;
                 TabDefinition t = MainForm.template.TabPages[0];
-                ((TextBox)t.Fields[t.FieldNames.IndexOf("Item")]).Text = "Saw, big";
                 TestApp.Click(mf, "tbCreateRecord_Click");
+                ((TextBox)t.Fields[t.FieldNames.IndexOf("Item")]).Text = "Saw, big";
                 string file = Path.Combine(TestApp.Home, "items.csv");
                 TestApp.Answering(f =>
                 {
@@ -227,7 +227,7 @@ namespace DB.Tests
                 string[] lines = File.ReadAllLines(file);
                 Assert.Equal(3, lines.Length);
                 Assert.StartsWith("Title,Item,Category,", lines[0]);
-                Assert.StartsWith("Untitled 1,\"Saw, big\",", lines[1]);
+                Assert.StartsWith("Untitled 2,\"Saw, big\",", lines[2]);
             });
         }
 

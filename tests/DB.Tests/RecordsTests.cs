@@ -203,14 +203,18 @@ namespace DB.Tests
             TestApp.Run(() =>
             {
                 MainForm mf = TestApp.Start();
-                MainForm.filename = Path.Combine(TestApp.Home, "old.trt");
                 MainForm.fullpassword = "full";
                 MainForm.readonlypassword = "look";
+                string file = TypeAndSave(mf);
+                TestApp.Answering(f => { if (f is GetPassword) { TestApp.All(f).OfType<TextBox>().First().Text = "look"; TestApp.Press(f, "Ok"); } else OkAll(f); },
+                    () => Assert.True(TestApp.Get<DataFile>(mf, "dataFile").LoadDatabase(file)));
+                Assert.False(mf.SaveDatabaseBtn.Enabled);
                 TestApp.Answering(f => TestApp.Press(f, TestApp.All(f).Any(c => c.Text.Contains("save the existing")) ? "No" : (TestApp.All(f).Any(c => c.Text == "&Yes" || c.Text == "Yes") ? "Yes" : "OK")),
                     () => TestApp.Click(mf, "newDatabaseToolStripMenuItem_Click"));
                 Assert.Equal("", MainForm.filename);
                 Assert.Equal("", MainForm.fullpassword + MainForm.readonlypassword);
                 Assert.Single(MainForm.myDatabase);
+                Assert.True(mf.saveToolStripMenuItem.Enabled && mf.saveAsToolStripMenuItem.Enabled && mf.SaveDatabaseBtn.Enabled);
             });
         }
     
