@@ -232,9 +232,7 @@ namespace DB
             if (gp.Mode != "")
             {
                 // Saving is open again to a full-access open, also after a read-only one.
-                mainForm.SaveDatabaseBtn.Enabled = gp.Mode != "read";
-                mainForm.saveToolStripMenuItem.Enabled = gp.Mode != "read";
-                mainForm.saveAsToolStripMenuItem.Enabled = gp.Mode != "read";
+                mainForm.SaveDatabaseBtn.Enabled = mainForm.saveToolStripMenuItem.Enabled = mainForm.saveAsToolStripMenuItem.Enabled = gp.Mode != "read";
                 return true;
             }
             else { return false; }
