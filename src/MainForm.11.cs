@@ -153,7 +153,7 @@ namespace DB
             this.RecordBook.Size = new System.Drawing.Size(768, 470);
             this.RecordBook.TabIndex = 0;
             this.RecordBook.SelectedIndexChanged += new System.EventHandler(this.RecordBook_SelectedIndexChanged);
-            this.RecordBook.TabIndexChanged += new System.EventHandler(this.RecordBook_TabIndexChanged);
+            this.RecordBook.SelectedIndexChanged += new System.EventHandler(this.RecordBook_TabIndexChanged);
             this.RecordBook.Layout += new System.Windows.Forms.LayoutEventHandler(this.RecordBook_Layout);
             // 
             // tabPage1

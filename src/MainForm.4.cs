@@ -226,6 +226,7 @@ namespace DB
             grid.Left = 20;
             grid.Height = gridPanel.Height - 40;
             grid.Top = 20;
+            grid.ActiveCellChanged -= new EventHandler(grid_ActiveCellChanged);
             grid.ActiveCellChanged += new EventHandler(grid_ActiveCellChanged);
 
             g.Fields.Add(grid);
@@ -248,7 +249,7 @@ namespace DB
             // jumps to the linked record.
             if (g.FieldTypes.Contains("record link"))
             {
-                Label linkWarning = new Label();
+                Label linkWarning = GetLabel(t.Name + ":LinkWarning", gridPanel);
                 linkWarning.Top = 2;
                 linkWarning.Left = 20;
                 linkWarning.Width = gridPanel.Width - 40;
@@ -257,11 +258,13 @@ namespace DB
                 linkWarning.Text = "To view linked record, double click selected row";
                 linkWarning.ForeColor = Color.Blue;
                 linkWarning.TextAlign = ContentAlignment.MiddleCenter;
-                gridPanel.Controls.Add(linkWarning);
+                if (!gridPanel.Controls.Contains(linkWarning))
+                    gridPanel.Controls.Add(linkWarning);
                 // Brought to front so the label, placed in the top 20-pixel margin, draws over the
                 // bevel.
                 linkWarning.BringToFront();
 
+                grid.DoubleClick -= new EventHandler(Grid_Click);
                 grid.DoubleClick += new EventHandler(Grid_Click);
             }
 

@@ -129,6 +129,7 @@ namespace DB
 
                 dtp.Format = DateTimePickerFormat.Custom;
                 dtp.CustomFormat = DateFormat;
+                dtp.ValueChanged -= DateChange;
                 dtp.ValueChanged += DateChange;
 
 
@@ -603,8 +604,11 @@ namespace DB
                 THelpMenu = new ToolStripDropDownMenu();
                 TReportMenu = new ToolStripDropDownMenu();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                // Before a template is loaded (the form's first resize) there is nothing to set up.
+                if (template.TabPages != null)
+                    MessageBox.Show("The screen could not be set up: " + ex.Message);
             }
         }
         /// <summary>
@@ -838,7 +842,8 @@ namespace DB
             for (int i = 0; i < fields.Count; i++)
             {
                 int f = FindFieldOnTab(fields[i], t);
-                TextBox n = (TextBox)t.Fields[f];
+                // A date field above the total is read by its shown text, which counts as 0.
+                Control n = (Control)t.Fields[f];
                 double dn = 0;
                 Double.TryParse(n.Text, out dn);
                 result += dn;

@@ -193,7 +193,7 @@ namespace DB
             // shown. All matching records hold the same note because UpdateDropDowns keeps them in
             // step.
             List<string> db = myDatabase.Where(x => x.tab[n].FSData[0].DisplayFieldData[0] == cb.Text).Select(x => x.tab[n].FSData[0].DisplayFieldData[1]).Distinct().ToList();
-            if (db != null) {
+            if (db.Count > 0) {
                 RichTextBoxExtended.RichTextBoxExtended rb = (RichTextBoxExtended.RichTextBoxExtended)GetControlByName(RecordBook, "richdropnote" + n.ToString());
                 rb.RichText = db.First();
             }
@@ -225,7 +225,7 @@ namespace DB
                         // Field names that are already in the query are skipped, so when two tabs
                         // share a field name only the first tab's value is sent. Spaces in the
                         // name become underscores.
-                        if (url.IndexOf(fname+"=")==-1) { 
+                        if (url.IndexOf("&"+fname+"=")==-1) { 
                             url = url + "&" + fname+"=";
                             url += HttpUtility.UrlEncode(r.tab[i].FSData[0].DisplayFieldData[j]);
                         }
@@ -325,11 +325,13 @@ namespace DB
                         else if (def.FieldTypes[j].ToLower()=="date")
                         {
                             DateTimePicker t= (DateTimePicker)def.Fields[j];
-                            if (r.tab[i].FSData[0].DisplayFieldData[j].Trim()=="")
+                            DateTime shown;
+                            if (!DateTime.TryParseExact(r.tab[i].FSData[0].DisplayFieldData[j], MainForm.DateFormat, null, System.Globalization.DateTimeStyles.None, out shown))
                             {
                                 // A CustomFormat of a single space makes the picker look blank,
                                 // since a DateTimePicker always holds some date and cannot show an
-                                // empty value by itself.
+                                // empty value by itself. Text that is no date in the date format,
+                                // e.g. a value of a field since retyped to a date, shows blank too.
                                 t.CustomFormat = " ";
                             } else
                             {
@@ -606,6 +608,7 @@ namespace DB
                     for (int l = 0; l < g.Columns.Count; l++)
                     {
                         r.tab[i].FSData[l].DisplayFieldData.Clear();
+                        r.tab[i].FSData[l].HiddenFieldData.Clear();
                     }
                     for (int k = 1; k < g.Rows.Count; k++)
                     {
@@ -617,8 +620,7 @@ namespace DB
                             // FSData[column].DisplayFieldData[row].
                             r.tab[i].FSData[l].DisplayFieldData.Add(t);
                             // HiddenFieldData gets an empty entry for each cell so it stays the
-                            // same length as DisplayFieldData. HiddenFieldData is not cleared
-                            // above, so these entries pile up on each save.
+                            // same length as DisplayFieldData.
                             r.tab[i].FSData[l].HiddenFieldData.Add("");
                         }
                     }

@@ -231,12 +231,13 @@ namespace DB
 
             if (this.openDatabaseDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
-                // The file name is stored before loading, so it is kept even if LoadDatabase
-                // reports failure.
-                filename = this.openDatabaseDialog.FileName;
-
+                // The file name is taken only once the file has loaded, so a file that was not
+                // opened is not overwritten by the next save.
                 if ( dataFile.LoadDatabase ( this.openDatabaseDialog.FileName ) )
+                {
+                    filename = this.openDatabaseDialog.FileName;
                     MessageBox.Show("File Opened!");
+                }
             }
         }
         //
@@ -793,7 +794,7 @@ namespace DB
             // An empty grid or no selected row means there is nothing to edit.
             if (grid.Rows.Count == 0) return;
             int selectedRow = GetTabTag();
-            if (selectedRow < 0) return;
+            if (selectedRow < 0 || selectedRow >= grid.Rows.Count) return;
             EditGridDialog f = new EditGridDialog();
             EditGridDialog.FieldNames = new List<string>();
             EditGridDialog.FieldTypes = new List<string>();

@@ -70,8 +70,8 @@ namespace DB
 			selectedIndex = RecordBook.SelectedIndex;
 			Grid imageGrid = (Grid)GetControlByName(tabControl2, name2 + selectedIndex.ToString());
 			FieldRows fr = new FieldRows();
-			// GetData returns null for drops that are not files, and the foreach then throws.
-			foreach (string filename in e.Data.GetData(DataFormats.FileDrop) as string[])
+			// GetData returns null for drops that are not files, which add nothing.
+			foreach (string filename in e.Data.GetData(DataFormats.FileDrop) as string[] ?? new string[0])
 			{
 				// Files of any other type are skipped silently without adding a row.
 				if (IsMedia(Path.GetExtension(filename)) || IsImage(Path.GetExtension(filename)) || IsDoc(Path.GetExtension(filename)))

@@ -185,7 +185,8 @@ namespace DB
             // CopyFromScreen reads the actual screen pixels, so the window has repainted first where
             // the closed confirmation box lay.
             memoryGraphics.CopyFromScreen(this.Location.X, this.Location.Y, 0, 0, s);
-
+            memoryGraphics.Dispose();
+            myGraphics.Dispose();
         }
 
         public void PrintImage(object o, PrintPageEventArgs e)

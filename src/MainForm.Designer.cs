@@ -151,12 +151,13 @@ namespace DB
                 vb.Close();
             }
             resultimage.Save(Path.Combine(save_folder, RemoveWhitespace(s.ToString() + "-" + name + "screens.png")), System.Drawing.Imaging.ImageFormat.Png);
+            resultimage.Dispose();
         }
 
 
         private void createDataToolStripMenuItem_Click(object sender, EventArgs e)
         {
-         
+            Random random = new Random();
 
             for (int i = 0; i < 10; i++)
             {
@@ -186,7 +187,6 @@ namespace DB
                             {
                               
                                 TextBox tb = (TextBox)tabpage.Fields[j];
-                                Random random = new Random();
                                 tb.Text=random.Next(0, 99999999).ToString();
                             }
                             else if (tabpage.FieldTypes[j].ToLower() == "button")
@@ -200,7 +200,6 @@ namespace DB
                                 menuText = menuText.Where(x => !x.StartsWith("\t")).ToArray();
                                 if (menuText.Length > 1)
                                 {
-                                    Random random = new Random();
                                     RecordData rec= myDatabase[DataNumber - 1];
                                     int ti=random.Next(0, Math.Min(menuText.Length,5));
                                     rec.tab[k].FSData[0].DisplayFieldData[j] = menuText[ti].Trim();

@@ -84,6 +84,23 @@ namespace DB.Tests
                 Field(0, "Parts Cost").Text = "3";
                 Field(0, "Labour Cost").Text = "4.25";
                 Assert.Equal("7.25", Field(0, "Total Cost").Text);
+                TestApp.Answering(f => { ((FieldSetupForm)f).typeBox.SelectedItem = "Date"; TestApp.Press(f, "Ok"); },
+                    () => Raise(Named<Label>(mf, "Item:lb:6")));
+                Field(0, "Labour Cost").Text = "4.5";
+                Assert.Equal("4.5", Field(0, "Total Cost").Text);
+            });
+        }
+
+        [Fact]
+        public void WebSummaryAddressSendsAFieldWhoseNameEndsAnEarlierOne()
+        {
+            TestApp.Run(() =>
+            {
+                MainForm mf = TestApp.Start();
+                MainForm.template.TabPages[0].FieldNames[5] = "Price";
+                Field(0, "Price").Text = "5";
+                mf.SaveRecord(MainForm.DataNumber);
+                Assert.Contains("&Sale_Price=0.00&Price=5&", mf.CreateWebSummaryURL());
             });
         }
 
@@ -443,6 +460,9 @@ namespace DB.Tests
                 Assert.Equal("New belt", note.Text.Trim());
                 note.Text = "New belt and chain";
                 TestApp.Click(mf, "tbPreviousRecord_Click");
+                Assert.Equal("New belt and chain", note.Text.Trim());
+                key.Text = "Inspected";
+                TestApp.Click(mf, "DropDownNotes_Change", key);
                 Assert.Equal("New belt and chain", note.Text.Trim());
             });
         }

@@ -78,6 +78,8 @@ namespace DB.Tests
                 Assert.Equal(1, Grid(mf).Rows.Count);
                 Assert.Equal("12", Field("Current Stock").Text);
                 Assert.Equal("10.00", Field("Cost Price").Text);
+                // The removed last row was the selected one: Edit has no row to edit.
+                TestApp.Click(mf, "EditGridBtn_Click");
 
                 for (int i = 0; i < 5; i++)
                     TestApp.Answering(Row(null, "1"), () => TestApp.Click(mf, "GridAddRowBtn_Click"));
@@ -170,6 +172,8 @@ namespace DB.Tests
                 TestApp.Click(mf, "tbPreviousRecord_Click");
                 mf.RecordBook.SelectedIndex = 4;
                 Link(mf, "Untitled 2 (" + id + ")");
+                mf.SetupScreen(false);
+                Assert.Single(TestApp.All(mf).OfType<Label>(), l => l.Text.StartsWith("To view linked record"));
                 Grid(mf).Columns[4].Text = "Link";
                 Select(mf, 0);
                 typeof(Control).GetMethod("OnDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(Grid(mf), new object[] { EventArgs.Empty });
@@ -312,6 +316,7 @@ namespace DB.Tests
                 TestApp.Click(mf, "tbNextRecord_Click");
                 Assert.Equal("True", MainForm.myDatabase[1].tab[5].FSData[0].DisplayFieldData[0]);
                 Assert.Equal("Bolt Co", MainForm.myDatabase[1].tab[5].FSData[2].DisplayFieldData[0]);
+                Assert.Single(MainForm.myDatabase[1].tab[5].FSData[2].HiddenFieldData);
                 Assert.Equal(true, ((SourceGrid.Cells.CheckBox)g[1, 0]).Checked);
             });
         }

@@ -69,7 +69,7 @@ namespace DB.Tests
 
         static void Drop(MainForm mf, params string[] files)
         {
-            var e = new DragEventArgs(new DataObject(DataFormats.FileDrop, files), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy);
+            var e = new DragEventArgs(files == null ? new DataObject(DataFormats.Text, "note") : new DataObject(DataFormats.FileDrop, files), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy);
             TestApp.Answering(f => TestApp.Press(f, "OK"), () =>
                 typeof(MainForm).GetMethod("image_DragDrop", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
                     .Invoke(mf, new object[] { Named<LJ.Controls.Grid>(mf, "grid6"), e }));
@@ -147,6 +147,8 @@ namespace DB.Tests
                 Assert.Equal(new[] { ".png", ".mpg", ".png" }, Rows().Select(r => r.DisplayFieldData[5]));
                 Assert.All(Rows(), r => Assert.Equal(8, r.DisplayFieldData.Count));
                 Drop(mf, Png("green.png", Color.Lime));
+                Assert.Equal(3, Rows().Count);
+                Drop(mf, null);
                 Assert.Equal(3, Rows().Count);
 
                 foreach (string p in Directory.GetFiles(Path.GetDirectoryName(red)))

@@ -93,6 +93,16 @@ namespace DB.Tests
                 string file = TypeAndSave(mf);
                 DataFile df = TestApp.Get<DataFile>(mf, "dataFile");
 
+                // File > Open of that file, the password asked and cancelled: the open file stays the one saved to.
+                MainForm.filename = Path.Combine(TestApp.Home, "other.trt");
+                TestApp.Answering(f =>
+                {
+                    if (f is GetPassword) TestApp.Press(f, "Cancel");
+                    else if (f.Text == "Open Database") { TestApp.All(f).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = file; TestApp.Press(f, "Open"); }
+                    else TestApp.Press(f, "No");
+                }, () => TestApp.Click(mf, "openToolStripMenuItem_Click"));
+                Assert.Equal(Path.Combine(TestApp.Home, "other.trt"), MainForm.filename);
+
                 TestApp.Answering(f => { if (f is GetPassword) { TestApp.All(f).OfType<TextBox>().First().Text = "wrong"; TestApp.Press(f, "Ok"); TestApp.Press(f, "Cancel"); } else OkAll(f); },
                     () => Assert.False(df.LoadDatabase(file)));
                 TestApp.Answering(f => { if (f is GetPassword) { TestApp.All(f).OfType<TextBox>().First().Text = "full"; TestApp.Press(f, "Ok"); } else OkAll(f); },
