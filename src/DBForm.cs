@@ -137,12 +137,17 @@ namespace DB
       }
     }
 
+    private bool multiplying;
     private void gridtextBox_Change(object sender, System.EventArgs e)
     {
       // Both pairs run on every change. If a tab has both pairs, Hours × Rate runs last and its
-      // product is the one left in Charge.
+      // product is the one left in Charge. The write to Charge raises this handler again, which
+      // then does nothing, or the two products would overwrite each other without end.
+      if (multiplying) return;
+      multiplying = true;
       CheckMultiplyFields("Charge", "Quantity", "Price");
       CheckMultiplyFields("Charge", "Hours", "Rate");
+      multiplying = false;
     }
 
     public void CheckMultiplyFields(string result, string first, string second)
@@ -153,8 +158,8 @@ namespace DB
       if (fi == -1) return;
       int si = FindField(second);
       if (si == -1) return;
-      // DFields can hold fewer controls than FieldNames, because the last five fields are skipped
-      // on load and unlisted types add no control.
+      // TextChanged fires while AddDataBox is still adding boxes in order, so a field whose
+      // control does not exist yet ends the check.
       if (DFields.Count <= fi) return;
       if (DFields.Count <= si) return;
       if (DFields.Count <= resi) return;
@@ -166,8 +171,7 @@ namespace DB
       if (!decimal.TryParse(qTb.Text, out q)) return; 
       decimal p = 0;
       if (!decimal.TryParse(pTb.Text, out p)) return;
-      // For example, 3 × 2.345 = 7.035 rounds to 7.04, with halves rounded away from zero. Writing
-      // the charge box raises its own TextChanged, which runs both checks again.
+      // For example, 3 × 2.345 = 7.035 rounds to 7.04, with halves rounded away from zero.
       cTb.Text = decimal.Round(q * p,2, MidpointRounding.AwayFromZero).ToString();
     }
 
@@ -204,6 +208,9 @@ namespace DB
         fieldLabel.Left = Left;
         p.Controls.Add(fieldLabel);
         fieldLabel.Tag = tag;
+        // Every field gets one control, so DFields[i] stays field i's control; other types get a
+        // text box.
+        if (!new[] { "url", "email address", "date" }.Contains(dt)) dt = "text";
         if (dt == "text" || dt == "menu" || dt == "file" || dt == "money" || dt == "number" || dt == "quantity")
         {
           TextBox textField = new TextBox();
@@ -282,7 +289,7 @@ namespace DB
       int i = 0;
       for (i = 0; i < FieldNames.Count; i++)
       {
-        AddDataBox(FieldNames[i], 10, i, 200, FieldTypes[i], FieldValues[i], p);
+        AddDataBox(FieldNames[i], 10, i, 200, FieldTypes[i].ToLower(), FieldValues[i], p);
       }
 
       MainForm.AddBevel(p,"");
@@ -312,8 +319,9 @@ namespace DB
       cancel.Text = "Cancel";
       Controls.Add(cancel);
 
-      // save stays true unless Cancel is pressed. Result is filled only by OK_Click.
-      save = true;
+      // save stays false unless OK is pressed, so closing by the title bar counts as Cancel.
+      // Result is filled only by OK_Click.
+      save = false;
     }
 
     private void EditGridDialog_Deactivate(object sender, EventArgs e)
@@ -326,8 +334,8 @@ namespace DB
       save = true;
       for (int index = 0; index < DFields.Count; index++)
       {
-        // Types are compared by exact case here, while gridtextBox_Click lowercases them.
-        if (FieldTypes[index] == "date")
+        // Types are lowercased, as AddDataBox received them.
+        if (FieldTypes[index].ToLower() == "date")
         {
           var el = (DateTimePicker)DFields[index];
           FieldValues[index] = el.Text;

@@ -45,6 +45,7 @@ namespace DB
                 MenuChoiceForm.fchoices = FieldChoices[tag1];
                 MainForm.CenterForm(MF);
                 MF.ShowDialog();
+                MF.Dispose();
                 // The choice list edited in the dialog is written back, so the next menu open
                 // shows it.
                 FieldChoices[tag1] = MenuChoiceForm.fchoices;
@@ -76,6 +77,7 @@ namespace DB
             // it (Mono raises no Deactivate for the setup dialog).
             EditGridDialog_Deactivate(sender, e);
             GDialog.ShowDialog();
+            GDialog.Dispose();
             if (GridFieldSetupForm.save)
             {
                 label.Text = GridFieldSetupForm.fname;
@@ -87,7 +89,9 @@ namespace DB
                 FieldUpdate[tag] = GridFieldSetupForm.fupdate;
                 FieldUpdateFunction[tag] = GridFieldSetupForm.fupdatefunction;
                 // AddDataBox appends to DFields, so both the panel and the list are emptied first
-                // to keep DFields indexed by tag.
+                // to keep DFields indexed by tag. The old controls, the clicked label among them,
+                // are disposed after this click.
+                foreach (Control c in p.Controls) BeginInvoke((Action)c.Dispose);
                 p.Controls.Clear();
                 DFields.Clear();
                 for (int i = 0; i < FieldNames.Count; i++)
@@ -146,6 +150,7 @@ namespace DB
             }
         }
 
+        private ToolStripDropDownMenu MenuList1;
         private void gridtextBox_Click(Object sender, EventArgs e)
         {
             TextBox box = (TextBox)sender;
@@ -154,7 +159,9 @@ namespace DB
             if (type == "menu")
             {
                 box.ReadOnly = true;
-                ToolStripDropDownMenu MenuList1 = new ToolStripDropDownMenu();
+                // The menu of the last click is disposed, so menus do not pile up.
+                if (MenuList1 != null) MenuList1.Dispose();
+                MenuList1 = new ToolStripDropDownMenu();
                 MenuList1.ShowImageMargin = false;
                 String[] choices = FieldChoices[tag].Split('\n');
 
@@ -185,17 +192,23 @@ namespace DB
                 URLDialog.url = FSHiddenData[tag];
                 MainForm.CenterForm(ud);
                 ud.ShowDialog();
+                ud.Dispose();
                 box.Text = URLDialog.title;
                 FSHiddenData[tag] = URLDialog.url;
             }
         }
 
+        private bool multiplying;
         private void gridtextBox_Change(Object sender, EventArgs e)
         {
             // Both products write to Charge, so when both pairs parse, Hours times Rate runs last
-            // and wins.
+            // and wins. The write to Charge raises this handler again, which then does nothing,
+            // or the two products would overwrite each other without end.
+            if (multiplying) return;
+            multiplying = true;
             CheckMultiplyFields("Charge", "Quantity", "Price");
             CheckMultiplyFields("Charge", "Hours", "Rate");
+            multiplying = false;
 
         }
 
@@ -593,6 +606,7 @@ namespace DB
                 ET.data.Columns.Add(C);
             }
             ET.ShowDialog();
+            ET.Dispose();
         }
         private void AutoFillTable_Click(object sender, EventArgs e)
         {
@@ -601,6 +615,7 @@ namespace DB
             af.StartPosition = FormStartPosition.Manual;
             af.Location = (Point)new POINT() { X = this.Left + btn.Left + btn.Width / 3, Y = this.Top + btn.Top + btn.Height / 2 + 10};
             af.ShowDialog();
+            af.Dispose();
             // Results apply by position to field i, so the result list must not be longer than
             // DFields.
             if (AutoFillTableForm.result.Count > 0)

@@ -354,14 +354,16 @@ namespace DB
 			else  if ("Day".Equals(TypeBox.Text))
 			{
 				GatherDataPoints(Convert.ToInt32(n.GetDisplayText(2)), Convert.ToInt32(n.GetDisplayText(3)));
-				Points.Value = DataPoints.Count();
+				// The value the chart fixes, so the change event it raises finds Points already set
+				// and does not flip it back.
+				Points.Value = 7;
 				CreateDayChart();
 
 			}
 			else if ("Month".Equals(TypeBox.Text))
 			{
 				GatherDataPoints(Convert.ToInt32(n.GetDisplayText(2)), Convert.ToInt32(n.GetDisplayText(3)));
-				Points.Value = DataPoints.Count();
+				Points.Value = 12;
 				CreateMonthChart();
 
 			}

@@ -81,14 +81,14 @@ namespace DB
                 }
             }
 
-            // Any item whose Tag equals some column's stored ImportField is disabled. For example,
-            // -1 (title) is disabled once any column maps to the title.
+            // Any item whose Tag encodes some column's stored tab and field is disabled. For
+            // example, -1 (title) is disabled once any column maps to the title.
             for (int i = 1; i < ImportMenu.Items.Count; i++) // start at 1 to skip the Un-Assigned item
             {
                 Boolean Found = false;
                 for (int f = 0; f < importfields.Count(); f++)
                 {
-                    if ((int)ImportMenu.Items[i].Tag == importfields[f].ImportField)
+                    if ((int)ImportMenu.Items[i].Tag == (importfields[f].ImportField < 0 ? importfields[f].ImportField : importfields[f].ImportTab * 100 + importfields[f].ImportField))
                     {
                         Found = true;
                     }
@@ -260,6 +260,8 @@ namespace DB
                 String s = importfields[e.ColumnIndex].FieldName;
 
                 e.Graphics.DrawString(s, myFont, e.Cache.GetSolidBrush(BackColor), R, myFormat);
+                myFont.Dispose();
+                myFormat.Dispose();
             }
         }
 

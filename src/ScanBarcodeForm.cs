@@ -60,6 +60,7 @@ namespace DB
 
             DialogResult result = inputBox.ShowDialog();
             input = textBox.Text;
+            inputBox.Dispose();
             // num stays 0 for text that isn't an integer, so OK with "abc" gives 0. The text is
             // written back to input even on Cancel, so callers must check the result.
             int.TryParse(input, out num);
@@ -84,13 +85,19 @@ namespace DB
         {
             RecordData r = MainForm.myDatabase[rec];
             int i = 0;
-            // int.TryParse sets i to 0 on failure. When the stored quantity isn't an integer, the
-            // record is left as it was, but the status still reports an update and the box shows
-            // 0.
+            // When the stored quantity isn't an integer, the record is left as it was and the
+            // status says so in red.
             if ( int.TryParse(r.tab[quantitytab].FSData[0].DisplayFieldData[quantityfield], out i))
             {
                 i = i + q;
                 r.tab[quantitytab].FSData[0].DisplayFieldData[quantityfield] = i.ToString();
+            }
+            else
+            {
+                StatusLabel.ForeColor = Color.Red;
+                StatusLabel.Text = r.ToString() + " Quantity Not a Number";
+                QuantityBox.Text = r.tab[quantitytab].FSData[0].DisplayFieldData[quantityfield];
+                return;
             }
             StatusLabel.ForeColor = Color.Green;
             StatusLabel.Text = r.ToString() + "Quanity Updated";
@@ -214,6 +221,7 @@ namespace DB
             MainForm.CenterForm(ef);
             ef.Text = "Add " + td.name;
             ef.ShowDialog();
+            ef.Dispose();
             if (EditGridDialog.save)
             {
                 // add row at end, then update it

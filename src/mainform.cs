@@ -40,7 +40,8 @@ namespace DB{
             InitializeComponent();
         }
 
-        public bool cancel = false;
+        // Stays true unless Ok is pressed, so closing by the title bar counts as Cancel.
+        public bool cancel = true;
         public string fieldname = "";
         public string fromvalue = "";
         public string tovalue = "";
@@ -219,7 +220,8 @@ namespace DB{
         }
         public bool casesensitive = false;
         public bool partialmatch = false;
-        public bool cancel = false;
+        // Stays true unless Ok is pressed, so closing by the title bar counts as Cancel.
+        public bool cancel = true;
         public string fieldname = "";
         public string fieldvalue = "";
 

@@ -98,6 +98,13 @@ namespace DB.Tests
                 TestApp.Answering(Row(null, "3", "2.00"), () => TestApp.Click(mf, "GridAddRowBtn_Click"));
                 Assert.Equal("2.00", Grid(mf).GetCell(0, 2));
                 Assert.Equal("6.00", Grid(mf).GetCell(0, 3));
+                // With Hours and Rate as well, both products write Charge once and Hours × Rate stays.
+                MainForm.template.TabPages[4].FieldTypes[0] = "number";
+                MainForm.template.TabPages[4].FieldTypes[4] = "number";
+                MainForm.template.TabPages[4].FieldNames[0] = "Hours";
+                MainForm.template.TabPages[4].FieldNames[4] = "Rate";
+                TestApp.Answering(Row("2", "3", "2.00", null, "5"), () => TestApp.Click(mf, "GridAddRowBtn_Click"));
+                Assert.Equal("10", Grid(mf).GetCell(1, 3));
             });
         }
 
@@ -286,8 +293,29 @@ namespace DB.Tests
                     int boxes = 0;
                     TestApp.Answering(f => { if (f is EditGridDefaultDialog) boxes = EditGridDefaultDialog.DFields.Count; Defaults(f, "", "Saw"); }, () => new EditTableForm().ShowDialog());
                     Assert.Equal(8, boxes);
+
+                    // A row closed by the title bar is not added; a type with no box of its own gets a
+                    // text box, so each box keeps its field; Charge takes Hours × Rate once.
+                    EditGridDefaultDialog.SelectedIndex = 4;
+                    TabDefinition h = MainForm.template.TabPages[4];
+                    h.FieldTypes[0] = "auto number";
+                    h.FieldNames[0] = "Hours";
+                    h.FieldNames[4] = "Rate";
+                    int shown = 0;
+                    TestApp.Answering(f =>
+                    {
+                        if (f is EditTableForm) f.BeginInvoke((Action)(() => { TestApp.Press(f, "Insert"); TestApp.Press(f, "Insert"); TestApp.Press(f, "Close"); }));
+                        else if (shown++ == 0) f.Close();
+                        else
+                        {
+                            for (int i = 0; i < EditGridDefaultDialog.DFields.Count; i++)
+                                ((Control)EditGridDefaultDialog.DFields[i]).Text = new[] { "2", "3", "2.00", "", "5" }[i];
+                            TestApp.Press(f, "OK");
+                        }
+                    }, () => new EditTableForm().ShowDialog());
+                    Assert.Equal(new object[] { "2", "3", "2.00", "10", "5" }, h.DefaultData.Rows.Cast<System.Data.DataRow>().Single().ItemArray);
                 }
-                finally { File.Delete("5data.dat"); File.Delete("6data.dat"); }
+                finally { File.Delete("4data.dat"); File.Delete("5data.dat"); File.Delete("6data.dat"); }
             });
         }
 

@@ -83,6 +83,20 @@ namespace DB.Tests
                 Assert.Equal(new[] { "Untitled 1", "Hammer", "Saw", "Drill" }, MainForm.myDatabase.Select(r => r.Title));
                 Assert.Equal("111", Value(1, 0, 2));
                 Assert.Equal("9", Value(3, 0, 7));
+
+                // A field mapped on a second description tab is greyed in the field menu, not the
+                // first tab's field of the same number.
+                TabDefinition notes = MainForm.template.TabPages[1];
+                notes.datatype = "description";
+                MainForm.template.TabPages[1] = notes;
+                var imp = new ImportCSVForm();
+                imp.Show();
+                TestApp.Click(imp, "ChooseFieldBtn_Click");
+                ImportCSVForm.ImportMenu.Items.Cast<ToolStripItem>().First(i => i.Text == "Notes").PerformClick();
+                TestApp.Click(imp, "ChooseFieldBtn_Click");
+                ImportCSVForm.ImportMenu.Close();
+                Assert.Equal(new[] { false, true }, new[] { "Notes", "Item" }.Select(n => ImportCSVForm.ImportMenu.Items.Cast<ToolStripItem>().First(i => i.Text == n).Enabled));
+                imp.Close();
             });
         }
 
@@ -168,6 +182,11 @@ namespace DB.Tests
                 C<TextBox>(sb, "BarcodeBox").Text = "111";
                 C<Button>(sb, "GoBtn").PerformClick();
                 Assert.Equal("6", Value(0, 1, 0));
+                // A quantity that is not a number is left, and the status says so.
+                MainForm.myDatabase[0].tab[1].FSData[0].DisplayFieldData[0] = "";
+                C<Button>(sb, "GoBtn").PerformClick();
+                Assert.Equal("", Value(0, 1, 0));
+                Assert.Equal(System.Drawing.Color.Red, C<Label>(sb, "StatusLabel").ForeColor);
                 sb.Close();
             });
         }

@@ -161,6 +161,9 @@ namespace DB.Tests
                 parts[1].DisplayFieldData.AddRange(new[] { "Grip", "Head" });
                 parts[2].DisplayFieldData.AddRange(new[] { "Acme", "Bolt Co" });
                 Assert.Equal(new[] { "Acme" }, MainForm.ReturnBaseFieldValue("Parts", 2, r));
+
+                // A range dialog closed by its title bar leaves the term as it was.
+                Assert.Equal("", Term(sf, "Description", "Cost Price", "Includes", f => f.Close()).GetCell(2, 2));
             });
         }
 
