@@ -394,7 +394,10 @@ namespace DB
                 Common.DisplayImage(this.openFileDialog.FileName, this.previewImage);
                 String path = Path.Combine(Common.DataPath(""), "", "invoicelogo" + Path.GetExtension(this.openFileDialog.FileName));
                 // File.Copy does not overwrite by default, so an existing logo with the same
-                // extension is deleted first. Logo files with other extensions are left in place.
+                // extension is deleted first, and so are logos with the other extensions, since
+                // the next load could pick one of them over the new one.
+                foreach (string ext in new string[] { ".png", ".jpg", ".jpeg", ".bmp", ".gif" })
+                    File.Delete(Path.Combine(Common.DataPath(""), "", "invoicelogo" + ext));
                 if (File.Exists(path))
                 {
                     File.Delete(path);

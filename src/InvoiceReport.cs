@@ -59,8 +59,8 @@ namespace DB
             if (InvoiceForm.LogoPath != "")
             {
                 Detail.Controls.Add(AddPictureBox(InvoiceForm.LogoPath));
-                // Reserves 50 units below the logo before the title is placed.
-                Start(50);
+                // Reserves the logo's 60 units before the title is placed.
+                Start(60);
             }
             Detail.Controls.Add(AddLabel("INVOICE", Start(0), TextAlignment.MiddleLeft, titleFont, Color.Red));
             // Placed at the same top as the "INVOICE" title, right-aligned starting at 725 / 2 +
@@ -130,7 +130,7 @@ namespace DB
             if (other.Rows.Count > 2)
             {
                 // Left at 300 so the heading sits above the right-hand column. That column starts
-                // at 500 and is 300 wide, ending at 800 like the 800-wide tables.
+                // at 450 and is 300 wide, ending at 750 like the 750-wide tables.
                 Detail.Controls.Add(AddLabel("Other", Start(30), TextAlignment.MiddleLeft, boldFont, Color.Black, 300));
                 Detail.Controls.Add(other);
                 // No extra 20-unit gap is added here, so the totals table follows the "Other"
@@ -219,7 +219,7 @@ namespace DB
         public XRTable MaterialsTable()
         {
             XRTable xrTable1 = new XRTable();
-            xrTable1.WidthF = 800;
+            xrTable1.WidthF = PageWidth - LeftMargin - RightMargin;
             // Read before the section label is placed with Start(30), so adding 30 here puts the
             // table directly under that label.
             xrTable1.TopF = Start(0) + 30;
@@ -228,7 +228,7 @@ namespace DB
             XRTableCell headerCell = new XRTableCell();
 
             headerRow.Cells.Add(HeaderCell("Item", 350));
-            headerRow.Cells.Add(HeaderCell("Quantity", 150));
+            headerRow.Cells.Add(HeaderCell("Quantity", 100));
             headerRow.Cells.Add(HeaderCell("Unit Price", 150));
             headerRow.Cells.Add(HeaderCell("Total", 150));
             xrTable1.Rows.Add(headerRow);
@@ -243,7 +243,7 @@ namespace DB
                         List<string> rowdata = Setup.record.tab[i].FSData[r].DisplayFieldData;
                         XRTableRow row = new XRTableRow();
                         row.Cells.Add(DataCell(GetFieldValue(tab, rowdata, new List<string>() { "Item", "Description" }), 350));
-                        row.Cells.Add(DataCell(GetFieldValue(tab, rowdata, new List<string>() { "Quantity" }), 150));
+                        row.Cells.Add(DataCell(GetFieldValue(tab, rowdata, new List<string>() { "Quantity" }), 100));
                         row.Cells.Add(DataCell(GetFieldValue(tab, rowdata, new List<string>() { "Unit Price", "Price" }), 150));
                         row.Cells.Add(DataCell(GetFieldValue(tab, rowdata, new List<string>() { "Total", "Charge" }), 150));
                         xrTable1.Rows.Add(row);
@@ -252,7 +252,7 @@ namespace DB
             }
             XRTableRow totalsRow = new XRTableRow();
             totalsRow.Cells.Add(DataCell("", 350));
-            totalsRow.Cells.Add(DataCell("", 150));
+            totalsRow.Cells.Add(DataCell("", 100));
             totalsRow.Cells.Add(HeaderCell("Sub-Total", 150));
             // The sub-total is copied as shown on the form and is not recomputed from the rows
             // above.
@@ -264,14 +264,14 @@ namespace DB
         public XRTable LaborTable()
         {
             XRTable xrTable1 = new XRTable();
-            xrTable1.WidthF = 800;
+            xrTable1.WidthF = PageWidth - LeftMargin - RightMargin;
             xrTable1.TopF = Start(0) + 30;
 
             XRTableRow headerRow = new XRTableRow();
             XRTableCell headerCell = new XRTableCell();
 
             headerRow.Cells.Add(HeaderCell("Item", 350));
-            headerRow.Cells.Add(HeaderCell("Time", 150));
+            headerRow.Cells.Add(HeaderCell("Time", 100));
             headerRow.Cells.Add(HeaderCell("Rate", 150));
             headerRow.Cells.Add(HeaderCell("Total", 150));
             xrTable1.Rows.Add(headerRow);
@@ -286,7 +286,7 @@ namespace DB
                         List<string> rowdata = Setup.record.tab[i].FSData[r].DisplayFieldData;
                         XRTableRow row = new XRTableRow();
                         row.Cells.Add(DataCell(GetFieldValue(tab, rowdata, new List<string>() { "Item", "Description" }), 350));
-                        row.Cells.Add(DataCell(GetFieldValue(tab, rowdata, new List<string>() { "Time", "Hours" }), 150));
+                        row.Cells.Add(DataCell(GetFieldValue(tab, rowdata, new List<string>() { "Time", "Hours" }), 100));
                         row.Cells.Add(DataCell(GetFieldValue(tab, rowdata, new List<string>() { "Rate" }), 150));
                         row.Cells.Add(DataCell(GetFieldValue(tab, rowdata, new List<string>() { "Total", "Charge" }), 150));
                         xrTable1.Rows.Add(row);
@@ -295,7 +295,7 @@ namespace DB
             }
             XRTableRow totalsRow = new XRTableRow();
             totalsRow.Cells.Add(DataCell("", 350));
-            totalsRow.Cells.Add(DataCell("", 150));
+            totalsRow.Cells.Add(DataCell("", 100));
             totalsRow.Cells.Add(HeaderCell("Sub-Total", 150));
             totalsRow.Cells.Add(HeaderCell(Setup.LaborTotal.Text, 150));
             xrTable1.Rows.Add(totalsRow);
@@ -306,7 +306,7 @@ namespace DB
         {
             XRTable xrTable1 = new XRTable();
             xrTable1.WidthF = 300;
-            xrTable1.Left = 500;
+            xrTable1.Left = 450;
             xrTable1.TopF = Start(0) + 30;
 
             XRTableRow headerRow = new XRTableRow();
@@ -344,7 +344,7 @@ namespace DB
         {
             XRTable xrTable1 = new XRTable();
             xrTable1.WidthF = 300;
-            xrTable1.Left = 500;
+            xrTable1.Left = 450;
             xrTable1.TopF = Start(0);
 
             // Base advance for the three rows that are always shown: pre-tax total, total and
@@ -446,11 +446,12 @@ namespace DB
             int count = 0;
             int i = 0;
             // Counts occurrences that do not overlap: the search resumes after the end of each
-            // match.
+            // match. One followed by a letter is part of a longer control word, such as "\\pard".
             while ((i = text.IndexOf(pattern, i)) != -1)
             {
                 i += pattern.Length;
-                count++;
+                if (i == text.Length || !char.IsLetter(text[i]))
+                    count++;
             }
             return count;
         }

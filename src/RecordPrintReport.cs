@@ -66,23 +66,23 @@ namespace DB
 
             int Column = 0;
             // colHeight holds the top at which the current pair of columns starts, so both columns
-            // of a pair begin level with each other.
-            int colHeight = s;
+            // of a pair begin level with each other; pairEnd holds the lowest end reached so far.
+            int colHeight = s, pairEnd = s;
             for (int i = 0; i < MainForm.template.TabPages.Count; i++)
             {
-                // After two sections, a new pair starts at the cursor left by the right-hand
-                // section. For example, if the left section ends at 400 and the right one at 250,
-                // the next pair starts at 250.
+                // After two sections, a new pair starts below the longer one. For example, if the
+                // left section ends at 400 and the right one at 250, the next pair starts at 400.
                 if (Column > 1)
                 {
                     Column = 0;
-                    colHeight = s;
+                    colHeight = s = Math.Max(s, pairEnd);
 
                 }
                 else
                 { 
                     // Rewinds the shared cursor so the right-hand section starts at the same top
                     // as the left one.
+                    pairEnd = Math.Max(pairEnd, s);
                     s = colHeight;
                 }
                 TabDefinition current = MainForm.template.TabPages[i];
@@ -129,9 +129,9 @@ namespace DB
             pPicture.WidthF = 300f;
             pPicture.HeightF = 300f;
             // 385 matches colWidth, so the picture sits in the right-hand column, 60 units below
-            // the current cursor.
+            // the current cursor; the cursor moves past it and a 30-unit gap, as after a section.
             pPicture.LeftF = 385f;
-            pPicture.TopF = Start(0)+60;
+            pPicture.TopF = Start(390)+60;
             // Squeeze keeps the image inside the 300×300 square.
             pPicture.Sizing = ImageSizeMode.Squeeze;
             return pPicture;

@@ -95,16 +95,17 @@ namespace DB.Model
         }
         /// <summary>
         /// Appends to sales rather than replacing its contents; a missing file leaves the list
-        /// untouched.
+        /// untouched, and a file cut short adds the invoices read before the break.
         /// </summary>
         public static void LoadFromDisk(List<POSInvoice> sales)
         {
             string filepath = Common.DataPath("") + "\\invoices.set";
             if (!File.Exists(filepath))
                 return;
+            FileStream fs = null;
             try
             {
-                FileStream fs = new FileStream(filepath, FileMode.Open);
+                fs = new FileStream(filepath, FileMode.Open);
                 BinaryReader br = new BinaryReader(fs);
                 int count = br.ReadInt32();
                 for (int i = 0; i < count; i++)
@@ -145,7 +146,7 @@ namespace DB.Model
                 fs.Close();
             } catch(Exception)
             {
-                sales.Clear();
+                fs?.Close();
             }
 
         }

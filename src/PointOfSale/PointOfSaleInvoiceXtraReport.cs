@@ -114,13 +114,13 @@ namespace DB.PointOfSale
         public XRTable InvoiceTable()
         {
             XRTable table = new XRTable();
-            table.WidthF = this.PageWidth - 50;
+            table.WidthF = this.PageWidth - LeftMargin - RightMargin;
             // Start(0) only reads the cursor; the caller advances it by the row count after the
             // table is added.
             table.TopF = this.Start(0) + 30;
             XRTableRow row = new XRTableRow();
             row.Cells.Add(this.HeaderCell("Item", 350));
-            row.Cells.Add(this.HeaderCell("Quantity", 150));
+            row.Cells.Add(this.HeaderCell("Quantity", 100));
             row.Cells.Add(this.HeaderCell("Unit Price", 150));
             row.Cells.Add(this.HeaderCell("Total", 150));
             table.Rows.Add(row);
@@ -129,7 +129,7 @@ namespace DB.PointOfSale
                 System.Windows.Forms.ListViewItem item = Setup.InvoiceList.Items[i];
                 row = new XRTableRow();
                 row.Cells.Add(this.DataCell(item.SubItems[1].Text.ToString(), 350));
-                row.Cells.Add(this.DataCell(item.SubItems[3].Text.ToString(), 150));
+                row.Cells.Add(this.DataCell(item.SubItems[3].Text.ToString(), 100));
                 row.Cells.Add(this.DataCell(StringMath.ToMoney(item.SubItems[2].Text.ToString())));
                 row.Cells.Add(this.DataCell(StringMath.ToMoney(item.SubItems[5].Text.ToString())));
                 table.Rows.Add(row);
@@ -149,7 +149,7 @@ namespace DB.PointOfSale
         {
             XRTable table = new XRTable();
             table.WidthF = 300;
-            table.Left = 500;
+            table.Left = 450;
             table.TopF = this.Start(0);
             int count = 50;
             XRTableRow row;
@@ -254,7 +254,8 @@ namespace DB.PointOfSale
             return x;
         }
         /// <summary>
-        /// Counts matches that do not overlap, e.g. "aaa" with "aa" gives 1. An empty pattern would
+        /// Counts matches that do not overlap, skipping one followed by a letter, which is part of a
+        /// longer control word, e.g. "\\pard x\\par" with "\\par" gives 1. An empty pattern would
         /// never advance i.
         /// </summary>
         public static int CountStringOccurrences(string text, string pattern)
@@ -266,7 +267,8 @@ namespace DB.PointOfSale
             while ((i = text.IndexOf(pattern, i)) != -1)
             {
                 i += pattern.Length;
-                count++;
+                if (i == text.Length || !char.IsLetter(text[i]))
+                    count++;
             }
             return count;
         }
@@ -309,7 +311,7 @@ namespace DB.PointOfSale
 
             // Add Images First
             this.Detail.Controls.Add(this.AddPictureBox(PointOfSaleForm.LogoPath));
-            Start(50);
+            Start(60);
 
             // Add Invoice Text
             this.Detail.Controls.Add(this.AddLabel("INVOICE", this.Start(0), TextAlignment.MiddleLeft, titleFont, Color.Red));
@@ -357,7 +359,7 @@ namespace DB.PointOfSale
             // The note is skipped while it still holds the placeholder text "Invoice Note".
             if (!"Invoice Note".Equals(Setup.InvoiceNote.Text))
             {
-                var note = AddRichText(Setup.InvoiceNote.Text);
+                var note = AddRichText(new System.Windows.Forms.RichTextBox { Text = Setup.InvoiceNote.Text }.Rtf);
                 this.Detail.Controls.Add(note);
                 this.Start((PointOfSaleInvoiceXtraReport.CountStringOccurrences(note.Rtf, "\\par") - 1) * 15);
             }

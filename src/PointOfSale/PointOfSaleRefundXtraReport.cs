@@ -114,22 +114,22 @@ namespace DB.PointOfSale
 
 
         /// <summary>
-        /// Placed 30 below the cursor without moving it. The caller advances the cursor by 15 per
-        /// row afterwards.
+        /// Placed 30 below the cursor without moving it. The caller advances the cursor past those
+        /// 30 and 15 per row afterwards.
         /// </summary>
         public XRTable InvoiceTable()
             {
             XRTable table = new XRTable
                 {
-                WidthF = 800,
+                WidthF = PageWidth - LeftMargin - RightMargin,
                 TopF = (Start(0) + 30)
                 };
 
             XRTableRow headerRow = new XRTableRow();
 
-            // Column widths add up to 350 + 150 * 3 = 800, matching the table's WidthF.
+            // Column widths add up to 350 + 100 + 150 * 2 = 750, matching the table's WidthF.
             headerRow.Cells.Add(HeaderCell("Item", 350));
-            headerRow.Cells.Add(HeaderCell("Quantity", 150));
+            headerRow.Cells.Add(HeaderCell("Quantity", 100));
             headerRow.Cells.Add(HeaderCell("Unit Price", 150));
             headerRow.Cells.Add(HeaderCell("Total", 150));
             table.Rows.Add(headerRow);
@@ -142,7 +142,7 @@ namespace DB.PointOfSale
                 // Subitem columns are read as 1 = item, 3 = quantity, 2 = unit price and 5 = line
                 // total. Changing the list's column order changes what is printed here.
                 tableRow.Cells.Add(DataCell(row.SubItems[1].Text.ToString(), 350));
-                tableRow.Cells.Add(DataCell(row.SubItems[3].Text.ToString(), 150));
+                tableRow.Cells.Add(DataCell(row.SubItems[3].Text.ToString(), 100));
                 tableRow.Cells.Add(DataCell(StringMath.ToMoney(row.SubItems[2].Text.ToString()), 150));
                 tableRow.Cells.Add(DataCell(StringMath.ToMoney(row.SubItems[5].Text.ToString()), 150));
                 table.Rows.Add(tableRow);
@@ -155,11 +155,11 @@ namespace DB.PointOfSale
 
         public XRTable TotalTable()
             {
-            // Left 500 plus width 300 ends at 800, the same right edge as the item table.
+            // Left 450 plus width 300 ends at 750, the same right edge as the item table.
             XRTable table = new XRTable
                 {
                 WidthF = 300,
-                Left = 500,
+                Left = 450,
                 TopF = Start(0)
                 };
 
@@ -265,7 +265,8 @@ namespace DB.PointOfSale
             }
 
         /// <summary>
-        /// Counts non-overlapping matches, because the search resumes after each match. A null text
+        /// Counts non-overlapping matches, because the search resumes after each match, and skips one
+        /// followed by a letter, which is part of a longer control word such as "\\pard". A null text
         /// gives 0.
         /// </summary>
         public static int CountStringOccurrences(string text, string pattern)
@@ -277,7 +278,8 @@ namespace DB.PointOfSale
             while ((i = text.IndexOf(pattern, i)) != -1)
                 {
                 i += pattern.Length;
-                count++;
+                if (i == text.Length || !char.IsLetter(text[i]))
+                    count++;
                 }
             return count;
             }
@@ -318,7 +320,7 @@ namespace DB.PointOfSale
             this.Bands.AddRange(new DevExpress.XtraReports.UI.Band[] { this.Detail, this.PageHeader, this.PageFooter });
 
             Detail.Controls.Add(AddPictureBox(PointOfSaleForm.LogoPath));
-            Start(50);
+            Start(60);
             Detail.Controls.Add(AddLabel("REFUND", Start(0), TextAlignment.MiddleLeft, titlefont, Color.Red));
 
             Start(30);
@@ -353,7 +355,7 @@ namespace DB.PointOfSale
 
             XRTable SaleTable = InvoiceTable();
             Detail.Controls.Add(SaleTable);
-            Start(SaleTable.Rows.Count * 15);
+            Start(30 + SaleTable.Rows.Count * 15);
 
             Start(20);
             Detail.Controls.Add(TotalTable());
@@ -366,7 +368,7 @@ namespace DB.PointOfSale
             // The note is left out while it still holds the text "Refund Note".
             if (!"Refund Note".Equals(Setup.RefundNote.Text))
                 {
-                XRRichText rt = AddRichText(Setup.RefundNote.Text);
+                XRRichText rt = AddRichText(new System.Windows.Forms.RichTextBox { Text = Setup.RefundNote.Text }.Rtf);
                 Detail.Controls.Add(rt);
                 Start((CountStringOccurrences(rt.Rtf, "\\par") - 1) * 15);
                 }

@@ -58,10 +58,11 @@ namespace DB.Tests
             TestApp.Get<TabControl>(f, tabs).SelectedIndex = page;
         }
 
-        /// <summary>The printed lines of a report, a table row as its cells joined by "|"; pages render.</summary>
+        /// <summary>The printed lines of a report, a table row as its cells joined by "|"; pages render and tables end inside the right margin.</summary>
         static List<string> Lines(XtraReport r)
         {
             Assert.NotEmpty(r.RenderPages());
+            Assert.All(r.Bands.SelectMany(b => b.Controls).OfType<XRTable>(), t => Assert.InRange(t.LeftF + t.Rows.Max(x => x.Cells.Sum(c => c.WidthF)), 0, r.PageWidth - r.Margins.Left - r.Margins.Right));
             return r.Bands.SelectMany(b => b.Controls).SelectMany(c => c is XRTable t ? t.Rows.Select(x => string.Join("|", x.Cells.Select(k => k.Text))) : new[] { c.Text }).ToList();
         }
 
@@ -120,8 +121,10 @@ namespace DB.Tests
                     f.dateTimePicker1.Value = new DateTime(2026, 3, 4);
                     TestApp.Get<OpenFileDialog>(f, "openFileDialog").FileName = logo;
                     Page(f, "tabControl1", 2);
+                    // An older logo whose extension ranks later goes, or the next load would take it.
+                    File.Copy(logo, Path.Combine(Common.DataPath(), "invoicelogo.gif"));
                     TestApp.Press(f, "Select Logo");
-                    chosen = File.Exists(copy) ? InvoiceForm.LogoPath : null;
+                    chosen = File.Exists(copy) && !File.Exists(Path.Combine(Common.DataPath(), "invoicelogo.gif")) ? InvoiceForm.LogoPath : null;
                     TestApp.Press(f, "Clear Logo");
                 });
                 Assert.Equal(copy, chosen);
@@ -144,6 +147,7 @@ namespace DB.Tests
                 NewItem(mf, "Saw", "Barcode", "222", "Price", "20.00", "Quantity", "3");
                 TestApp.Click(mf, "tbPreviousRecord_Click");
                 List<string> sale = null, refund = null;
+                XtraReport refundReport = null;
                 Special<PointOfSaleForm>(mf, f =>
                 {
                     Page(f, "tabs", 2);
@@ -168,7 +172,7 @@ namespace DB.Tests
                     f.OriginalInvoice.Text = "1";
                     f.RefundAdjustmentType.Text = "$";
                     f.RefundAdjustment.Text = "2";
-                    refund = Lines((XtraReport)Activator.CreateInstance(typeof(PointOfSaleForm).Assembly.GetType("DB.PointOfSale.PointOfSaleRefundXtraReport"), f));
+                    refund = Lines(refundReport = (XtraReport)Activator.CreateInstance(typeof(PointOfSaleForm).Assembly.GetType("DB.PointOfSale.PointOfSaleRefundXtraReport"), f));
                     TestApp.Press(f, "Complete Refund");
                 });
                 Assert.Contains("Hammer|2|$10.00|$20.00", sale);
@@ -179,6 +183,8 @@ namespace DB.Tests
                 Assert.Contains("Saw|1|$20.00|$20.00", refund);
                 Assert.Contains("Discount|$2.00", refund);
                 Assert.Contains("REFUND|$18.90", refund);
+                XRTable[] tables = refundReport.Bands[0].Controls.OfType<XRTable>().ToArray();
+                Assert.True(tables[0].TopF + tables[0].Rows.Count * 15 <= tables[1].TopF);
                 Assert.Equal("3", Field("Quantity").Text);
 
                 TestApp.Answering(f => f.Close(), () => TestApp.Start("shop.ttt", freshData: false));
@@ -186,6 +192,12 @@ namespace DB.Tests
                 PointOfSaleModel.LoadFromDisk(sales);
                 Assert.Equal(new[] { "Sale 1 37.80 2", "Refund 2 18.90 1" }, sales.Select(s => s.transactionType + " " + s.invoiceNumber + " " + s.invoiceTotal + " " + s.items.Count));
                 Assert.Equal("1", sales[1].originalInvoiceNumvber);
+                // A file cut short keeps the list's entries and the invoices read before the break.
+                string file = Common.DataPath("") + "\\invoices.set";
+                using (FileStream fs = File.OpenWrite(file))
+                    fs.SetLength(fs.Length - 3);
+                PointOfSaleModel.LoadFromDisk(sales);
+                Assert.Equal(new[] { "Sale", "Refund", "Sale" }, sales.Select(s => s.transactionType));
             });
         }
 

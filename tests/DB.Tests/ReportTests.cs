@@ -107,6 +107,12 @@ namespace DB.Tests
                 Assert.Equal(new[] { "Item", "Item", "Green tea", "Barcode", "", "Price", "3.40" }, texts.Take(7));
                 Bitmap page = rep.RenderPages().Single();
                 Assert.Equal(850, page.Width);
+                // A picture goes below the longer Item section of the pair before it, and the cursor below the picture.
+                Common.AddGridLine("Images", 1, new System.Collections.Generic.List<string> { "", "Tea", "", "", "tea.png" });
+                rep = new RecordPrintForm().BuildReport();
+                XRPictureBox pic = rep.Bands[0].Controls.OfType<XRPictureBox>().Single();
+                Assert.All(rep.Bands[0].Controls.Where(c => c != pic), c => Assert.True(c.TopF + c.HeightF <= pic.TopF));
+                Assert.True(RecordPrintReport.s >= pic.TopF + pic.HeightF);
 
                 mf = SearchTests.Make("records.ttt", "Hammer|Hammer");
                 MainForm.memoryImage = null;
