@@ -254,7 +254,8 @@ namespace DB
         {
             int tab;
             int field;
-            Common.FindFieldDefinition("barcode", out tab, out field);
+            if (!Common.FindFieldDefinition("barcode", out tab, out field))
+                return -1;
 
             for (int rec = 0; rec < MainForm.myDatabase.Count; rec++)
             {
@@ -348,6 +349,8 @@ namespace DB
 
             TabDefinition tdef = MainForm.template.TabPages[tabn];
             TabData td = rec.tab[tabn];
+            if (td.FSData.Count == 0)
+                return;
             FieldRows fsd = td.FSData[td.FSData.Count - 1];
             for (int p = 0; p < tdef.FieldNames.Count; p++)
             {
@@ -481,11 +484,13 @@ namespace DB
                 Size newSize = GenerateImageDimensions(bm.Width, bm.Height, previewImage.Width, previewImage.Height);
                 Bitmap resized = new Bitmap(bm, newSize.Width, newSize.Height);
 
-                Graphics graph = Graphics.FromImage(bm);
+                Graphics graph = Graphics.FromImage(resized);
                 graph.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
+                graph.Dispose();
                 previewImage.Image = null;
                 previewImage.SizeMode = PictureBoxSizeMode.CenterImage;
                 previewImage.Image = resized;
+                bm.Dispose();
             }
             catch (Exception ex)
             {
@@ -494,7 +499,9 @@ namespace DB
         }
         public static void DisplayImage(string path, PictureBox previewImage)
         {
-            previewImage.Load(path);
+            // The image loader takes the path as given, so DataPath's backslashes are turned into
+            // the system's separator (Mono on Linux).
+            previewImage.Load(path.Replace('\\', Path.DirectorySeparatorChar));
             Common.SetImage(previewImage);
         }
 

@@ -53,7 +53,8 @@ namespace DB
             WriteNotNull(invoice.BillToAddress, writer);
             WriteNotNull(invoice.ShipToAddress, writer);
             WriteNotNull(invoice.InvoiceNumber, writer);
-            writer.Write(invoice.InvoiceDate.ToString());
+            // The round-trip form parses back the same under every regional setting.
+            writer.Write(invoice.InvoiceDate.ToString("o"));
             WriteNotNull(invoice.LogoFile, writer);
             writer.Write(invoice.SameAsBill);
         }
@@ -181,7 +182,14 @@ namespace DB
 
             }
 
-            writer.Write((short)t.FSStream.Length);
+            // A stream too long for the short count is marked by -1 and its length follows as an int.
+            if (t.FSStream.Length > short.MaxValue)
+            {
+                writer.Write((short)-1);
+                writer.Write((int)t.FSStream.Length);
+            }
+            else
+                writer.Write((short)t.FSStream.Length);
             t.FSStream.Position = 0;
 
             for (int i = 0; i < t.FSStream.Length; i++)
@@ -192,9 +200,10 @@ namespace DB
 
         public bool ScanPassword(string datafile, out string password, out string readpassword)
         {
+            FileStream infile = null;
             try
             {
-                FileStream infile = new FileStream(datafile, FileMode.Open);
+                infile = new FileStream(datafile, FileMode.Open);
                 BinaryReader reader = new BinaryReader(infile);
 
                 password = reader.ReadString();
@@ -219,6 +228,7 @@ namespace DB
             }
             catch (Exception)
             {
+                if (infile != null) infile.Close();
                 password = "";
                 readpassword = "";
                 return true;
@@ -394,6 +404,8 @@ namespace DB
                 MainForm.filename = "";
                 ClearDatabase();
                 mainForm.InitializeTemplateArea();
+                // The screen is built anew for the template, as New Database does.
+                mainForm.SetupScreen(true);
                 MainForm.DataNumber = 0;
                 mainForm.CreateNewRecord();
                 mainForm.DisplayRecord(MainForm.DataNumber);
@@ -435,6 +447,7 @@ namespace DB
             }
             t.FSStream = new MemoryStream();
             sc = reader.ReadInt16();
+            if (sc == -1) sc = reader.ReadInt32();
             for (int i = 0; i < sc; i++)
             {
                 byte[] buffer = new byte[1];

@@ -65,7 +65,7 @@ namespace DB
 			if (bom[0] == 0xef && bom[1] == 0xbb && bom[2] == 0xbf) return Encoding.UTF8;
 			if (bom[0] == 0xff && bom[1] == 0xfe) return Encoding.Unicode; //UTF-16LE
 			if (bom[0] == 0xfe && bom[1] == 0xff) return Encoding.BigEndianUnicode; //UTF-16BE
-			if (bom[0] == 0 && bom[1] == 0 && bom[2] == 0xfe && bom[3] == 0xff) return Encoding.UTF32;
+			if (bom[0] == 0 && bom[1] == 0 && bom[2] == 0xfe && bom[3] == 0xff) return new UTF32Encoding(true, true); //UTF-32BE
 			else return Encoding.ASCII;
 		}
 
@@ -76,49 +76,51 @@ namespace DB
 		public void LoadTemplate(string s)
 		{
 			Encoding tempEncoding = GetEncoding(s);
-			this.br = new BinaryReader(File.OpenRead(s), tempEncoding);
-			// The leading byte is skipped before the version; dropping it shifts every later
-			// field.
-			br.ReadByte();
-			this.dt.Version = this.ReadDelphiInt();
-			this.dt.ApplicationName = ReadDelphiString();
-			this.dt.MiscSettings = ReadDelphiString();
-			this.dt.Tabs.Add("Description");
-			this.dt.NotesName = ReadDelphiString();
-			this.dt.Tabs.Add(this.dt.NotesName);
-			this.dt.Tabs.Add(ReadDelphiString());
-			// These four strings are read only to advance past them; removing any read misaligns
-			// all following fields.
-			ReadDelphiString();
-			ReadDelphiString();
-			ReadDelphiString();
-			ReadDelphiString();
-			// Counts of 10, 10, 30 and 10 are fixed by the layout, not stored in the file.
-			for (var i = 0; i < 10; i++) {
-				this.dt.DescriptionFields.Add(ReadDelphiString());
-			}
-			for (var i = 0; i < 10; i++) {
-				this.dt.DetailFields.Add(ReadDelphiString());
-			}
-			for (var i = 0; i < 30; i++) {
-				this.dt.FeatureFields.Add(ReadDelphiString());
-			}
-			this.dt.Notes1 = ReadDelphiString();
-			this.dt.Notes2 = ReadDelphiString();
-			this.dt.Notes3 = ReadDelphiString();
-			for (var i = 0; i < 10; i++) {
-				this.dt.DescriptionMenus.Add(ReadDelphiStream());
-			}
-			this.dt.GridName = ReadDelphiString();
-			this.dt.Tabs.Add(this.dt.GridName);
-			this.dt.GridColumns = ReadDelphiInt();
-			int gridHeadings = this.ReadDelphiInt();
-			for (var i = 0; i < gridHeadings; i++) {
-				this.dt.GridHeadings.Add(ReadDelphiString());
-			}
-			int gridDefs = this.ReadDelphiInt();
-			for (var i = 0; i < gridDefs; i++) {
-				this.dt.GridDefinitions.Add(ReadDelphiString());
+			using (this.br = new BinaryReader(File.OpenRead(s), tempEncoding))
+			{
+				// The leading byte is skipped before the version; dropping it shifts every later
+				// field.
+				br.ReadByte();
+				this.dt.Version = this.ReadDelphiInt();
+				this.dt.ApplicationName = ReadDelphiString();
+				this.dt.MiscSettings = ReadDelphiString();
+				this.dt.Tabs.Add("Description");
+				this.dt.NotesName = ReadDelphiString();
+				this.dt.Tabs.Add(this.dt.NotesName);
+				this.dt.Tabs.Add(ReadDelphiString());
+				// These four strings are read only to advance past them; removing any read misaligns
+				// all following fields.
+				ReadDelphiString();
+				ReadDelphiString();
+				ReadDelphiString();
+				ReadDelphiString();
+				// Counts of 10, 10, 30 and 10 are fixed by the layout, not stored in the file.
+				for (var i = 0; i < 10; i++) {
+					this.dt.DescriptionFields.Add(ReadDelphiString());
+				}
+				for (var i = 0; i < 10; i++) {
+					this.dt.DetailFields.Add(ReadDelphiString());
+				}
+				for (var i = 0; i < 30; i++) {
+					this.dt.FeatureFields.Add(ReadDelphiString());
+				}
+				this.dt.Notes1 = ReadDelphiString();
+				this.dt.Notes2 = ReadDelphiString();
+				this.dt.Notes3 = ReadDelphiString();
+				for (var i = 0; i < 10; i++) {
+					this.dt.DescriptionMenus.Add(ReadDelphiStream());
+				}
+				this.dt.GridName = ReadDelphiString();
+				this.dt.Tabs.Add(this.dt.GridName);
+				this.dt.GridColumns = ReadDelphiInt();
+				int gridHeadings = this.ReadDelphiInt();
+				for (var i = 0; i < gridHeadings; i++) {
+					this.dt.GridHeadings.Add(ReadDelphiString());
+				}
+				int gridDefs = this.ReadDelphiInt();
+				for (var i = 0; i < gridDefs; i++) {
+					this.dt.GridDefinitions.Add(ReadDelphiString());
+				}
 			}
 		}
 

@@ -136,12 +136,11 @@ namespace DB
         }
 
         /// <summary>
-        /// With no font given, the title font is used, so field text passed without a font also
-        /// uses it.
+        /// With no font given, the text font is used, as field labels and values pass none.
         /// </summary>
         public void DrawText(string text, double x, double y, NGraphics.Color color, NGraphics.Font drawFont = null)
         {
-            if (drawFont == null) drawFont = _titleFont;
+            if (drawFont == null) drawFont = _textFont;
             NGraphics.Pen pen = new NGraphics.Pen(color, 1);
             NGraphics.SolidBrush brush = new NGraphics.SolidBrush(color);
             NGraphics.Rect rect = new NGraphics.Rect(new NGraphics.Point(x, y), new NGraphics.Size(1));
@@ -167,7 +166,7 @@ namespace DB
             // Returns the height used so callers can push following content down, or 0 when no
             // title is drawn.
             if (IncludeRecordTitle == false) return 0;
-            DrawText(RecordTitle, leftIndex, topIndex + _textFont.Size, ToNColor(ReportFontColor), null);
+            DrawText(RecordTitle, leftIndex, topIndex + _textFont.Size, ToNColor(ReportFontColor), _titleFont);
             return _textHeight;
         }
 
@@ -301,6 +300,7 @@ namespace DB
             copyv = vAvailable;
 
             double ratio = Convert.ToDouble(image.Width)/Convert.ToDouble(image.Height);
+            image.Dispose();
             if (ratio > 1)
             {
                 copyv = (1 / ratio) * copyh;
@@ -345,6 +345,8 @@ namespace DB
             {
                 // Missing files are skipped but keep their slot, so later images stay in place.
                 if (File.Exists(_imagePaths[i]) == false) continue;
+                // PDF paths are skipped since they are not drawn as images.
+                if (Path.GetExtension(_imagePaths[i]).ToLower() == ".pdf") continue;
                 NGraphics.IImage image = NGraphics.Platforms.Current.LoadImage(_imagePaths[i]);
 
                 CalculateAspectDimensions(_imagePaths[i], hAvailable, vAvailable, out copyh, out copyv);

@@ -131,6 +131,35 @@ namespace DB.Tests
                 DateTime shown = DateTime.MinValue;
                 Invoice(mf, f => shown = f.dateTimePicker1.Value.Date);
                 Assert.Equal(new DateTime(2026, 3, 4), shown);
+
+                // A gif logo (an indexed image), once chosen, is shown fitted to the preview.
+                string gif = Path.Combine(TestApp.Home, "logo.gif");
+                new System.Drawing.Bitmap(4, 4).Save(gif, System.Drawing.Imaging.ImageFormat.Gif);
+                int gifShown = 0;
+                Invoice(mf, f =>
+                {
+                    Page(f, "tabControl1", 2);
+                    TestApp.Get<OpenFileDialog>(f, "openFileDialog").FileName = gif;
+                    TestApp.Press(f, "Select Logo");
+                });
+                Invoice(mf, f =>
+                {
+                    gifShown = TestApp.Get<PictureBox>(f, "previewImage").Image.Width;
+                    Page(f, "tabControl1", 2);
+                    TestApp.Press(f, "Clear Logo");
+                });
+                Assert.True(gifShown > 4);
+
+                // Saved under one regional date setting, opened under another.
+                string file = MainForm.filename = Path.Combine(TestApp.Home, "shop.trt");
+                var thread = System.Threading.Thread.CurrentThread;
+                var culture = thread.CurrentCulture;
+                thread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+                TestApp.Answering(f => TestApp.Press(f, "OK"), () => TestApp.Click(mf, "SaveDatabaseBtn_Click"));
+                thread.CurrentCulture = new System.Globalization.CultureInfo("en-US");
+                TestApp.Answering(f => TestApp.Press(f, "OK"), () => TestApp.Get<DataFile>(mf, "dataFile").LoadDatabase(file));
+                thread.CurrentCulture = culture;
+                Assert.Equal(new DateTime(2026, 3, 4), MainForm.myDatabase[0].Invoice.InvoiceDate.Date);
             });
         }
 

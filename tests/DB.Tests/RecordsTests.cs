@@ -92,6 +92,9 @@ namespace DB.Tests
                 MainForm.readonlypassword = "look";
                 string file = TypeAndSave(mf);
                 DataFile df = TestApp.Get<DataFile>(mf, "dataFile");
+                string bad = Path.Combine(TestApp.Home, "bad.trt");
+                File.WriteAllText(bad, "x");
+                TestApp.Answering(OkAll, () => Assert.False(df.LoadDatabase(bad)));
 
                 TestApp.Answering(f => { if (f is GetPassword) { TestApp.All(f).OfType<TextBox>().First().Text = "wrong"; TestApp.Press(f, "Ok"); TestApp.Press(f, "Cancel"); } else OkAll(f); },
                     () => Assert.False(df.LoadDatabase(file)));
