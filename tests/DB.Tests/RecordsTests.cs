@@ -92,6 +92,9 @@ namespace DB.Tests
                 MainForm.readonlypassword = "look";
                 string file = TypeAndSave(mf);
                 DataFile df = TestApp.Get<DataFile>(mf, "dataFile");
+                string bad = Path.Combine(TestApp.Home, "bad.trt");
+                File.WriteAllText(bad, "x");
+                TestApp.Answering(OkAll, () => Assert.False(df.LoadDatabase(bad)));
 
                 // File > Open of that file, the password asked and cancelled: the open file stays the one saved to.
                 MainForm.filename = Path.Combine(TestApp.Home, "other.trt");
