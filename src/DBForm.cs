@@ -53,6 +53,7 @@ namespace DB
         MenuChoiceForm.fchoices = FieldChoices[tag];
         MainForm.CenterForm(form);
         form.ShowDialog();
+        form.Dispose();
         FieldChoices[tag] = MenuChoiceForm.fchoices;
       }
       else if (mnu.Text == "Clear Field")
@@ -100,6 +101,7 @@ namespace DB
       };
     }
 
+    private System.Windows.Forms.ToolStripDropDownMenu mnu;
     private void gridtextBox_Click(object sender, System.EventArgs e)
     {
       TextBox tb = (TextBox)sender;
@@ -108,7 +110,9 @@ namespace DB
       if (ft == "menu")
       {
         tb.ReadOnly = true;
-        var mnu = new System.Windows.Forms.ToolStripDropDownMenu();
+        // The menu of the last click is disposed, so menus do not pile up.
+        if (mnu != null) mnu.Dispose();
+        mnu = new System.Windows.Forms.ToolStripDropDownMenu();
         mnu.ShowImageMargin = false;
         string menuitems = FieldChoices[t];
 
@@ -132,6 +136,7 @@ namespace DB
         URLDialog.url = FSHiddenData[t];
         MainForm.CenterForm(form);
         form.ShowDialog();
+        form.Dispose();
         tb.Text = URLDialog.title;
         FSHiddenData[t] = URLDialog.url;
       }
@@ -494,6 +499,7 @@ namespace DB
       MainForm.CenterForm(form);
       form.Text = "Edit Default " + td.name;
       form.ShowDialog();
+      form.Dispose();
       if (EditGridDefaultDialog.save)
       {
         // Inserts at the active row. With no active row, it inserts at the last row, or at row 0
@@ -551,6 +557,7 @@ namespace DB
       MainForm.CenterForm(form);
       form.Text = "Edit Default " + td.name;
       form.ShowDialog();
+      form.Dispose();
       if (EditGridDefaultDialog.save)
       {
         for (int i = 0; i < EditGridDefaultDialog.Result.Count; i++)

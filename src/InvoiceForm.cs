@@ -391,7 +391,9 @@ namespace DB
             // An empty FileName means nothing was chosen.
             if (this.openFileDialog.FileName != "")
             {
-                Common.DisplayImage(this.openFileDialog.FileName, this.previewImage);
+                // A file that is no image, such as a PDF, which the dialog also offers, is refused.
+                try { Common.DisplayImage(this.openFileDialog.FileName, this.previewImage); }
+                catch (Exception ex) { MessageBox.Show(ex.Message); return; }
                 String path = Path.Combine(Common.DataPath(""), "", "invoicelogo" + Path.GetExtension(this.openFileDialog.FileName));
                 // File.Copy does not overwrite by default, so an existing logo with the same
                 // extension is deleted first, and so are logos with the other extensions, since

@@ -125,7 +125,8 @@ namespace DevExpress.XtraReports.UI
         {
             if (string.IsNullOrEmpty(ImageUrl) || !File.Exists(ImageUrl))
                 return;
-            using (Image img = Image.FromFile(ImageUrl))
+            // The image loader takes the path as given, so Windows backslashes become the system's separator.
+            using (Image img = Image.FromFile(ImageUrl.Replace('\\', Path.DirectorySeparatorChar)))
             {
                 float w = img.Width * 100f / img.HorizontalResolution, h = img.Height * 100f / img.VerticalResolution;
                 float k = Sizing == ImageSizeMode.Squeeze ? Math.Min(1f, Math.Min(r.Width / w, r.Height / h)) : 1f;

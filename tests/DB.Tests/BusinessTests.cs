@@ -149,9 +149,15 @@ namespace DB.Tests
                 {
                     gifShown = TestApp.Get<PictureBox>(f, "previewImage").Image.Width;
                     Page(f, "tabControl1", 2);
+                    // A PDF, which the dialog also offers, is refused and the gif stays the logo.
+                    File.WriteAllText(logo = Path.Combine(TestApp.Home, "logo.pdf"), "%PDF-1.4");
+                    TestApp.Get<OpenFileDialog>(f, "openFileDialog").FileName = logo;
+                    TestApp.Press(f, "Select Logo");
+                    chosen = InvoiceForm.LogoPath;
                     TestApp.Press(f, "Clear Logo");
                 });
                 Assert.True(gifShown > 4);
+                Assert.Equal(Path.Combine(Common.DataPath(), "invoicelogo.gif"), chosen);
 
                 // Saved under one regional date setting, opened under another.
                 string file = MainForm.filename = Path.Combine(TestApp.Home, "shop.trt");

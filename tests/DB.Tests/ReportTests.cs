@@ -108,8 +108,13 @@ namespace DB.Tests
                 Bitmap page = rep.RenderPages().Single();
                 Assert.Equal(850, page.Width);
                 // A picture goes below the longer Item section of the pair before it, and the cursor below the picture.
-                Common.AddGridLine("Images", 1, new System.Collections.Generic.List<string> { "", "Tea", "", "", "tea.png" });
+                string tea = Common.DataPath() + "tea.png";
+                var png = new System.IO.MemoryStream();
+                new Bitmap(4, 4).Save(png, System.Drawing.Imaging.ImageFormat.Png);
+                System.IO.File.WriteAllBytes(tea, png.ToArray());
+                Common.AddGridLine("Images", 1, new System.Collections.Generic.List<string> { "", "Tea", "", "", tea });
                 rep = new RecordPrintForm().BuildReport();
+                Assert.NotEmpty(rep.RenderPages());
                 XRPictureBox pic = rep.Bands[0].Controls.OfType<XRPictureBox>().Single();
                 Assert.All(rep.Bands[0].Controls.Where(c => c != pic), c => Assert.True(c.TopF + c.HeightF <= pic.TopF));
                 Assert.True(RecordPrintReport.s >= pic.TopF + pic.HeightF);
