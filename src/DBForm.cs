@@ -213,10 +213,9 @@ namespace DB
         fieldLabel.Left = Left;
         p.Controls.Add(fieldLabel);
         fieldLabel.Tag = tag;
-        // Every field gets one control, so DFields[i] stays field i's control; other types get a
-        // text box.
-        if (!new[] { "url", "email address", "date" }.Contains(dt)) dt = "text";
-        if (dt == "text" || dt == "menu" || dt == "file" || dt == "money" || dt == "number" || dt == "quantity")
+        // Every field gets one control, so DFields[i] stays field i's control: text, menu, file,
+        // money, number, quantity and any other type get a text box.
+        if (dt != "url" && dt != "email address" && dt != "date")
         {
           TextBox textField = new TextBox();
           textField.Top = 20 + tag * Top;
