@@ -339,7 +339,8 @@ namespace DB
 				Image imgFromFile = pb.Image;
 				Size size = GenerateImageDimensions(imgFromFile.Width, imgFromFile.Height, pb.Width, pb.Height);
 				Bitmap bmpLoaded = new Bitmap(imgFromFile, size.Width, size.Height);
-				Graphics.FromImage(imgFromFile).InterpolationMode = InterpolationMode.HighQualityBicubic;
+				// Made on the scaled copy: an indexed image such as a gif gives no Graphics.
+				using (Graphics g = Graphics.FromImage(bmpLoaded)) g.InterpolationMode = InterpolationMode.HighQualityBicubic;
 				// The box is cleared before the new bitmap is set so the scaled copy replaces the
 				// original.
 				pb.Image = null;

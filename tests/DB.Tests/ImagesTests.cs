@@ -133,6 +133,13 @@ namespace DB.Tests
                 auto.Checked = !auto.Checked;
                 Application.DoEvents();
                 Assert.Equal(auto.Checked, TestApp.Get<bool>(mf, "autosizeImage"));
+                // With autosize on, a gif (an indexed image) is fitted to the box too.
+                auto.Checked = true;
+                var gif = new MemoryStream();
+                new Bitmap(40, 30).Save(gif, System.Drawing.Imaging.ImageFormat.Gif);
+                File.WriteAllBytes(Rows()[1].DisplayFieldData[4], gif.ToArray());
+                Select(mf, 1);
+                Assert.NotEqual(new Size(40, 30), Named<PictureBox>(mf, "picture6").Image.Size);
             });
         }
 
