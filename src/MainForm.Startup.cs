@@ -394,10 +394,10 @@ namespace DB
             TReportMenu.Items.Clear();
             TReportMenu.ShowImageMargin = false;
 
-            var expText = (ToolStripItem)TReportMenu.Items.Add("Quick Report");
-            expText.Click += handler;
-            var expCSV = (ToolStripItem)TReportMenu.Items.Add("Image Report");
-            expCSV.Click += handler;
+            var quickReport = TReportMenu.Items.Add("Quick Report");
+            quickReport.Click += handler;
+            var imageReport = TReportMenu.Items.Add("Image Report");
+            imageReport.Click += handler;
         }
 
         private void GenerateReportButton_Click(object sender, EventArgs e)
@@ -423,13 +423,13 @@ namespace DB
             ExportMenu.Items.Clear();
             ExportMenu.ShowImageMargin = false;
 
-            var expCSV = (ToolStripItem)ExportMenu.Items.Add("Export to CSV");
+            var expCSV = ExportMenu.Items.Add("Export to CSV");
             expCSV.Click += handler;
-            var expExcel = (ToolStripItem)ExportMenu.Items.Add("Export to Excel");
+            var expExcel = ExportMenu.Items.Add("Export to Excel");
             expExcel.Click += handler;
-            var expHTML = (ToolStripItem)ExportMenu.Items.Add("Export to HTML");
+            var expHTML = ExportMenu.Items.Add("Export to HTML");
             expHTML.Click += handler;
-            var expPDF = (ToolStripItem)ExportMenu.Items.Add("Export to PDF");
+            var expPDF = ExportMenu.Items.Add("Export to PDF");
             expPDF.Click += handler;
         }
         public static void CreateHelpMenu(EventHandler handler)
@@ -437,12 +437,12 @@ namespace DB
             THelpMenu.Items.Clear();
             THelpMenu.ShowImageMargin = false;
 
-            var expCSV = (ToolStripItem)THelpMenu.Items.Add("Getting Started");
-            expCSV.Click += handler;
-            var expExcel = (ToolStripItem)THelpMenu.Items.Add("Index");
-            expExcel.Click += handler;
-            var expHTML = (ToolStripItem)THelpMenu.Items.Add("Contact SolvaRo");
-            expHTML.Click += handler;
+            var gettingStarted = THelpMenu.Items.Add("Getting Started");
+            gettingStarted.Click += handler;
+            var index = THelpMenu.Items.Add("Index");
+            index.Click += handler;
+            var contact = THelpMenu.Items.Add("Contact SolvaRo");
+            contact.Click += handler;
         }
 
         private void HelpButton_Click(object sender, EventArgs e)
