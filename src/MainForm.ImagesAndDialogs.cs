@@ -528,7 +528,7 @@ namespace DB
 			Close();
 		}
 
-		private void paseRecordToolStripMenuItem_Click(object sender, EventArgs e)
+		private void pasteRecordToolStripMenuItem_Click(object sender, EventArgs e)
 		{
 			PasteButton_Click(sender, e);
 		}
@@ -916,7 +916,7 @@ namespace DB
 				}
 			}
 			padForm.Width = PhotoAlbumWidth;
-			padForm.Height = PhotoAllbumHeight;
+			padForm.Height = PhotoAlbumHeight;
 			if (PhotoAlbumFormLeft != -1)
 			{
 				padForm.StartPosition = FormStartPosition.Manual;

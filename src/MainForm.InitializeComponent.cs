@@ -55,7 +55,7 @@ namespace DB
             this.newRecordToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.deleteRecordToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.copyRecordToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.paseRecordToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.pasteRecordToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.viewToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.searchToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.graphToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -338,7 +338,7 @@ namespace DB
             this.newRecordToolStripMenuItem,
             this.deleteRecordToolStripMenuItem,
             this.copyRecordToolStripMenuItem,
-            this.paseRecordToolStripMenuItem});
+            this.pasteRecordToolStripMenuItem});
             this.EditMenu.Name = "EditMenu";
             this.EditMenu.Size = new System.Drawing.Size(39, 20);
             this.EditMenu.Text = "Edit";
@@ -366,12 +366,12 @@ namespace DB
             this.copyRecordToolStripMenuItem.Text = "Copy Record";
             this.copyRecordToolStripMenuItem.Click += new System.EventHandler(this.CopyRecordButton_Click);
             // 
-            // paseRecordToolStripMenuItem
+            // pasteRecordToolStripMenuItem
             // 
-            this.paseRecordToolStripMenuItem.Name = "paseRecordToolStripMenuItem";
-            this.paseRecordToolStripMenuItem.Size = new System.Drawing.Size(189, 22);
-            this.paseRecordToolStripMenuItem.Text = "Paste Record";
-            this.paseRecordToolStripMenuItem.Click += new System.EventHandler(this.paseRecordToolStripMenuItem_Click);
+            this.pasteRecordToolStripMenuItem.Name = "pasteRecordToolStripMenuItem";
+            this.pasteRecordToolStripMenuItem.Size = new System.Drawing.Size(189, 22);
+            this.pasteRecordToolStripMenuItem.Text = "Paste Record";
+            this.pasteRecordToolStripMenuItem.Click += new System.EventHandler(this.pasteRecordToolStripMenuItem_Click);
             // 
             // viewToolStripMenuItem
             // 

@@ -383,7 +383,7 @@ namespace DB
             QuickReportFormTop = -1;
 
             PhotoAlbumWidth = 800;
-            PhotoAllbumHeight = 600;
+            PhotoAlbumHeight = 600;
             PhotoAlbumFormLeft = -1;
             PhotoAlbumFormTop = -1;
 

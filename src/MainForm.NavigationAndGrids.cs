@@ -446,7 +446,7 @@ namespace DB
 		//
 		//-------------------------------------------------
 		//
-		string OppsiteFunction(string s)  			// OPPOSITE FUNCTION HANDLES FIELD UPDATE REVERSALS
+		string OppositeFunction(string s)  			// OPPOSITE FUNCTION HANDLES FIELD UPDATE REVERSALS
 		{
 			// This returns the function that undoes a row's effect. Add and Subtract swap, and
 			// Copy becomes Empty. Column functions (Sum Column, Average Column, Count) come back
@@ -479,13 +479,13 @@ namespace DB
                 // cell values.
                 for (int j = 0; j < grid.Columns.Count; j++)
                 {
-                    ProcessGridUpdates(tabDef.FieldUpdate[j],OppsiteFunction(tabDef.FieldUpdateFunction[j]),grid.GetCell(selectedRow,j),rec,grid.GetColumnData(j));
+                    ProcessGridUpdates(tabDef.FieldUpdate[j],OppositeFunction(tabDef.FieldUpdateFunction[j]),grid.GetCell(selectedRow,j),rec,grid.GetColumnData(j));
                 }
                 grid.RemoveRow(selectedRow);
                 // Column functions are re-run after the removal so totals reflect the remaining
                 // rows. They ignore the cell value, so none is passed.
                 for (int j = 0; j < grid.Columns.Count; j++)
-                { string s = OppsiteFunction(tabDef.FieldUpdateFunction[j]);
+                { string s = OppositeFunction(tabDef.FieldUpdateFunction[j]);
 					if ( s  == tabDef.FieldUpdateFunction[j] ) // UPDATE NET BALANCE FOR THE NON RESULTS LINES	
 						ProcessGridUpdates(tabDef.FieldUpdate[j],s,"",rec,grid.GetColumnData(j));
                 }
@@ -829,7 +829,7 @@ namespace DB
                     // so an Add is not counted twice.
                     for (int j2 = 0; j2 < grid.Columns.Count; j2++)
                     {
-                        ProcessGridUpdates(tabDef.FieldUpdate[j2],OppsiteFunction(tabDef.FieldUpdateFunction[j2]),grid.GetCell(selectedRow,j2),rec,grid.GetColumnData(j2));
+                        ProcessGridUpdates(tabDef.FieldUpdate[j2],OppositeFunction(tabDef.FieldUpdateFunction[j2]),grid.GetCell(selectedRow,j2),rec,grid.GetColumnData(j2));
                     }
                 }
                 // The row data and tab definition are rebuilt in place from the dialog. The new

@@ -44,7 +44,7 @@ namespace DB
         public static int GraphFormWidth = 800, GraphFormHeight = 600, GraphFormLeft = -1, GraphFormTop = -1;
         public static int ListViewFormWidth = 800, ListViewFormHeight = 604, ListViewFormLeft = -1, ListViewFormTop = -1;
         public static int QuickReportFormWidth = 600, QuickReportFormHeight = 650, QuickReportFormLeft = -1, QuickReportFormTop = -1;
-        public static int PhotoAlbumWidth = 800, PhotoAllbumHeight = 600, PhotoAlbumFormLeft = -1, PhotoAlbumFormTop = -1;
+        public static int PhotoAlbumWidth = 800, PhotoAlbumHeight = 600, PhotoAlbumFormLeft = -1, PhotoAlbumFormTop = -1;
         public static int SearchFormWidth = 810, SearchFormHeight = 606, SearchFormLeft = -1, SearchFormTop = -1;
         public static int ImportFormWidth = 800, ImportFormHeight = 600, ImportFormLeft = -1, ImportFormTop = -1;
         public static int ImageReportFormWidth = 800, ImageReportFormHeight = 600, ImageReportFormLeft = -1, ImageReportFormTop = -1;

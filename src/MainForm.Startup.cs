@@ -89,7 +89,7 @@ namespace DB
         private ToolStripMenuItem newRecordToolStripMenuItem;
         private ToolStripMenuItem deleteRecordToolStripMenuItem;
         private ToolStripMenuItem copyRecordToolStripMenuItem;
-        private ToolStripMenuItem paseRecordToolStripMenuItem;
+        private ToolStripMenuItem pasteRecordToolStripMenuItem;
         private ToolStripMenuItem ImageReportToolStripMenuItem;
         private ToolStripMenuItem viewToolStripMenuItem;
         private ToolStripMenuItem spreadsheetToolStripMenuItem;

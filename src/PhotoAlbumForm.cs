@@ -134,7 +134,7 @@ namespace DB
 
         private void PhotoAlbumForm_FormClosed(object sender, FormClosedEventArgs e)
         {
-            MainForm.PhotoAllbumHeight = Height;
+            MainForm.PhotoAlbumHeight = Height;
             MainForm.PhotoAlbumWidth = Width;
             MainForm.PhotoAlbumFormLeft = Left;
             MainForm.PhotoAlbumFormTop = Top;

@@ -150,7 +150,7 @@ namespace DB.Tests
                 TestApp.Get<ToolStripMenuItem>(mf, "copyRecordToolStripMenuItem").PerformClick();
                 TestApp.Click(mf, "tbNextRecord_Click");
                 Assert.Equal("", Field(0, "Item").Text);
-                TestApp.Get<ToolStripMenuItem>(mf, "paseRecordToolStripMenuItem").PerformClick();
+                TestApp.Get<ToolStripMenuItem>(mf, "pasteRecordToolStripMenuItem").PerformClick();
                 Assert.Equal("First", MainForm.myDatabase[1].tab[0].FSData[0].DisplayFieldData[0]);
 
                 TestApp.Answering(f => TestApp.Press(f, "Yes"), () => TestApp.Click(mf, "DeleteButton_Click"));
