@@ -67,40 +67,40 @@ namespace DB
 
         private void textBox_Click(object sender, EventArgs e)
         {
-            TextBox textBox1 = (TextBox)sender;
+            TextBox textBox = (TextBox)sender;
             int tabindex, fieldindex;
             string ft;
             tabindex=RecordBook.SelectedIndex;
             TabDefinition def = template.TabPages[tabindex];
-            fieldindex = Convert.ToInt32(textBox1.Tag);
+            fieldindex = Convert.ToInt32(textBox.Tag);
             ft = def.FieldTypes[fieldindex].ToLower();
             // When the record is read-only, the click only locks the box and none of the pickers
             // open.
             if (readonlyBox.Checked)
             {
-                textBox1.ReadOnly = true;
+                textBox.ReadOnly = true;
                 return;
             }
             if (ft == "menu")
             {
-                textBox1.ReadOnly = true;
+                textBox.ReadOnly = true;
                 ToolStripDropDownMenu m = new ToolStripDropDownMenu();
                 m.ShowImageMargin = false;
                 string[] r = def.FieldChoices[fieldindex].Split('\n');
                 // GlobalCount is reset before the menu is built, because CreateMenu uses it while
                 // adding items.
                 GlobalCount = 0;
-                CreateMenu(m, r, textBox1.Tag, 0);
+                CreateMenu(m, r, textBox.Tag, 0);
                 m.Show(Cursor.Position);
-                textBox1.ReadOnly = false;
+                textBox.ReadOnly = false;
             }
             if (ft == "file")
             {
-                textBox1.ReadOnly = true;
-                this.OpenFieldFile.FileName = textBox1.Text;
+                textBox.ReadOnly = true;
+                this.OpenFieldFile.FileName = textBox.Text;
                 this.OpenFieldFile.ShowDialog();
-                textBox1.Text = this.OpenFieldFile.FileName;
-                textBox1.ReadOnly = false;
+                textBox.Text = this.OpenFieldFile.FileName;
+                textBox.ReadOnly = false;
             }
             if (ft == "url" || ft == "email address")
             {
@@ -108,28 +108,28 @@ namespace DB
                 URLDialog d = new URLDialog();
                 r = myDatabase[DataNumber - 1];
                 URLDialog.mode = ft;
-                URLDialog.title = textBox1.Text;
+                URLDialog.title = textBox.Text;
                 // The link target is kept in HiddenFieldData, while the box shows the title. Both
                 // are written straight into the record stored in myDatabase.
                 URLDialog.url = r.tab[RecordBook.SelectedIndex].FSData[0].HiddenFieldData[fieldindex];
                 CenterForm(d);
                 d.ShowDialog();
-                textBox1.Text = URLDialog.title;
+                textBox.Text = URLDialog.title;
                 r.tab[RecordBook.SelectedIndex].FSData[0].HiddenFieldData[fieldindex] = URLDialog.url;
             }
             if (ft == "barcode")
             {
                 SaveRecord(DataNumber);
                 RecordData rec;
-                textBox1.ReadOnly = true;
+                textBox.ReadOnly = true;
                 ViewBarcodeForm d = new ViewBarcodeForm();
                 d.StartPosition = FormStartPosition.CenterParent;
-                d.Barcode = textBox1.Text;
+                d.Barcode = textBox.Text;
                 rec = myDatabase[DataNumber - 1];
                 d.rec = rec;
                 d.ShowDialog();
-                textBox1.Text = d.Barcode;
-                textBox1.ReadOnly = false;
+                textBox.Text = d.Barcode;
+                textBox.ReadOnly = false;
             }
         }
 
@@ -384,10 +384,10 @@ namespace DB
                     be.Border = rb;
                     
                     TabData checkdata = r.tab[i];
-                    SourceGrid.Grid ggg = (SourceGrid.Grid)def.Fields[0];
+                    SourceGrid.Grid grid = (SourceGrid.Grid)def.Fields[0];
                     // The grid is rebuilt for each record: the header is row 0 and the data is in
                     // rows 1 onward, matching how SaveRecord skips row 0 when reading back.
-                    ggg.Rows.Clear();
+                    grid.Rows.Clear();
                     SourceGrid.Cells.Views.ColumnHeader header = new SourceGrid.Cells.Views.ColumnHeader();
                     DevAge.Drawing.VisualElements.ColumnHeader back = new DevAge.Drawing.VisualElements.ColumnHeader();
                     back.BackColor = Color.SlateGray;
@@ -395,13 +395,13 @@ namespace DB
                     header.Background = back;
                     header.ForeColor = Color.White;
                     header.Font = new Font(this.Font.FontFamily, 10.0f);
-                    ggg.ColumnsCount = def.FieldNames.Count;
-                    ggg.FixedRows = 1;
-                    ggg.Rows.Insert(0);
+                    grid.ColumnsCount = def.FieldNames.Count;
+                    grid.FixedRows = 1;
+                    grid.Rows.Insert(0);
                     
                     SourceGrid.Cells.ColumnHeader h = new SourceGrid.Cells.ColumnHeader("");
-                    ggg.Columns[0].Width = 30;
-                    ggg[0, 0] = h;
+                    grid.Columns[0].Width = 30;
+                    grid[0, 0] = h;
 
                     for (int jj = 1; jj < def.FieldNames.Count; jj++)
                     {
@@ -410,8 +410,8 @@ namespace DB
                         // The 30-pixel checkbox column is taken off the width first, and the rest
                         // is split over all columns. For example, a width of 630 with 4 fields
                         // gives (630-30)/4-1 = 149 pixels per column.
-                        ggg.Columns[jj].Width = (ggg.Size.Width - 30)/ def.FieldNames.Count() - 1;
-                        ggg[0, jj] = h;
+                        grid.Columns[jj].Width = (grid.Size.Width - 30)/ def.FieldNames.Count() - 1;
+                        grid[0, jj] = h;
                         }
                         catch (Exception ee)
                         {
@@ -423,7 +423,7 @@ namespace DB
                     for (int jj = 0; jj < checkdata.FSData[0].DisplayFieldData.Count; jj++)
                     {
                         try { 
-                        ggg.Rows.Insert(jj + 1);
+                        grid.Rows.Insert(jj + 1);
                             for (int kk=0; kk < def.FieldNames.Count; kk++)
                             {
                                 if (kk==0)
@@ -432,15 +432,15 @@ namespace DB
                                     // "True" gives a checked box, so "true" in lower case shows as
                                     // unchecked.
                                     if ("True".Equals(checkdata.FSData[kk].DisplayFieldData[jj]))
-                                        ggg[jj + 1, kk] = new SourceGrid.Cells.CheckBox("", true); else ggg[jj + 1, kk]= new SourceGrid.Cells.CheckBox("", false);
+                                        grid[jj + 1, kk] = new SourceGrid.Cells.CheckBox("", true); else grid[jj + 1, kk]= new SourceGrid.Cells.CheckBox("", false);
                                 }
                                 else
                                 {
 
-                                ggg[jj + 1, kk] = new SourceGrid.Cells.Cell(checkdata.FSData[kk].DisplayFieldData[jj]);
-                                ggg[jj+1, kk].Editor = tb;
-                                ggg[jj + 1, kk].View = be;
-                                ggg[jj + 1, kk].Editor.EditableMode = EditableMode.Focus | EditableMode.SingleClick | EditableMode.AnyKey;
+                                grid[jj + 1, kk] = new SourceGrid.Cells.Cell(checkdata.FSData[kk].DisplayFieldData[jj]);
+                                grid[jj+1, kk].Editor = tb;
+                                grid[jj + 1, kk].View = be;
+                                grid[jj + 1, kk].Editor.EditableMode = EditableMode.Focus | EditableMode.SingleClick | EditableMode.AnyKey;
                             }
                             }
                         } catch (Exception ee)
@@ -462,10 +462,10 @@ namespace DB
                     cb.SelectedIndexChanged -= DropDownNotes_Change;
                     cb.SelectedIndexChanged += DropDownNotes_Change;
                     cb.Items.Clear();
-                    List<string> kkk = GetAllNotesDropDowns(i);
-                    for (int kkkk = 0; kkkk < kkk.Count; kkkk++)
+                    List<string> keys = GetAllNotesDropDowns(i);
+                    for (int k = 0; k < keys.Count; k++)
                     {
-                        cb.Items.Add(kkk[kkkk]);
+                        cb.Items.Add(keys[k]);
                     }
                     RichTextBoxExtended.RichTextBoxExtended rc = (RichTextBoxExtended.RichTextBoxExtended)GetControlByName(RecordBook, "richdropnote" + i.ToString());
                     rc.RichText = r.tab[i].FSData[0].DisplayFieldData[1];
