@@ -57,18 +57,10 @@ namespace DB
 		}
 		private void image_DragDrop(object sender, DragEventArgs e)
 		{
-			System.Windows.Forms.TabControl tabControl = RecordBook;
-			string name = "picture";
-			int selectedIndex = RecordBook.SelectedIndex;
-			PictureBox image = (PictureBox)GetControlByName(tabControl, name + selectedIndex.ToString());
-
 			TabDefinition tabdef = template.TabPages[RecordBook.SelectedIndex];
 			RecordData record = myDatabase[DataNumber - 1];
 			TabData td = record.tab[RecordBook.SelectedIndex];
-			System.Windows.Forms.TabControl tabControl2 = RecordBook;
-			string name2 = "grid";
-			selectedIndex = RecordBook.SelectedIndex;
-			Grid imageGrid = (Grid)GetControlByName(tabControl2, name2 + selectedIndex.ToString());
+			Grid imageGrid = (Grid)GetControlByName(RecordBook, "grid" + RecordBook.SelectedIndex.ToString());
 			FieldRows fr = new FieldRows();
 			// GetData returns null for drops that are not files, which add nothing.
 			foreach (string filename in e.Data.GetData(DataFormats.FileDrop) as string[] ?? new string[0])
@@ -475,8 +467,8 @@ namespace DB
 		private void ImageGrid_CellChange(object sender, EventArgs e)
 		{
 			Grid grid = (Grid)sender;
-			TabDefinition tabdef = (TabDefinition)template.TabPages[RecordBook.SelectedIndex];
-			TabData dict = (TabData)myDatabase[DataNumber - 1].tab[RecordBook.SelectedIndex];
+			TabDefinition tabdef = template.TabPages[RecordBook.SelectedIndex];
+			TabData td = myDatabase[DataNumber - 1].tab[RecordBook.SelectedIndex];
 			grid.MarkRow(grid.ActivateCell.row);
 			int rownumber = grid.ActivateCell.row;
 			// The tag is set before the negative check, so a row of -1 is stored and the remove
@@ -486,7 +478,7 @@ namespace DB
 			{
 				return;
 			}
-			string filename = dict.FSData[rownumber].DisplayFieldData[4];
+			string filename = td.FSData[rownumber].DisplayFieldData[4];
 			DisplayImage(filename);
 		}
 		private void GridImageRemoveRowBtn_Click(object sender, EventArgs e)

@@ -641,7 +641,7 @@ namespace DB
             TabDefinition tabDef = template.TabPages[RecordBook.SelectedIndex];
             TabData tabData = myDatabase[DataNumber-1].tab[RecordBook.SelectedIndex];
             // The search runs on the first field control of the current tab, cast to a Grid.
-            TempGrid = ((Grid) tabDef.Fields[Convert.ToInt32(0)]);
+            TempGrid = ((Grid) tabDef.Fields[0]);
             DisplayColumns = TempGrid.Columns.Count;
             DisplayFullRows = TempGrid.Rows.Count;
             find.Show();
