@@ -545,21 +545,21 @@ namespace DB
 
             // A temporary XtraGrid is built just to use its CSV, XLS, HTML and PDF exporters. It
             // is disposed at the end of this method.
-            DevExpress.XtraGrid.GridControl gridView = new DevExpress.XtraGrid.GridControl();
+            DevExpress.XtraGrid.GridControl gridControl = new DevExpress.XtraGrid.GridControl();
 
-            DevExpress.XtraGrid.Views.Grid.GridView grid = new DevExpress.XtraGrid.Views.Grid.GridView();
+            DevExpress.XtraGrid.Views.Grid.GridView gridView = new DevExpress.XtraGrid.Views.Grid.GridView();
 
-            gridView.ViewCollection.Add(grid);
-            gridView.MainView = grid;
+            gridControl.ViewCollection.Add(gridView);
+            gridControl.MainView = gridView;
 
-            grid.GridControl = gridView;
+            gridView.GridControl = gridControl;
 
-            grid.OptionsView.ShowAutoFilterRow = true;
+            gridView.OptionsView.ShowAutoFilterRow = true;
 
             // Create the columns
             int i;
             for (i = 0; i < this.TempGrid.Columns.Count;i++) {
-                DevExpress.XtraGrid.Columns.GridColumn dd = grid.Columns.Add();
+                DevExpress.XtraGrid.Columns.GridColumn dd = gridView.Columns.Add();
                 dd.Caption=TempGrid.Columns[i].Text;
                 // Field names "C0", "C1"… must match the temptable column names produced by
                 // SheetToTable.
@@ -567,13 +567,13 @@ namespace DB
                 dd.Visible=true;
                 MainForm.temptable.Columns[i].Caption=TempGrid.Columns[i].Text;
             }
-            gridView.DataSource = MainForm.temptable;
-            grid.PopulateColumns();
+            gridControl.DataSource = MainForm.temptable;
+            gridView.PopulateColumns();
             // The grid is hosted on the form as a 1-pixel-wide control behind the others, so it is
             // out of sight during export.
-            this.Controls.Add(gridView);
-            gridView.Width = 1;
-            gridView.SendToBack();
+            this.Controls.Add(gridControl);
+            gridControl.Width = 1;
+            gridControl.SendToBack();
             // The format is chosen by the menu item's text, so these strings must match those in
             // CreateExportMenu.
             if ("Export to CSV".Equals(menuItem.Text))
@@ -583,7 +583,7 @@ namespace DB
                 this.exportFileDialog.Title = "Export Data to Comma Delimited File";
 
                 if (this.exportFileDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK) {
-                    gridView.ExportToCsv(this.exportFileDialog.FileName);
+                    gridControl.ExportToCsv(this.exportFileDialog.FileName);
                     MessageBox.Show("Data has been exported to " + this.exportFileDialog.FileName);
                 }
             }
@@ -594,7 +594,7 @@ namespace DB
                 this.exportFileDialog.Title = "Export Data to Excel File";
 
                 if (this.exportFileDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK) {
-                    gridView.ExportToXls(this.exportFileDialog.FileName);
+                    gridControl.ExportToXls(this.exportFileDialog.FileName);
                     MessageBox.Show("Data has been exported to " + this.exportFileDialog.FileName);
                 }
             }
@@ -605,7 +605,7 @@ namespace DB
                 this.exportFileDialog.Title = "Export Data to HTML File";
 
                 if (this.exportFileDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK) {
-                    gridView.ExportToHtml(this.exportFileDialog.FileName);
+                    gridControl.ExportToHtml(this.exportFileDialog.FileName);
                     MessageBox.Show("Data has been exported to " + this.exportFileDialog.FileName);
                 }
             }
@@ -616,12 +616,12 @@ namespace DB
                 this.exportFileDialog.Title = "Export Data to PDF File";
 
                 if (this.exportFileDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK) {
-                    gridView.ExportToPdf(this.exportFileDialog.FileName);
+                    gridControl.ExportToPdf(this.exportFileDialog.FileName);
                     MessageBox.Show("Data has been exported to " + this.exportFileDialog.FileName);
                 }
             }
+            gridControl.Dispose();
             gridView.Dispose();
-            grid.Dispose();
         }
         //
         //------------------------------------------------

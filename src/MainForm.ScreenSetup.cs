@@ -238,10 +238,10 @@ namespace DB
             BevelControl bevel = new BevelControl();
             if (name != "")
             {
-                Control[] sb2 = p.Controls.Find(name, true);
-                if (sb2.Count() > 0)
+                Control[] found = p.Controls.Find(name, true);
+                if (found.Count() > 0)
                 {
-                    bevel = (BevelControl)sb2.First();
+                    bevel = (BevelControl)found.First();
                 }
                 else
                 {
@@ -269,10 +269,10 @@ namespace DB
             BevelControl bevel = new BevelControl();
             if (name != "")
             {
-                Control[] sb2 = p.Controls.Find(name, true);
-                if (sb2.Count() > 0)
+                Control[] found = p.Controls.Find(name, true);
+                if (found.Count() > 0)
                 {
-                    bevel = (BevelControl)sb2.First();
+                    bevel = (BevelControl)found.First();
                 }
                 else
                 {
@@ -738,15 +738,15 @@ namespace DB
         {
             c.Items.Clear();
             // Every menu and submenu begins with the same three command items.
-            ToolStripDropDownItem ddSpacer = (ToolStripDropDownItem)c.Items.Add("Cancel");
-            ddSpacer.Click += MenuClick;
-            ddSpacer.Tag = tag;
-            ddSpacer = (ToolStripDropDownItem)c.Items.Add("Add Category");
-            ddSpacer.Click += MenuClick;
-            ddSpacer.Tag = tag;
-            ddSpacer = (ToolStripDropDownItem)c.Items.Add("Clear Field");
-            ddSpacer.Click += MenuClick;
-            ddSpacer.Tag = tag;
+            ToolStripDropDownItem command = (ToolStripDropDownItem)c.Items.Add("Cancel");
+            command.Click += MenuClick;
+            command.Tag = tag;
+            command = (ToolStripDropDownItem)c.Items.Add("Add Category");
+            command.Click += MenuClick;
+            command.Tag = tag;
+            command = (ToolStripDropDownItem)c.Items.Add("Clear Field");
+            command.Click += MenuClick;
+            command.Tag = tag;
 
 
             // A line one level deeper goes into the submenu of the most recently added item,

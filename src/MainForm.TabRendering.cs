@@ -796,20 +796,20 @@ namespace DB
         public void AddButton(string labelcaption, int hspace, int top, int left, int tag, int width, string dt, TabDefinition d, Panel p)
         {            
             // CONSTRUCT BUTTON
-            Button text = GetButton(d.name + ":tb:" + tag.ToString(), p);
-            text.Top = 20 + top * hspace;            
-            text.Left = left + 120;
-            text.Tag = tag;
-            text.Width = width - 30;
-            text.Text = labelcaption;
-            text.Height = 25;
-            text.Click -= new EventHandler(Description_Function_Click);
-            text.Click += new EventHandler(Description_Function_Click);
+            Button button = GetButton(d.name + ":tb:" + tag.ToString(), p);
+            button.Top = 20 + top * hspace;            
+            button.Left = left + 120;
+            button.Tag = tag;
+            button.Width = width - 30;
+            button.Text = labelcaption;
+            button.Height = 25;
+            button.Click -= new EventHandler(Description_Function_Click);
+            button.Click += new EventHandler(Description_Function_Click);
             
-            if (!p.Controls.Contains(text))
-                p.Controls.Add(text);
+            if (!p.Controls.Contains(button))
+                p.Controls.Add(button);
 
-            d.Fields.Add(text);
+            d.Fields.Add(button);
         }
     }
 }
