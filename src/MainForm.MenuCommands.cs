@@ -130,9 +130,9 @@ namespace DB
 
                 // TabData is a value type, so every copied tab is built from default and gets its
                 // own stream and row list.
-                TabData rsa = default(TabData);
-                rsa.FSStream = new MemoryStream();
-                rsa.FSData = new List<FieldRows>();
+                TabData tabCopy = default(TabData);
+                tabCopy.FSStream = new MemoryStream();
+                tabCopy.FSData = new List<FieldRows>();
 
                 for (int j = 0; j < tab.FSData.Count; j++)
                 {
@@ -145,11 +145,11 @@ namespace DB
                     newfr.DisplayFieldData = FR.DisplayFieldData.ToList();
                     newfr.HiddenFieldData = FR.HiddenFieldData.ToList();
 
-                    rsa.FSData.Add(newfr);
+                    tabCopy.FSData.Add(newfr);
 
                 }
 
-                SaveArea.tab.Add(rsa);
+                SaveArea.tab.Add(tabCopy);
 
                 // Paste becomes available only once at least one tab has been copied; a record
                 // with no tabs leaves it disabled.

@@ -122,13 +122,13 @@ namespace DB
             g.Close();
             RectangleLayout(Width, formHeight, ref left, ref top);
             
-            ImageReportSetupForm ImageReportSetupForm = new ImageReportSetupForm();
-            ImageReportSetupForm.Show();
-            ImageReportSetupForm.Refresh();
+            ImageReportSetupForm imageReportForm = new ImageReportSetupForm();
+            imageReportForm.Show();
+            imageReportForm.Refresh();
             Thread.Sleep(delay);
-            Common.SaveMainScreenshot(ImageReportSetupForm, RemoveWhitespace(s.ToString() + "-" + name + "ImageReport"), resultimage, left , top , save_folder);
+            Common.SaveMainScreenshot(imageReportForm, RemoveWhitespace(s.ToString() + "-" + name + "ImageReport"), resultimage, left , top , save_folder);
             s++;
-            ImageReportSetupForm.Close();
+            imageReportForm.Close();
 
             int rowidx=0, fieldIdx=0;
             if (Common.FindFieldDefinition("barcode", out rowidx, out fieldIdx) == true)

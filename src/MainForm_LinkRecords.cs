@@ -169,18 +169,18 @@ namespace DB
         private void exportImagesToolStripMenuItem_Click(object sender, EventArgs e)
         {
             SaveRecord(DataNumber);
-            ExportImagesForm Search = new ExportImagesForm();
-            Search.Text = exportImagesToolStripMenuItem.Text;
-            CenterForm(Search);
-            Search.ShowDialog();
+            ExportImagesForm exportForm = new ExportImagesForm();
+            exportForm.Text = exportImagesToolStripMenuItem.Text;
+            CenterForm(exportForm);
+            exportForm.ShowDialog();
         }
 
         private void exportItemDescriptionsToolStripMenuItem_Click(object sender, EventArgs e)
         {
             SaveRecord(DataNumber);
-            ExportItemDescriptionsForm Search = new ExportItemDescriptionsForm();
-            CenterForm(Search);
-            Search.ShowDialog();
+            ExportItemDescriptionsForm exportForm = new ExportItemDescriptionsForm();
+            CenterForm(exportForm);
+            exportForm.ShowDialog();
 
         }
 
