@@ -266,9 +266,8 @@ namespace DB
           }
         }
       }
-      catch (Exception ex)
+      catch (Exception)
       {
-        string t = ex.Message;
         throw;
       }
     }

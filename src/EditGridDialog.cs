@@ -452,9 +452,8 @@ namespace DB
 
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                String res = ex.Message;
                 throw;
             }
         }
@@ -613,7 +612,7 @@ namespace DB
             Button btn = (Button)sender;
             AutoFillTableForm af = new AutoFillTableForm();
             af.StartPosition = FormStartPosition.Manual;
-            af.Location = (Point)new POINT() { X = this.Left + btn.Left + btn.Width / 3, Y = this.Top + btn.Top + btn.Height / 2 + 10};
+            af.Location = new POINT() { X = this.Left + btn.Left + btn.Width / 3, Y = this.Top + btn.Top + btn.Height / 2 + 10};
             af.ShowDialog();
             af.Dispose();
             // Results apply by position to field i, so the result list must not be longer than

@@ -244,8 +244,8 @@ namespace DB
 			// Calculate Datapoints
 			for (int i = 0; i < Points.Value; i++)
 			{
-				double ticksize = (max - min) / (double)(double)Points.Value;
-				double result = (double)ticksize * i;
+				double ticksize = (max - min) / (double)Points.Value;
+				double result = ticksize * i;
 				result = result + min + ticksize;
 				int count = 0;
 

@@ -311,7 +311,7 @@ namespace DB
                 rd.Title = "Import " + (i - 1);
                 for (j = 0; j < Used.ColumnCount; j++)
                 {
-                    String temp = (string)ImportGrid.ActiveWorksheet.Cells[i, j].Value.ToString();
+                    String temp = ImportGrid.ActiveWorksheet.Cells[i, j].Value.ToString();
                     int ImportField = importfields[j].ImportField;
 
                     // Columns left at -100 match neither branch and are skipped.

@@ -195,7 +195,7 @@ namespace DB
             RecordData dr = MainForm.myDatabase[r];
             TabData rtd = dr.tab[gridTab];
             // The tab's first field must be the grid control, or this cast throws.
-            LJ.Controls.Grid objGrid = (LJ.Controls.Grid)td.Fields[Convert.ToInt32(0)];
+            LJ.Controls.Grid objGrid = (LJ.Controls.Grid)td.Fields[0];
             EditGridDialog ef = new EditGridDialog();
             // These lists are static and shared with the dialog. They are rebuilt on every call,
             // so no values from an earlier dialog carry over.

@@ -92,23 +92,21 @@ namespace DB
             t = i / 100;
             f = i - t * 100;
 
-            int tab = t;
-            int field = f;
             string FieldType = "text";
 
 
-            TabDefinition td = MainForm.template.TabPages[tab];
+            TabDefinition td = MainForm.template.TabPages[t];
             if (td.datatype == "description")
             {
-                FieldType = td.FieldTypes[field].ToLower();
+                FieldType = td.FieldTypes[f].ToLower();
             }
             else if (td.datatype == "grid") // grid tab data
             {
-                FieldType = td.FieldTypes[field].ToLower();
+                FieldType = td.FieldTypes[f].ToLower();
             }
             else if (td.datatype == "gridlist") // grid tab data
             {
-                FieldType = td.FieldTypes[field].ToLower();
+                FieldType = td.FieldTypes[f].ToLower();
             }
 
             return FieldType;
@@ -778,16 +776,16 @@ namespace DB
             for (int i = 0; i < SearchTerms.Count; i++)
             {
                 SearchTerm t = SearchTerms[i];
-                binaryWriter.Write((bool)t.cases);
-                binaryWriter.Write((string)t.DisplaySearchTerm);
-                binaryWriter.Write((string)t.FieldName);
-                binaryWriter.Write((string)t.FieldType);
-                binaryWriter.Write((bool)t.partialm);
+                binaryWriter.Write(t.cases);
+                binaryWriter.Write(t.DisplaySearchTerm);
+                binaryWriter.Write(t.FieldName);
+                binaryWriter.Write(t.FieldType);
+                binaryWriter.Write(t.partialm);
                 binaryWriter.Write((Int16)t.SearchField);
                 binaryWriter.Write((Int16)t.SearchTab);
                 binaryWriter.Write((Int16)t.SearchType);
-                binaryWriter.Write((string)t.STHigh);
-                binaryWriter.Write((string)t.STLow);
+                binaryWriter.Write(t.STHigh);
+                binaryWriter.Write(t.STLow);
 
             }
 
