@@ -37,7 +37,7 @@ namespace DB
       this.ClientSize = new System.Drawing.Size(284, 262);
       this.Name = "EditGridDefaultDialog";
       this.Text = "EditGridDefaultDialog";
-      this.Load += new System.EventHandler(this.EditGridDialog_Load);
+      this.Load += new System.EventHandler(this.EditGridDefaultDialog_Load);
       this.ResumeLayout(false);
 
     }

@@ -272,7 +272,7 @@ namespace DB
       }
     }
 
-    private void EditGridDialog_Load(object sender, System.EventArgs e)
+    private void EditGridDefaultDialog_Load(object sender, System.EventArgs e)
     {
       Icon = Icon.ExtractAssociatedIcon(Application.ExecutablePath);
       // The window is 30 pixels per field plus four rows for the margins and buttons. For example,

@@ -102,7 +102,7 @@ namespace DB
 			this.button1.Text = "Print Graph";
 			this.button1.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageBeforeText;
 			this.button1.UseVisualStyleBackColor = true;
-			this.button1.Click += new System.EventHandler(this.PrintListBtn_Click);
+			this.button1.Click += new System.EventHandler(this.PrintGraphBtn_Click);
 			// 
 			// Points
 			// 

@@ -417,7 +417,7 @@ namespace DB
 			}
 		}
 
-		private void PrintListBtn_Click(object sender, EventArgs e)
+		private void PrintGraphBtn_Click(object sender, EventArgs e)
         {
            chart.ShowPrintPreview();
         }

@@ -24,7 +24,7 @@ namespace DB
             this.selectedColumn = new System.Windows.Forms.TextBox();
             this.label1 = new System.Windows.Forms.Label();
             this.PerformImportBtn = new System.Windows.Forms.Button();
-            this.SelectImportTermsbtn = new System.Windows.Forms.Button();
+            this.SelectImportFileBtn = new System.Windows.Forms.Button();
             this.button1 = new System.Windows.Forms.Button();
             this.LoadCSVFileDialog = new System.Windows.Forms.OpenFileDialog();
             this.DisplayPanel.SuspendLayout();
@@ -55,7 +55,7 @@ namespace DB
             this.ControlPanel.Controls.Add(this.ClearImportBtn);
             this.ControlPanel.Controls.Add(this.choosepanel);
             this.ControlPanel.Controls.Add(this.PerformImportBtn);
-            this.ControlPanel.Controls.Add(this.SelectImportTermsbtn);
+            this.ControlPanel.Controls.Add(this.SelectImportFileBtn);
             this.ControlPanel.Controls.Add(this.button1);
             this.ControlPanel.Location = new System.Drawing.Point(12, 445);
             this.ControlPanel.Name = "ControlPanel";
@@ -129,18 +129,18 @@ namespace DB
             this.PerformImportBtn.UseVisualStyleBackColor = true;
             this.PerformImportBtn.Click += new System.EventHandler(this.PerformImportBtn_Click);
             // 
-            // SelectImportTermsbtn
+            // SelectImportFileBtn
             // 
-            this.SelectImportTermsbtn.Image = global::DB.Properties.Resources.fileopen1;
-            this.SelectImportTermsbtn.ImageAlign = System.Drawing.ContentAlignment.MiddleRight;
-            this.SelectImportTermsbtn.Location = new System.Drawing.Point(604, 6);
-            this.SelectImportTermsbtn.Name = "SelectImportTermsbtn";
-            this.SelectImportTermsbtn.Size = new System.Drawing.Size(140, 25);
-            this.SelectImportTermsbtn.TabIndex = 9;
-            this.SelectImportTermsbtn.Text = "Select Import File";
-            this.SelectImportTermsbtn.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageBeforeText;
-            this.SelectImportTermsbtn.UseVisualStyleBackColor = true;
-            this.SelectImportTermsbtn.Click += new System.EventHandler(this.LoadSearchTermsbtn_Click);
+            this.SelectImportFileBtn.Image = global::DB.Properties.Resources.fileopen1;
+            this.SelectImportFileBtn.ImageAlign = System.Drawing.ContentAlignment.MiddleRight;
+            this.SelectImportFileBtn.Location = new System.Drawing.Point(604, 6);
+            this.SelectImportFileBtn.Name = "SelectImportFileBtn";
+            this.SelectImportFileBtn.Size = new System.Drawing.Size(140, 25);
+            this.SelectImportFileBtn.TabIndex = 9;
+            this.SelectImportFileBtn.Text = "Select Import File";
+            this.SelectImportFileBtn.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageBeforeText;
+            this.SelectImportFileBtn.UseVisualStyleBackColor = true;
+            this.SelectImportFileBtn.Click += new System.EventHandler(this.SelectImportFileBtn_Click);
             // 
             // button1
             // 
@@ -174,7 +174,7 @@ namespace DB
 
         private System.Windows.Forms.Panel DisplayPanel;
         private System.Windows.Forms.Panel ControlPanel;
-        private System.Windows.Forms.Button SelectImportTermsbtn;
+        private System.Windows.Forms.Button SelectImportFileBtn;
         private System.Windows.Forms.Button button1;
         private System.Windows.Forms.OpenFileDialog LoadCSVFileDialog;
         private DevExpress.XtraSpreadsheet.SpreadsheetControl ImportGrid;

@@ -174,7 +174,7 @@ namespace DB
             SetupImportArea();
         }
 
-        private void LoadSearchTermsbtn_Click(object sender, EventArgs e)
+        private void SelectImportFileBtn_Click(object sender, EventArgs e)
         {
             LoadCSVFileDialog.Filter = "Comma Delimited File (*.csv)|*.csv";
 

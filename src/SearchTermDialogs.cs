@@ -46,7 +46,7 @@ namespace DB{
         public string fromvalue = "";
         public string tovalue = "";
 
-        private void GetSingleSearchTerm_Load(object sender, EventArgs e){
+        private void GetSearchRangeTerms_Load(object sender, EventArgs e){
             Icon = Icon.ExtractAssociatedIcon(Application.ExecutablePath);
             searchlabel.Text = "Search " + fieldname + " for ";
             fromTerm.Visible = false;
@@ -195,7 +195,7 @@ namespace DB{
             FormBorderStyle = FormBorderStyle.FixedSingle;
             Name = "GetSearchRangeTerms";
             Text = "Search Term Range";
-            Load += new EventHandler(GetSingleSearchTerm_Load);
+            Load += new EventHandler(GetSearchRangeTerms_Load);
             ResumeLayout(false);
             PerformLayout();
         }

@@ -50,7 +50,7 @@ namespace DB.Tests
             {
                 if (f is ImportCSVForm imp)
                 {
-                    TestApp.Answering(answer, () => TestApp.Click(imp, "LoadSearchTermsbtn_Click"));
+                    TestApp.Answering(answer, () => TestApp.Click(imp, "SelectImportFileBtn_Click"));
                     var sheet = TestApp.Get<DevExpress.XtraSpreadsheet.SpreadsheetControl>(imp, "ImportGrid").ActiveWorksheet;
                     foreach (var m in new[] { (0, MainForm.rectitle), (1, "Barcode"), (2, "Current Stock") })
                     {
