@@ -368,7 +368,7 @@ namespace DB
 
                 // Case-insensitive matching lowercases both strings. Partial mode matches any
                 // substring; otherwise the whole cell must be equal.
-                if (find.casesenitive == false)
+                if (find.casesensitive == false)
                 {
                     temp = temp.ToLower();
                     temp2 = temp2.ToLower();

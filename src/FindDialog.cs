@@ -7,7 +7,7 @@ namespace DB
     /// <summary>
     /// Non-modal find box for grids. The owner sets nextclick and previousclick, then calls Show.
     /// Both buttons pass themselves as sender; their Tag gives the direction (Next 1, Previous 0).
-    /// findtext, casesenitive and partialmatch follow the controls as they change.
+    /// findtext, casesensitive and partialmatch follow the controls as they change.
     /// </summary>
     public class FindDialog : Form
     {
@@ -20,7 +20,7 @@ namespace DB
         public Button PreviousBtn;
 
         public string findtext = "";
-        public bool casesenitive = false;
+        public bool casesensitive = false;
         public bool partialmatch = true;
         public EventHandler nextclick;
         public EventHandler previousclick;
@@ -38,7 +38,7 @@ namespace DB
         private void Controls_Changed(object sender, EventArgs e)
         {
             findtext = findBox.Text;
-            casesenitive = caseBox.Checked;
+            casesensitive = caseBox.Checked;
             partialmatch = partialBox.Checked;
         }
 

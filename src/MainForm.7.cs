@@ -684,7 +684,7 @@ namespace DB
 
                 // When the search is not case-sensitive, both sides are lower-cased. Partial match
                 // is a substring test; otherwise the whole cell must be equal.
-                if ( !find.casesenitive ) {
+                if ( !find.casesensitive ) {
                     findtext = findtext.ToLower();
                     celltext = celltext.ToLower();
                 }
