@@ -70,12 +70,12 @@ namespace DB
     private void CreateMenu(System.Windows.Forms.ToolStripDropDownMenu mnu, string[] choices, object tag, int level)
     {
       mnu.Items.Clear();
-      var mnu5 = (ToolStripDropDownItem)mnu.Items.Add("Add Category");
-      mnu5.Click += new System.EventHandler(MenuClick);
-      mnu5.Tag = tag;
-      var mnu6 = (ToolStripDropDownItem)mnu.Items.Add("Clear Field");
-      mnu6.Click += new System.EventHandler(MenuClick);
-      mnu6.Tag = tag;
+      var addItem = (ToolStripDropDownItem)mnu.Items.Add("Add Category");
+      addItem.Click += new System.EventHandler(MenuClick);
+      addItem.Tag = tag;
+      var clearItem = (ToolStripDropDownItem)mnu.Items.Add("Clear Field");
+      clearItem.Click += new System.EventHandler(MenuClick);
+      clearItem.Tag = tag;
       // GlobalCount is a cursor shared across the recursion, so each line is read exactly once. A
       // line with level+1 parts is added here, and a deeper line goes into the dropdown of the
       // item just added. A shallower line ends this level and returns to the parent. For example,
@@ -202,15 +202,15 @@ namespace DB
     {
       try
       {
-        int Top = 30;
-        int Left = 20;
+        int rowHeight = 30;
+        int startx = 20;
 
         Label fieldLabel = new Label();
         fieldLabel.Text = labelcaption;
         fieldLabel.Width = 140;
         // Rows are spaced 30 pixels apart by field index. For example, index 3 is placed at 110.
-        fieldLabel.Top = 20 + tag * Top;
-        fieldLabel.Left = Left;
+        fieldLabel.Top = 20 + tag * rowHeight;
+        fieldLabel.Left = startx;
         p.Controls.Add(fieldLabel);
         fieldLabel.Tag = tag;
         // Every field gets one control, so DFields[i] stays field i's control: text, menu, file,
@@ -218,8 +218,8 @@ namespace DB
         if (dt != "url" && dt != "email address" && dt != "date")
         {
           TextBox textField = new TextBox();
-          textField.Top = 20 + tag * Top;
-          textField.Left = Left + 140;
+          textField.Top = 20 + tag * rowHeight;
+          textField.Left = startx + 140;
           textField.Tag = tag;
           textField.Width = width;
           textField.Click += new System.EventHandler(gridtextBox_Click);
@@ -233,8 +233,8 @@ namespace DB
         else if (dt == "url" || dt == "email address")
         {
           TextBox textField = new TextBox();
-          textField.Top = 20 + tag * Top;
-          textField.Left = Left + 140;
+          textField.Top = 20 + tag * rowHeight;
+          textField.Left = startx + 140;
           textField.Tag = tag;
           textField.Width = width;
           textField.Font = new Font(textField.Font, FontStyle.Underline);
@@ -249,8 +249,8 @@ namespace DB
         else if (dt == "date")
         {
           DateTimePicker dtp = new DateTimePicker();
-          dtp.Top = 20 + tag * Top;
-          dtp.Left = Left + 140;
+          dtp.Top = 20 + tag * rowHeight;
+          dtp.Left = startx + 140;
           dtp.Tag = tag;
           dtp.Width = width;
           dtp.Format = DateTimePickerFormat.Custom;

@@ -114,12 +114,12 @@ namespace DB
         private void CreateMenu(ToolStripDropDownMenu CM, String[] choices, object tag, int level)
         {
             CM.Items.Clear();
-            ToolStripDropDownItem MenuItem = (ToolStripDropDownItem)CM.Items.Add("Add Category");
-            MenuItem.Click += new EventHandler(MenuClick);
-            MenuItem.Tag = tag;
-            ToolStripDropDownItem MenuItem0 = (ToolStripDropDownItem)CM.Items.Add("Clear Field");
-            MenuItem0.Click += new EventHandler(MenuClick);
-            MenuItem0.Tag = tag;
+            ToolStripDropDownItem item = (ToolStripDropDownItem)CM.Items.Add("Add Category");
+            item.Click += new EventHandler(MenuClick);
+            item.Tag = tag;
+            ToolStripDropDownItem clearItem = (ToolStripDropDownItem)CM.Items.Add("Clear Field");
+            clearItem.Click += new EventHandler(MenuClick);
+            clearItem.Tag = tag;
             while (GlobalCount < choices.Count())
             {
 
@@ -132,16 +132,16 @@ namespace DB
                     // Choices are split on '\n' only, so a trailing '\r' from CRLF text is trimmed
                     // here.
                     string value = chlevel[level].TrimEnd(new char[] { '\r', '\n' });
-                    MenuItem = (ToolStripDropDownItem)CM.Items.Add(value);
-                    MenuItem.Click += new EventHandler(MenuClick);
-                    MenuItem.Tag = tag;
+                    item = (ToolStripDropDownItem)CM.Items.Add(value);
+                    item.Click += new EventHandler(MenuClick);
+                    item.Tag = tag;
                     GlobalCount++;
                 }
                 else if (count > level)
                 {
 
-                    MenuItem = (ToolStripDropDownItem)CM.Items[CM.Items.Count - 1];
-                    CreateMenu((ToolStripDropDownMenu)MenuItem.DropDown, choices, tag, level + 1);
+                    item = (ToolStripDropDownItem)CM.Items[CM.Items.Count - 1];
+                    CreateMenu((ToolStripDropDownMenu)item.DropDown, choices, tag, level + 1);
                 }
                 else
                 {
@@ -214,47 +214,47 @@ namespace DB
 
         public void CheckMultiplyFields(string result, string first, string second)
         {
-            int tag1 = FindField(result);
-            if (tag1 == -1)
+            int resultTag = FindField(result);
+            if (resultTag == -1)
             {
                 return;
             }
-            int tag2 = FindField(first);
-            if (tag2 == -1)
+            int firstTag = FindField(first);
+            if (firstTag == -1)
             {
                 return;
             }
-            int tag3 = FindField(second);
-            if (tag3 == -1)
+            int secondTag = FindField(second);
+            if (secondTag == -1)
             {
                 return;
             }
             // TextChanged fires while AddDataBox is still adding boxes in order. A field whose
             // control does not exist yet ends the check instead of indexing past DFields.
-            if(DFields.Count <= tag2)
+            if(DFields.Count <= firstTag)
             {
                 return;
             }
-            if (DFields.Count <= tag3)
+            if (DFields.Count <= secondTag)
             {
                 return;
             }
-            if (DFields.Count <= tag1)
+            if (DFields.Count <= resultTag)
             {
                 return;
             }
-            TextBox box2 = (TextBox)DFields[tag2];
-            TextBox box3 = (TextBox)DFields[tag3];
-            TextBox box1 = (TextBox)DFields[tag1];
+            TextBox firstBox = (TextBox)DFields[firstTag];
+            TextBox secondBox = (TextBox)DFields[secondTag];
+            TextBox resultBox = (TextBox)DFields[resultTag];
 
-            decimal res;
-            if (!decimal.TryParse(box2.Text, out res))
+            decimal firstValue;
+            if (!decimal.TryParse(firstBox.Text, out firstValue))
             {
                 return;
             }
 
-            decimal res2;
-            if (!decimal.TryParse(box3.Text, out res2))
+            decimal secondValue;
+            if (!decimal.TryParse(secondBox.Text, out secondValue))
             {
                 return;
             }
@@ -262,7 +262,7 @@ namespace DB
 
             // Example: Quantity 3 and Price 2.345 give 7.035, stored as 7.04 because midpoints
             // round away from zero.
-            box1.Text = decimal.Round(res * res2, 2, MidpointRounding.AwayFromZero).ToString();
+            resultBox.Text = decimal.Round(firstValue * secondValue, 2, MidpointRounding.AwayFromZero).ToString();
 
         }
 
@@ -459,8 +459,8 @@ namespace DB
         }
         private void DateChange(Object sender, EventArgs e)
         {
-            DateTimePicker DB = (DateTimePicker) sender;
-            DB.CustomFormat = MainForm.DateFormat;
+            DateTimePicker picker = (DateTimePicker) sender;
+            picker.CustomFormat = MainForm.DateFormat;
         }
         private void picker_ValueChanged(object sender, EventArgs e)
         {

@@ -100,9 +100,9 @@ namespace DB
 							GlobalCount = 0;
 							// Choice lines are newline-separated. Any '\r' left over is trimmed
 							// off later.
-							string[] todoChoices = t.FieldChoices[i].Split(new[] { '\n' });
+							string[] choices = t.FieldChoices[i].Split(new[] { '\n' });
 
-							CreateSubCat(tn, todoChoices, null, 0,l,i, "");
+							CreateSubCat(tn, choices, null, 0,l,i, "");
 						}
 					}
 				}
@@ -124,11 +124,11 @@ namespace DB
 			// shallower one.
 			while (GlobalCount < choices.Count())
 			{
-				string[] var = choices[GlobalCount].Split(new[] { '\t' });
+				string[] parts = choices[GlobalCount].Split(new[] { '\t' });
 
 				// Depth is the number of leading tabs. For example, "\tB" splits into ["", "B"],
 				// which gives level 1 and text "B".
-				int newlevel = var.Count() - 1;
+				int newlevel = parts.Count() - 1;
 				if (level == newlevel)
 				{
 					// Builds the path that Enumerate looks for. For example, a line "\tB" under
@@ -138,7 +138,7 @@ namespace DB
 					else
 						match = choices[GlobalCount].Trim(new char[] { '\t', '\r', '\n' });
 
-					string text = var[level].TrimEnd(new[] { '\r', '\n' });
+					string text = parts[level].TrimEnd(new[] { '\r', '\n' });
 					// Blank lines are still consumed by GlobalCount++, but they get no node.
 					if (text != "")
 					{

@@ -250,7 +250,7 @@ namespace DB
             if (e.ColumnIndex < 255)
             {
                 e.Handled = true;
-                Color BackColor = System.Drawing.Color.Blue;
+                Color textColor = System.Drawing.Color.Blue;
                 Rectangle R = e.Bounds;
                 Font myFont = new Font(e.Font, FontStyle.Italic);
                 StringFormat myFormat = new StringFormat();
@@ -259,7 +259,7 @@ namespace DB
                 myFormat.Trimming = StringTrimming.EllipsisCharacter;
                 String s = importfields[e.ColumnIndex].FieldName;
 
-                e.Graphics.DrawString(s, myFont, e.Cache.GetSolidBrush(BackColor), R, myFormat);
+                e.Graphics.DrawString(s, myFont, e.Cache.GetSolidBrush(textColor), R, myFormat);
                 myFont.Dispose();
                 myFormat.Dispose();
             }

@@ -300,14 +300,14 @@ namespace DB
 
             while (GlobalCount < choices.Count())
             {
-                string[] Menu = choices[GlobalCount].Split('\t');
-                int sublevel = Menu.Count() - 1;
+                string[] parts = choices[GlobalCount].Split('\t');
+                int sublevel = parts.Count() - 1;
                 if (level == sublevel)
                 {
                     // Splitting on '\n' leaves a trailing '\r' on CRLF text, so both are trimmed
                     // here.
-                    string Text = Menu[level].TrimEnd('\x0d', '\x0a');
-                    ToolStripMenuItem item = (ToolStripMenuItem)m.Items.Add(Text);
+                    string text = parts[level].TrimEnd('\x0d', '\x0a');
+                    ToolStripMenuItem item = (ToolStripMenuItem)m.Items.Add(text);
                     item.Click +=new EventHandler(TermMenuClick);
 
                     GlobalCount++;
@@ -614,14 +614,14 @@ namespace DB
                         t.FieldType == "number" ||
                         t.FieldType == "auto number")
                     {
-                        Regex r3 = new Regex("[^a-zA-Z0-9 .-]");
+                        Regex symbols = new Regex("[^a-zA-Z0-9 .-]");
                         List<string> str = new List<string>();
                         str = MainForm.ReturnBaseFieldValue(MainForm.template.TabPages[t.SearchTab].name, t.SearchField, r);
                         foreach (string s in str)
                         {
                             ok = true;
                             float flow, fhigh, f2;
-                            if (float.TryParse(r3.Replace(s, ""), out f2))
+                            if (float.TryParse(symbols.Replace(s, ""), out f2))
                             {
                                 // Bounds are inclusive. If only one bound is filled, the range is
                                 // open on the other side. With both empty, nothing matches. A
