@@ -174,7 +174,7 @@ namespace DB
             SetupImportArea();
         }
 
-        private void LoadSearchTermsbtn_Click(object sender, EventArgs e)
+        private void SelectImportFileBtn_Click(object sender, EventArgs e)
         {
             LoadCSVFileDialog.Filter = "Comma Delimited File (*.csv)|*.csv";
 
@@ -250,7 +250,7 @@ namespace DB
             if (e.ColumnIndex < 255)
             {
                 e.Handled = true;
-                Color BackColor = System.Drawing.Color.Blue;
+                Color textColor = System.Drawing.Color.Blue;
                 Rectangle R = e.Bounds;
                 Font myFont = new Font(e.Font, FontStyle.Italic);
                 StringFormat myFormat = new StringFormat();
@@ -259,7 +259,7 @@ namespace DB
                 myFormat.Trimming = StringTrimming.EllipsisCharacter;
                 String s = importfields[e.ColumnIndex].FieldName;
 
-                e.Graphics.DrawString(s, myFont, e.Cache.GetSolidBrush(BackColor), R, myFormat);
+                e.Graphics.DrawString(s, myFont, e.Cache.GetSolidBrush(textColor), R, myFormat);
                 myFont.Dispose();
                 myFormat.Dispose();
             }
@@ -311,7 +311,7 @@ namespace DB
                 rd.Title = "Import " + (i - 1);
                 for (j = 0; j < Used.ColumnCount; j++)
                 {
-                    String temp = (string)ImportGrid.ActiveWorksheet.Cells[i, j].Value.ToString();
+                    String temp = ImportGrid.ActiveWorksheet.Cells[i, j].Value.ToString();
                     int ImportField = importfields[j].ImportField;
 
                     // Columns left at -100 match neither branch and are skipped.

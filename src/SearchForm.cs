@@ -92,23 +92,21 @@ namespace DB
             t = i / 100;
             f = i - t * 100;
 
-            int tab = t;
-            int field = f;
             string FieldType = "text";
 
 
-            TabDefinition td = MainForm.template.TabPages[tab];
+            TabDefinition td = MainForm.template.TabPages[t];
             if (td.datatype == "description")
             {
-                FieldType = td.FieldTypes[field].ToLower();
+                FieldType = td.FieldTypes[f].ToLower();
             }
             else if (td.datatype == "grid") // grid tab data
             {
-                FieldType = td.FieldTypes[field].ToLower();
+                FieldType = td.FieldTypes[f].ToLower();
             }
             else if (td.datatype == "gridlist") // grid tab data
             {
-                FieldType = td.FieldTypes[field].ToLower();
+                FieldType = td.FieldTypes[f].ToLower();
             }
 
             return FieldType;
@@ -302,14 +300,14 @@ namespace DB
 
             while (GlobalCount < choices.Count())
             {
-                string[] Menu = choices[GlobalCount].Split('\t');
-                int sublevel = Menu.Count() - 1;
+                string[] parts = choices[GlobalCount].Split('\t');
+                int sublevel = parts.Count() - 1;
                 if (level == sublevel)
                 {
                     // Splitting on '\n' leaves a trailing '\r' on CRLF text, so both are trimmed
                     // here.
-                    string Text = Menu[level].TrimEnd('\x0d', '\x0a');
-                    ToolStripMenuItem item = (ToolStripMenuItem)m.Items.Add(Text);
+                    string text = parts[level].TrimEnd('\x0d', '\x0a');
+                    ToolStripMenuItem item = (ToolStripMenuItem)m.Items.Add(text);
                     item.Click +=new EventHandler(TermMenuClick);
 
                     GlobalCount++;
@@ -616,14 +614,14 @@ namespace DB
                         t.FieldType == "number" ||
                         t.FieldType == "auto number")
                     {
-                        Regex r3 = new Regex("[^a-zA-Z0-9 .-]");
+                        Regex symbols = new Regex("[^a-zA-Z0-9 .-]");
                         List<string> str = new List<string>();
                         str = MainForm.ReturnBaseFieldValue(MainForm.template.TabPages[t.SearchTab].name, t.SearchField, r);
                         foreach (string s in str)
                         {
                             ok = true;
                             float flow, fhigh, f2;
-                            if (float.TryParse(r3.Replace(s, ""), out f2))
+                            if (float.TryParse(symbols.Replace(s, ""), out f2))
                             {
                                 // Bounds are inclusive. If only one bound is filled, the range is
                                 // open on the other side. With both empty, nothing matches. A
@@ -778,16 +776,16 @@ namespace DB
             for (int i = 0; i < SearchTerms.Count; i++)
             {
                 SearchTerm t = SearchTerms[i];
-                binaryWriter.Write((bool)t.cases);
-                binaryWriter.Write((string)t.DisplaySearchTerm);
-                binaryWriter.Write((string)t.FieldName);
-                binaryWriter.Write((string)t.FieldType);
-                binaryWriter.Write((bool)t.partialm);
+                binaryWriter.Write(t.cases);
+                binaryWriter.Write(t.DisplaySearchTerm);
+                binaryWriter.Write(t.FieldName);
+                binaryWriter.Write(t.FieldType);
+                binaryWriter.Write(t.partialm);
                 binaryWriter.Write((Int16)t.SearchField);
                 binaryWriter.Write((Int16)t.SearchTab);
                 binaryWriter.Write((Int16)t.SearchType);
-                binaryWriter.Write((string)t.STHigh);
-                binaryWriter.Write((string)t.STLow);
+                binaryWriter.Write(t.STHigh);
+                binaryWriter.Write(t.STLow);
 
             }
 
