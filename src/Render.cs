@@ -131,7 +131,6 @@ namespace DB
 
         public void DrawLine(double x, double y, double ex, double ey, NGraphics.Color color)
         {
-            NGraphics.Pen pen = new NGraphics.Pen(color, 1);
             NGraphics.CanvasEx.DrawLine(_canvas, x, y, ex, ey, color, 1);
         }
 
@@ -229,7 +228,7 @@ namespace DB
             {
                 thresholds[i] = _fieldNames.Count / TextColumns;
             }
-            int thres = _fieldNames.Count % Convert.ToInt32(TextColumns);
+            int thres = _fieldNames.Count % TextColumns;
             for (var i = 0; i < thres; i++)
             {
                 thresholds[i]++;
@@ -387,7 +386,7 @@ namespace DB
             {
                 thresholds[i] = _fieldNames.Count / TextColumns;
             }
-            int thres = _fieldNames.Count % Convert.ToInt32(TextColumns);
+            int thres = _fieldNames.Count % TextColumns;
             for (var i = 0; i < thres; i++)
             {
                 thresholds[i]++;
