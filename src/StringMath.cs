@@ -250,9 +250,9 @@ namespace DB
             }
             // The sum may come back with two decimals, such as "6.50", so it is read as decimal
             // rather than int.
-            decimal count; decimal.TryParse(ret, out count);
-            decimal c = count / s.Count;
-            return c.ToString("0.##");
+            decimal sum; decimal.TryParse(ret, out sum);
+            decimal average = sum / s.Count;
+            return average.ToString("0.##");
         }
 
         /// <summary>
