@@ -436,8 +436,8 @@ namespace DB
                 FieldRows d = new FieldRows();
                 d.DisplayFieldData = new List<string>();
                 d.HiddenFieldData = new List<string>();
-                int dc2 = reader.ReadInt16();
-                for (int j = 0; j < dc2; j++)
+                int cellCount = reader.ReadInt16();
+                for (int j = 0; j < cellCount; j++)
                 {
                     d.DisplayFieldData.Add(reader.ReadString());
                     d.HiddenFieldData.Add(reader.ReadString());
