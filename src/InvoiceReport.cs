@@ -20,7 +20,7 @@ namespace DB
         private DevExpress.XtraReports.UI.PageHeaderBand PageHeader;
         private DevExpress.XtraReports.UI.PageFooterBand PageFooter;
         private InvoiceForm Setup;
-        public static int s;
+        public static int cursor;
         /// <summary>
         /// Width usable for full-width controls: 850 - 50 - 50 - 25 = 725.
         /// </summary>
@@ -167,7 +167,7 @@ namespace DB
 
             // Resets the shared layout cursor so each new report starts laying out from the top of
             // the band.
-            s = 0;
+            cursor = 0;
         }
         /// <summary>
         /// Labels have a fixed width of 300 with auto width off, so longer text is clipped or
@@ -436,8 +436,8 @@ namespace DB
         /// </summary>
         public int Start(int increment)
         {
-            int temp = s;
-            s += increment;
+            int temp = cursor;
+            cursor += increment;
             return temp;
         }
         public static int CountStringOccurrences(string text, string pattern)

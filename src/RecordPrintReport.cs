@@ -19,7 +19,7 @@ namespace DB
 {
     public class RecordPrintReport : DevExpress.XtraReports.UI.XtraReport
     {
-        static public int s;
+        static public int cursor;
         int PageWidth = 850;
         int PageHeight = 1100;
         int TopMargin = 50;
@@ -41,7 +41,7 @@ namespace DB
 
         public RecordPrintReport(RecordPrintForm form)
         {
-            // SetupPage must run before any layout. It sets the static cursor s back to 0, and s
+            // SetupPage must run before any layout. It sets the static cursor back to 0, and it
             // is shared by every instance of this report.
             SetupPage();
 
@@ -67,7 +67,7 @@ namespace DB
             int Column = 0;
             // colHeight holds the top at which the current pair of columns starts, so both columns
             // of a pair begin level with each other; pairEnd holds the lowest end reached so far.
-            int colHeight = s, pairEnd = s;
+            int colHeight = cursor, pairEnd = cursor;
             for (int i = 0; i < MainForm.template.TabPages.Count; i++)
             {
                 // After two sections, a new pair starts below the longer one. For example, if the
@@ -75,15 +75,15 @@ namespace DB
                 if (Column > 1)
                 {
                     Column = 0;
-                    colHeight = s = Math.Max(s, pairEnd);
+                    colHeight = cursor = Math.Max(cursor, pairEnd);
 
                 }
                 else
                 { 
                     // Rewinds the shared cursor so the right-hand section starts at the same top
                     // as the left one.
-                    pairEnd = Math.Max(pairEnd, s);
-                    s = colHeight;
+                    pairEnd = Math.Max(pairEnd, cursor);
+                    cursor = colHeight;
                 }
                 TabDefinition current = MainForm.template.TabPages[i];
                 int colWidth = 385;
@@ -156,8 +156,8 @@ namespace DB
         /// </summary>
         public int Start(int increment)
         {
-            int top = s;
-            s += increment;
+            int top = cursor;
+            cursor += increment;
             return (top);
         }
         public void SetupPage()
@@ -171,7 +171,7 @@ namespace DB
             BottomMargin = Convert.ToInt32(BottomMargin);
             LeftMargin = Convert.ToInt32(LeftMargin);
             RightMargin = Convert.ToInt32(RightMargin);
-            s = 0;
+            cursor = 0;
         }
         public XRLabel AddLabel(string text, int topPos, DevExpress.XtraPrinting.TextAlignment ta, Font font, Color color, int width, int leftPos = 0)
         {

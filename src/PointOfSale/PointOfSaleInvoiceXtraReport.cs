@@ -41,7 +41,7 @@ namespace DB.PointOfSale
         }
 
         /// <summary>
-        /// Resetting s to 0 matters because the cursor is static: without it a second invoice would
+        /// Resetting the cursor to 0 matters because it is static: without it a second invoice would
         /// start below where the previous one ended.
         /// </summary>
         public void SetupPage()
@@ -53,7 +53,7 @@ namespace DB.PointOfSale
             BottomMargin = Convert.ToInt32(BottomMargin);
             LeftMargin = Convert.ToInt32(LeftMargin);
             RightMargin = Convert.ToInt32(RightMargin);
-            s = 0;
+            cursor = 0;
         }
 
         public XRLabel AddLabel(string text, int topPos, TextAlignment ta, System.Drawing.Font font, Color color, int leftPos = 0)
@@ -243,14 +243,14 @@ namespace DB.PointOfSale
         /// <summary>
         /// Static vertical cursor in report units, shared by every instance and reset by SetupPage.
         /// </summary>
-        static public int s = 0; 
+        static public int cursor = 0; 
         /// <summary>
         /// Returns the current position, then moves it down by increment, so Start(0) only peeks.
         /// </summary>
         public int Start(int increment)
         {
-            int x = s;
-            s += increment;
+            int x = cursor;
+            cursor += increment;
             return x;
         }
         /// <summary>

@@ -39,7 +39,7 @@ namespace DB.PointOfSale
         /// Vertical layout cursor shared by every instance of this report, since it is static.
         /// Start reads and advances it, and SetupPage resets it.
         /// </summary>
-        public static int s;
+        public static int cursor;
 
         private DevExpress.XtraReports.UI.TopMarginBand topMarginBand1;
 
@@ -61,7 +61,7 @@ namespace DB.PointOfSale
             BottomMargin = Convert.ToInt32(BottomMargin);
             LeftMargin = Convert.ToInt32(LeftMargin);
             RightMargin = Convert.ToInt32(RightMargin);
-            s = 0;
+            cursor = 0;
             }
 
         public XRLabel AddLabel(string text, int topPos, TextAlignment ta, System.Drawing.Font font, System.Drawing.Color color, int leftPos = 0)
@@ -255,12 +255,12 @@ namespace DB.PointOfSale
 
         /// <summary>
         /// Returns the cursor value before adding increment, so Start(0) only reads the position.
-        /// For example, with s at 50, Start(30) returns 50 and leaves s at 80.
+        /// For example, with cursor at 50, Start(30) returns 50 and leaves cursor at 80.
         /// </summary>
         public int Start(int increment)
             {
-            int old = s;
-            s += increment;
+            int old = cursor;
+            cursor += increment;
             return old;
             }
 
@@ -298,7 +298,7 @@ namespace DB.PointOfSale
 
         public PointOfSaleRefundXtraReport(PointOfSaleForm setup)
             {
-            // SetupPage must run before any Start call because it resets the shared cursor s to 0.
+            // SetupPage must run before any Start call because it resets the shared cursor to 0.
             // Otherwise a second report would begin laying out where the previous one stopped.
             SetupPage();
             this.Setup = setup;

@@ -117,7 +117,7 @@ namespace DB.Tests
                 Assert.NotEmpty(rep.RenderPages());
                 XRPictureBox pic = rep.Bands[0].Controls.OfType<XRPictureBox>().Single();
                 Assert.All(rep.Bands[0].Controls.Where(c => c != pic), c => Assert.True(c.TopF + c.HeightF <= pic.TopF));
-                Assert.True(RecordPrintReport.s >= pic.TopF + pic.HeightF);
+                Assert.True(RecordPrintReport.cursor >= pic.TopF + pic.HeightF);
 
                 mf = SearchTests.Make("records.ttt", "Hammer|Hammer");
                 MainForm.memoryImage = null;
