@@ -160,10 +160,6 @@ namespace DB
             Landscape = false;
             PageWidth = 850;
             PageHeight = 1100;
-            this.TopMargin = System.Convert.ToInt32(this.TopMargin);
-            this.BottomMargin = System.Convert.ToInt32(this.BottomMargin);
-            this.LeftMargin = System.Convert.ToInt32(this.LeftMargin);
-            this.RightMargin = System.Convert.ToInt32(this.RightMargin);
 
             // Resets the shared layout cursor so each new report starts laying out from the top of
             // the band.

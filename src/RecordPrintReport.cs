@@ -167,10 +167,6 @@ namespace DB
             PageWidth = 850;
             PageHeight = 1100;
 
-            TopMargin = Convert.ToInt32(TopMargin);
-            BottomMargin = Convert.ToInt32(BottomMargin);
-            LeftMargin = Convert.ToInt32(LeftMargin);
-            RightMargin = Convert.ToInt32(RightMargin);
             cursor = 0;
         }
         public XRLabel AddLabel(string text, int topPos, DevExpress.XtraPrinting.TextAlignment ta, Font font, Color color, int width, int leftPos = 0)

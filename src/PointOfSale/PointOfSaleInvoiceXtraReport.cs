@@ -49,10 +49,6 @@ namespace DB.PointOfSale
             this.Landscape = false;
             this.PageWidth = 850;
             this.PageHeight = 1100;
-            TopMargin = Convert.ToInt32(TopMargin);
-            BottomMargin = Convert.ToInt32(BottomMargin);
-            LeftMargin = Convert.ToInt32(LeftMargin);
-            RightMargin = Convert.ToInt32(RightMargin);
             cursor = 0;
         }
 

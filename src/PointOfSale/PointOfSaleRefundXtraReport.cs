@@ -57,10 +57,6 @@ namespace DB.PointOfSale
             this.Landscape = false;
             PageWidth = 850;
             PageHeight = 1100;
-            TopMargin = Convert.ToInt32(TopMargin);
-            BottomMargin = Convert.ToInt32(BottomMargin);
-            LeftMargin = Convert.ToInt32(LeftMargin);
-            RightMargin = Convert.ToInt32(RightMargin);
             cursor = 0;
             }
 
