@@ -124,10 +124,10 @@ namespace DB.PointOfSale
             {
                 System.Windows.Forms.ListViewItem item = Setup.InvoiceList.Items[i];
                 row = new XRTableRow();
-                row.Cells.Add(this.DataCell(item.SubItems[1].Text.ToString(), 350));
-                row.Cells.Add(this.DataCell(item.SubItems[3].Text.ToString(), 100));
-                row.Cells.Add(this.DataCell(StringMath.ToMoney(item.SubItems[2].Text.ToString())));
-                row.Cells.Add(this.DataCell(StringMath.ToMoney(item.SubItems[5].Text.ToString())));
+                row.Cells.Add(this.DataCell(item.SubItems[1].Text, 350));
+                row.Cells.Add(this.DataCell(item.SubItems[3].Text, 100));
+                row.Cells.Add(this.DataCell(StringMath.ToMoney(item.SubItems[2].Text)));
+                row.Cells.Add(this.DataCell(StringMath.ToMoney(item.SubItems[5].Text)));
                 table.Rows.Add(row);
             }
             // The trailing empty row is counted in the caller's table.Rows.Count * 15 advance, so

@@ -137,10 +137,10 @@ namespace DB.PointOfSale
 
                 // Subitem columns are read as 1 = item, 3 = quantity, 2 = unit price and 5 = line
                 // total. Changing the list's column order changes what is printed here.
-                tableRow.Cells.Add(DataCell(row.SubItems[1].Text.ToString(), 350));
-                tableRow.Cells.Add(DataCell(row.SubItems[3].Text.ToString(), 100));
-                tableRow.Cells.Add(DataCell(StringMath.ToMoney(row.SubItems[2].Text.ToString()), 150));
-                tableRow.Cells.Add(DataCell(StringMath.ToMoney(row.SubItems[5].Text.ToString()), 150));
+                tableRow.Cells.Add(DataCell(row.SubItems[1].Text, 350));
+                tableRow.Cells.Add(DataCell(row.SubItems[3].Text, 100));
+                tableRow.Cells.Add(DataCell(StringMath.ToMoney(row.SubItems[2].Text), 150));
+                tableRow.Cells.Add(DataCell(StringMath.ToMoney(row.SubItems[5].Text), 150));
                 table.Rows.Add(tableRow);
 
                 }
