@@ -357,16 +357,13 @@ namespace DB
                 } 
                 else if ("Mailing Address".Equals(tab.name))
                 {
-                    using (RichTextBox richTextBoxData = new RichTextBox())
+                    // A bill-to address already stored on the invoice wins; the mailing
+                    // address fills the box only when it is empty.
+                    if (billToBox.Text == "")
                     {
-                        // A bill-to address already stored on the invoice wins; the mailing
-                        // address fills the box only when it is empty.
-                        if (billToBox.Text == "")
-                        {
-                            // Only the first field of the first row is used, with its rich-text
-                            // formatting stripped.
-                            billToBox.Text = SearchForm.StripRTF(record.tab[i].FSData[0].DisplayFieldData[0]);
-                        }
+                        // Only the first field of the first row is used, with its rich-text
+                        // formatting stripped.
+                        billToBox.Text = SearchForm.StripRTF(record.tab[i].FSData[0].DisplayFieldData[0]);
                     }
                 }
             }

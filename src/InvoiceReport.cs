@@ -26,8 +26,7 @@ namespace DB
         /// </summary>
         public int AvailablePageWidth()
         {
-            int availableWidth = PageWidth - LeftMargin - RightMargin - 25;
-            return availableWidth;
+            return PageWidth - LeftMargin - RightMargin - 25;
         }
         public InvoiceReport(InvoiceForm setup)
         {
@@ -221,7 +220,6 @@ namespace DB
             xrTable1.TopF = Start(0) + 30;
 
             XRTableRow headerRow = new XRTableRow();
-            XRTableCell headerCell = new XRTableCell();
 
             headerRow.Cells.Add(HeaderCell("Item", 350));
             headerRow.Cells.Add(HeaderCell("Quantity", 100));
@@ -264,7 +262,6 @@ namespace DB
             xrTable1.TopF = Start(0) + 30;
 
             XRTableRow headerRow = new XRTableRow();
-            XRTableCell headerCell = new XRTableCell();
 
             headerRow.Cells.Add(HeaderCell("Item", 350));
             headerRow.Cells.Add(HeaderCell("Time", 100));
@@ -306,7 +303,6 @@ namespace DB
             xrTable1.TopF = Start(0) + 30;
 
             XRTableRow headerRow = new XRTableRow();
-            XRTableCell headerCell = new XRTableCell();
 
             headerRow.Cells.Add(HeaderCell("Item", 150));
             headerRow.Cells.Add(HeaderCell("Total", 150));
