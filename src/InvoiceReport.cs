@@ -20,14 +20,13 @@ namespace DB
         private DevExpress.XtraReports.UI.PageHeaderBand PageHeader;
         private DevExpress.XtraReports.UI.PageFooterBand PageFooter;
         private InvoiceForm Setup;
-        public static int s;
+        public static int cursor;
         /// <summary>
         /// Width usable for full-width controls: 850 - 50 - 50 - 25 = 725.
         /// </summary>
         public int AvailablePageWidth()
         {
-            int availableWidth = PageWidth - LeftMargin - RightMargin - 25;
-            return availableWidth;
+            return PageWidth - LeftMargin - RightMargin - 25;
         }
         public InvoiceReport(InvoiceForm setup)
         {
@@ -160,14 +159,10 @@ namespace DB
             Landscape = false;
             PageWidth = 850;
             PageHeight = 1100;
-            this.TopMargin = System.Convert.ToInt32(this.TopMargin);
-            this.BottomMargin = System.Convert.ToInt32(this.BottomMargin);
-            this.LeftMargin = System.Convert.ToInt32(this.LeftMargin);
-            this.RightMargin = System.Convert.ToInt32(this.RightMargin);
 
             // Resets the shared layout cursor so each new report starts laying out from the top of
             // the band.
-            s = 0;
+            cursor = 0;
         }
         /// <summary>
         /// Labels have a fixed width of 300 with auto width off, so longer text is clipped or
@@ -225,7 +220,6 @@ namespace DB
             xrTable1.TopF = Start(0) + 30;
 
             XRTableRow headerRow = new XRTableRow();
-            XRTableCell headerCell = new XRTableCell();
 
             headerRow.Cells.Add(HeaderCell("Item", 350));
             headerRow.Cells.Add(HeaderCell("Quantity", 100));
@@ -268,7 +262,6 @@ namespace DB
             xrTable1.TopF = Start(0) + 30;
 
             XRTableRow headerRow = new XRTableRow();
-            XRTableCell headerCell = new XRTableCell();
 
             headerRow.Cells.Add(HeaderCell("Item", 350));
             headerRow.Cells.Add(HeaderCell("Time", 100));
@@ -310,7 +303,6 @@ namespace DB
             xrTable1.TopF = Start(0) + 30;
 
             XRTableRow headerRow = new XRTableRow();
-            XRTableCell headerCell = new XRTableCell();
 
             headerRow.Cells.Add(HeaderCell("Item", 150));
             headerRow.Cells.Add(HeaderCell("Total", 150));
@@ -436,8 +428,8 @@ namespace DB
         /// </summary>
         public int Start(int increment)
         {
-            int temp = s;
-            s += increment;
+            int temp = cursor;
+            cursor += increment;
             return temp;
         }
         public static int CountStringOccurrences(string text, string pattern)

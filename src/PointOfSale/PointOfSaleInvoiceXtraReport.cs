@@ -41,7 +41,7 @@ namespace DB.PointOfSale
         }
 
         /// <summary>
-        /// Resetting s to 0 matters because the cursor is static: without it a second invoice would
+        /// Resetting the cursor to 0 matters because it is static: without it a second invoice would
         /// start below where the previous one ended.
         /// </summary>
         public void SetupPage()
@@ -49,11 +49,7 @@ namespace DB.PointOfSale
             this.Landscape = false;
             this.PageWidth = 850;
             this.PageHeight = 1100;
-            TopMargin = Convert.ToInt32(TopMargin);
-            BottomMargin = Convert.ToInt32(BottomMargin);
-            LeftMargin = Convert.ToInt32(LeftMargin);
-            RightMargin = Convert.ToInt32(RightMargin);
-            s = 0;
+            cursor = 0;
         }
 
         public XRLabel AddLabel(string text, int topPos, TextAlignment ta, System.Drawing.Font font, Color color, int leftPos = 0)
@@ -128,10 +124,10 @@ namespace DB.PointOfSale
             {
                 System.Windows.Forms.ListViewItem item = Setup.InvoiceList.Items[i];
                 row = new XRTableRow();
-                row.Cells.Add(this.DataCell(item.SubItems[1].Text.ToString(), 350));
-                row.Cells.Add(this.DataCell(item.SubItems[3].Text.ToString(), 100));
-                row.Cells.Add(this.DataCell(StringMath.ToMoney(item.SubItems[2].Text.ToString())));
-                row.Cells.Add(this.DataCell(StringMath.ToMoney(item.SubItems[5].Text.ToString())));
+                row.Cells.Add(this.DataCell(item.SubItems[1].Text, 350));
+                row.Cells.Add(this.DataCell(item.SubItems[3].Text, 100));
+                row.Cells.Add(this.DataCell(StringMath.ToMoney(item.SubItems[2].Text)));
+                row.Cells.Add(this.DataCell(StringMath.ToMoney(item.SubItems[5].Text)));
                 table.Rows.Add(row);
             }
             // The trailing empty row is counted in the caller's table.Rows.Count * 15 advance, so
@@ -243,14 +239,14 @@ namespace DB.PointOfSale
         /// <summary>
         /// Static vertical cursor in report units, shared by every instance and reset by SetupPage.
         /// </summary>
-        static public int s = 0; 
+        static public int cursor = 0; 
         /// <summary>
         /// Returns the current position, then moves it down by increment, so Start(0) only peeks.
         /// </summary>
         public int Start(int increment)
         {
-            int x = s;
-            s += increment;
+            int x = cursor;
+            cursor += increment;
             return x;
         }
         /// <summary>
